@@ -1,0 +1,9 @@
+/// <summary>
+/// MAX equals the number of costume tiers and can size arrays.
+/// </summary>
+public enum COSTUME_STATE
+{
+	NORMAL,
+	TIER_ONE,
+	MAX
+}

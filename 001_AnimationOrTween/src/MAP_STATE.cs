@@ -1,0 +1,22 @@
+/// <summary>
+/// CHECKPOINT names pair two line counts, for example CHECKPOINT34 is value 10.
+/// </summary>
+public enum MAP_STATE
+{
+	LINE3 = 0,
+	LINE4 = 1,
+	LINE5 = 2,
+	LINE6 = 3,
+	LINE7 = 4,
+	CHECKPOINT33 = 5,
+	CHECKPOINT44 = 6,
+	CHECKPOINT55 = 7,
+	CHECKPOINT66 = 8,
+	CHECKPOINT77 = 9,
+	CHECKPOINT34 = 10,
+	CHECKPOINT45 = 11,
+	CHECKPOINT56 = 12,
+	CHECKPOINT67 = 13,
+	CHECKPOINT35 = 14,
+	CHECKPOINT57 = 15,
+}

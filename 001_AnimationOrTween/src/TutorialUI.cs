@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// No members; it holds no state.
+/// </summary>
+public class TutorialUI 
+{
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+[System.Serializable]
+public class AnyMapAtPos
+{
+    public int lineNum;
+    public float defaultSpeed;
+    public float bubbleInterval;
+}
+/// <summary>
+/// All three values are zero unless they are set in the Inspector.
+/// </summary>
+[System.Serializable]
+public class FeverOptByPhase
+{
+    public int needComboMax;
+    public int feverMax;
+    public float feverTime;
+}
