@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using HSPCore;
+using static HSPCore;
 
 
 /// <summary>
@@ -171,7 +171,7 @@ public class User {
 
             // An empty extra string is a user who never uploaded extras, not an error.
             if (extra.Length > 0) {
-                saveExtra = HSPLitJson.JsonMapper.ToObject<ExtraData>(extra);
+                saveExtra = LitJson.JsonMapper.ToObject<ExtraData>(extra);
 
                 this.fb_Data.fb_ID = saveExtra.fbID;
                 this.fb_Data.fb_nick = saveExtra.fbnick;
@@ -256,6 +256,6 @@ public class User {
     }
 
     public string Get_ExtraJSONFromData() {
-        return HSPLitJson.JsonMapper.ToJson(this.Get_ExtraFromData());
+        return LitJson.JsonMapper.ToJson(this.Get_ExtraFromData());
     }
 }

@@ -133,7 +133,7 @@ public class ItemSlotInfo : MonoBehaviour
 			} else {
 				PopupManager.Instance.Show_CoinShopPopup (() => {
 					PanelController_CoinShop.Instance.Refresh_CoinPanel ();
-				});
+				}, null);
 				// Not enough coins: the flag stays unset and the coin shop popup is offered.
 				return;
 			}
@@ -143,7 +143,7 @@ public class ItemSlotInfo : MonoBehaviour
 			PopupManager.Instance.Show_GoGachaPopup (() => {
 				PanelController_Start.Instance.Exit_toGacha ();
 				PanelController_Gacha.Instance.Refresh_GachaPanel ();
-			});
+			}, null);
 			return;
 		}
 	}

@@ -5,7 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 
-using HSPLitJson;
+using LitJson;
 
 public class TorretiaNetManager
 {

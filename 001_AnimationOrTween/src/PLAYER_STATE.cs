@@ -9,5 +9,7 @@ public enum PLAYER_STATE
 	WILD_GOGO,		//fever상태에서 고고팡
 	PASS_GOGO,		//fever상태를 거르고 고고팡
 	GOGO_BOBM,		//고고봄
+	COMBO_RUN,
+	COIN_RUN,
 
 }

@@ -2017,7 +2017,7 @@ public class PluginManager : MonoBehaviour
 
 				try
 				{
-					ed = HSPLitJson.JsonMapper.ToObject<ExtraData>(extraData);
+					ed = LitJson.JsonMapper.ToObject<ExtraData>(extraData);
 					
 				}catch
 				{

@@ -388,7 +388,7 @@ public class PopupManager : MonoBehaviour
 						// An item code is "i" followed by two digits, which index
 						// gachaNameItemList. For "i03x12", the index is 3 and Get_DailyItemQty
 						// reads 12 from position 4 on. Character 3 is not read.
-						return _GD.I.gachaNameItemList[int.Parse(_item.Substring(1,2))] as string;
+						return (string)_GD.I.gachaNameItemList[int.Parse(_item.Substring(1,2))];
 					}
 					else if(_item.Substring(0,1) == "c" && _item.Length == 4)
 					{

@@ -8,5 +8,6 @@ public enum USEITEM_STATE
 	AFTER_USE,
 	USED,
 	LULU_HIDE,
+	NONE,
 
 }

@@ -99,6 +99,7 @@ public class _GameData
 	
 	public int sendHeartCoolTimeTs;
 	public int requestHeartCoolTimeTs;
+	public int TIME_H24 = 86400; // 하루(초)
 	
 	//ETC
 	public ObscuredInt passGogoPrice;

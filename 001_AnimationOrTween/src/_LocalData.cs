@@ -1,5 +1,5 @@
 using UnityEngine;
-using HSPCore;
+using static HSPCore;
 using CodeStage.AntiCheat.Storage;
 using CodeStage.AntiCheat.ObscuredTypes;
 /*########################################################################*/
@@ -167,23 +167,21 @@ public class _LocalData {
 
     //초대 이벤트 횟수를 가져옵니다.
     public int GetInt_InviteEventCount(string notice_seq) {
-        // Built from ITEM_SETTING_PREFS_KEY, not INVITE_COUNT_PREFS_KEY, so a notice_seq whose
-        // text equals an ITEM_STATE name shares its storage with that item setting.
-        string key = (this.USER_KEY + this.ITEM_SETTING_PREFS_KEY + notice_seq);
+        string key = (this.USER_KEY + this.INVITE_COUNT_PREFS_KEY + notice_seq);
 
         return ObscuredPrefs.GetInt(key, 0);
     }
 
     //초대 이벤트 횟수를 설정합니다.
     public void SetInt_InviteEventCount(string notice_seq, int count) {
-        string key = (this.USER_KEY + this.ITEM_SETTING_PREFS_KEY + notice_seq);
+        string key = (this.USER_KEY + this.INVITE_COUNT_PREFS_KEY + notice_seq);
 
         ObscuredPrefs.SetInt(key, count);
     }
 
     //초대 이벤트 횟수를 증감합니다.
     public void AddInt_InviteEventCount(string notice_seq, int add = 1) {
-        string key = (this.USER_KEY + this.ITEM_SETTING_PREFS_KEY + notice_seq);
+        string key = (this.USER_KEY + this.INVITE_COUNT_PREFS_KEY + notice_seq);
         // Read-modify-write without a lock; a negative add decrements and the result is not
         // clamped.
         int value = this.GetInt_InviteEventCount(notice_seq) + add;

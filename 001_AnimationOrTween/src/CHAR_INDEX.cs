@@ -1,0 +1,9 @@
+/// <summary>
+/// Characters whose costume adds to their skill stack.
+/// </summary>
+public enum CHAR_INDEX
+{
+	RABBIT,
+	BEAR,
+	DOG,
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// The in-game camera. Reset puts it back where it stood when the scene started.
+/// </summary>
+public class CameraMove : MonoBehaviour
+{
+	Vector3 startPosition;
+	Quaternion startRotation;
+
+	void Awake()
+	{
+		startPosition = transform.localPosition;
+		startRotation = transform.localRotation;
+	}
+
+	public void Reset()
+	{
+		transform.localPosition = startPosition;
+		transform.localRotation = startRotation;
+	}
+}

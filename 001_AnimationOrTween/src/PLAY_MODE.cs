@@ -1,0 +1,4 @@
+public enum PLAY_MODE
+{
+	COMPETITION,
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+
+/// <summary>
+/// The lobby's top bar: coins and hearts as the player holds them in _UD.I.
+/// </summary>
+public class PanelController_Main : MonoBehaviour
+{
+	static PanelController_Main _instance;
+	public static PanelController_Main Instance{
+		get{
+			if(!_instance)
+			{
+				_instance = FindObjectOfType( typeof( PanelController_Main ) ) as PanelController_Main;
+			}
+			return _instance;
+		}
+	}
+
+	[SerializeField] UILabel label_Coin;
+	[SerializeField] UILabel label_Heart;
+
+	// 음수면 차감
+	public void Add_Coin(int value)
+	{
+		_UD.I.myCoin += value;
+		label_Coin.text = _UD.I.myCoin.ToString("n0");
+	}
+
+	public void Add_Heart(int value)
+	{
+		_UD.I.myHeart += value;
+		label_Heart.text = _UD.I.myHeart.ToString();
+	}
+}

@@ -1,0 +1,4 @@
+public enum TUTORIAL_STEP
+{
+	NONE,
+}

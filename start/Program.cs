@@ -1,0 +1,81 @@
+// The start: loads a scene (default "CutScene") and reads commands from standard input, one a line,
+// printing the game's Debug.Log lines as they come (see README.md).
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+
+namespace Start
+{
+	public static class Program
+	{
+		public static int Main(string[] args)
+		{
+			string scene = "CutScene";
+			for (int i = 0; i < args.Length; i++)
+			{
+				if (args[i] == "--data" && i + 1 < args.Length) StubEngine.PersistentDataPath = Path.GetFullPath(args[++i]);
+				else scene = args[i];
+			}
+			Scenes.Registry.RegisterAll();
+			StubEngine.LoadScene(scene);
+			string line;
+			while (!StubEngine.QuitRequested && (line = Console.ReadLine()) != null)
+			{
+				line = line.Trim();
+				if (line.Length == 0 || line.StartsWith("#")) continue;
+				if (line == "quit") break;
+				try { Execute(line); }
+				catch (Exception e) { Console.WriteLine("command failed: " + e.Message); }
+			}
+			if (StubEngine.QuitRequested) Console.WriteLine("Application.Quit");
+			return 0;
+		}
+
+		// Input commands run the frames that deliver them (press/type/key 1, tap 2, swipe 4).
+		static void Execute(string line)
+		{
+			string[] p = line.Split(' ', 2);
+			string arg = p.Length > 1 ? p[1].Trim() : "";
+			switch (p[0])
+			{
+				case "load": StubEngine.LoadScene(arg); break;
+				case "run": StubEngine.RunFrames(int.Parse(arg)); break;
+				case "click": if (!StubEngine.Click(arg)) Console.WriteLine("no active object '" + arg + "'"); break;
+				case "press": StubEngine.PressButton(arg); StubEngine.RunFrames(1); break;
+				case "type":
+					string[] t = arg.Split(' ', 2);
+					StubEngine.TypeText(int.Parse(t[0]), t.Length > 1 ? t[1] : "");
+					StubEngine.RunFrames(1);
+					break;
+				case "input": SetInput(arg); break;
+				case "swipe": StubEngine.Swipe(arg); StubEngine.RunFrames(4); break;
+				case "tap":
+					string[] xy = arg.Split(' ');
+					StubEngine.Tap(float.Parse(xy[0]), float.Parse(xy[1]));
+					StubEngine.RunFrames(2);
+					break;
+				case "key": StubEngine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); StubEngine.RunFrames(1); break;
+				case "show": Console.WriteLine(StubEngine.Show()); break;
+				default: Console.WriteLine("unknown command: " + line); break;
+			}
+		}
+
+		// input NAME TEXT: sets the value of the UIInput on the active object NAME.
+		static void SetInput(string arg)
+		{
+			string[] p = arg.Split(' ', 2);
+			GameObject go = StubEngine.Find(p[0]);
+			Component input = null;
+			if (go != null)
+				foreach (Component c in go.GetComponentsInChildren<Component>())
+					if (c.GetType().Name == "UIInput") { input = c; break; }
+			if (input == null) { Console.WriteLine("no active UIInput on '" + p[0] + "'"); return; }
+			string text = p.Length > 1 ? p[1] : "";
+			const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			PropertyInfo prop = input.GetType().GetProperty("value", flags);
+			if (prop != null) prop.SetValue(input, text);
+			else input.GetType().GetField("value", flags).SetValue(input, text);
+		}
+	}
+}

@@ -1,0 +1,171 @@
+// Stand-in for the Google Play Games plugin's PlayGameServices (native plugin not present). Each
+// call is answered one frame later through GPGManager's events:
+// - init: the licence check always fails (licenseCheckFailedEvent).
+// - authenticate / attemptSilentAuthentication: sign-in succeeds as the one local player.
+// - signOut, unlock/reveal achievement, submitScore: done in memory (failing when not signed in).
+// - Game requests: a test queues an incoming request with QueueIncomingGameRequest; once signed
+//   in, all queued ones are reported in one GameRequestEvent as
+//   {"Result":"Succeed","RequestType":"3","Data":[{"RequestId":"..","RequestType":"1"},..]}
+//   (outer RequestType 3 = all kinds, inner = the request's kind, 1 gift / 2 wish), and
+//   AcceptGameRequests(id) answers AcceptGameRequestSuccessedEvent(id) for a reported request.
+// - GameRequestGift: there are no friends to send to; the request is only logged.
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+using UnityEngine;
+
+public static class PlayGameServices
+{
+	private const string LocalPlayerId = "LocalPlayer";
+
+	private static bool debugLog;
+	private static bool signedIn;
+	private static readonly GPGPlayerInfo localPlayer = new GPGPlayerInfo(string.Empty);
+	private static readonly HashSet<string> unlockedAchievements = new HashSet<string>();
+	private static readonly List<KeyValuePair<string, int>> incomingRequests = new List<KeyValuePair<string, int>>();
+	private static readonly HashSet<string> reportedRequests = new HashSet<string>();
+
+	public static void enableDebugLog(bool enable)
+	{
+		debugLog = enable;
+	}
+
+	public static void init(string clientId, bool option1, bool option2, bool option3)
+	{
+		Log("init " + clientId);
+		GPGManager.Post(GPGManager.RaiseLicenseCheckFailed);
+	}
+
+	public static void authenticate()
+	{
+		Log("authenticate");
+		GPGManager.Post(SignIn);
+	}
+
+	public static void attemptSilentAuthentication()
+	{
+		Log("attemptSilentAuthentication");
+		GPGManager.Post(SignIn);
+	}
+
+	private static void SignIn()
+	{
+		signedIn = true;
+		GPGManager.RaiseAuthenticationSucceeded(LocalPlayerId);
+		if (incomingRequests.Count > 0)
+			GPGManager.Post(ReportGameRequests);
+	}
+
+	public static void signOut()
+	{
+		Log("signOut");
+		GPGManager.Post(() => {
+			signedIn = false;
+			GPGManager.RaiseUserSignedOut();
+		});
+	}
+
+	public static bool isSignedIn()
+	{
+		return signedIn;
+	}
+
+	public static GPGPlayerInfo getLocalPlayerInfo()
+	{
+		return signedIn ? localPlayer : null;
+	}
+
+	public static void loadProfileImageForUri(string uri)
+	{
+		Log("loadProfileImageForUri " + uri);
+		GPGManager.Post(() => {
+			// no image to fetch: a blank file stands for it
+			string path = Path.Combine(Application.persistentDataPath, "gpg_profile_image.png");
+			File.WriteAllBytes(path, new byte[0]);
+			GPGManager.RaiseProfileImageLoadedAtPath(path);
+		});
+	}
+
+	public static List<GPGLeaderboardMetadata> getAllLeaderboardMetadata()
+	{
+		return new List<GPGLeaderboardMetadata>();
+	}
+
+	public static List<GPGAchievementMetadata> getAllAchievementMetadata()
+	{
+		return new List<GPGAchievementMetadata>();
+	}
+
+	public static void unlockAchievement(string achievementId, bool showsCompletionNotification)
+	{
+		Log("unlockAchievement " + achievementId);
+		GPGManager.Post(() => {
+			if (signedIn)
+				GPGManager.RaiseUnlockAchievement(achievementId, unlockedAchievements.Add(achievementId), null);
+			else
+				GPGManager.RaiseUnlockAchievement(achievementId, false, "not signed in");
+		});
+	}
+
+	public static void revealAchievement(string achievementId)
+	{
+		Log("revealAchievement " + achievementId);
+		GPGManager.Post(() => GPGManager.RaiseRevealAchievement(achievementId, signedIn ? null : "not signed in"));
+	}
+
+	public static void submitScore(string leaderboardId, long score)
+	{
+		Log("submitScore " + leaderboardId + " " + score);
+		GPGManager.Post(() => {
+			Dictionary<string, object> report = new Dictionary<string, object>();
+			report["leaderboardId"] = leaderboardId;
+			report["score"] = score;
+			GPGManager.RaiseSubmitScore(leaderboardId, report, signedIn ? null : "not signed in");
+		});
+	}
+
+	public static void GameRequestGift(int requestType, string description, string image, string payload)
+	{
+		Debug.Log("GPG game request (no friends to send to): type=" + requestType + " desc=" + description + " payload=" + payload);
+	}
+
+	// For a test: an incoming game request from another player (requestType 1 gift, 2 wish).
+	public static void QueueIncomingGameRequest(string requestId, int requestType)
+	{
+		incomingRequests.Add(new KeyValuePair<string, int>(requestId, requestType));
+		GPGManager.Post(ReportGameRequests);
+	}
+
+	private static void ReportGameRequests()
+	{
+		if (!signedIn || incomingRequests.Count == 0)
+			return;
+		var reply = new {
+			Result = "Succeed",
+			RequestType = "3",
+			Data = incomingRequests.Select(r => new { RequestId = r.Key, RequestType = r.Value.ToString() }).ToList()
+		};
+		foreach (KeyValuePair<string, int> r in incomingRequests)
+			reportedRequests.Add(r.Key);
+		incomingRequests.Clear();
+		GPGManager.RaiseGameRequest(JsonSerializer.Serialize(reply));
+	}
+
+	public static void AcceptGameRequests(string requestId)
+	{
+		Log("AcceptGameRequests " + requestId);
+		GPGManager.Post(() => {
+			if (reportedRequests.Remove(requestId))
+				GPGManager.RaiseAcceptGameRequestSuccessed(requestId);
+			else
+				Debug.Log("GPG: no pending game request " + requestId);
+		});
+	}
+
+	private static void Log(string text)
+	{
+		if (debugLog)
+			Debug.Log("GPG: " + text);
+	}
+}

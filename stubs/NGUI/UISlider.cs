@@ -1,0 +1,5 @@
+// Replacement for NGUI's UISlider: a progress bar; sliderValue is the older name of value.
+public class UISlider : UIProgressBar
+{
+	public float sliderValue { get { return value; } set { this.value = value; } }
+}

@@ -1,0 +1,4 @@
+// Replacement for NGUI's UITable: only held in an inspector field.
+public class UITable : UIWidgetContainer
+{
+}

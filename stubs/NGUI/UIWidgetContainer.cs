@@ -1,0 +1,6 @@
+// Replacement for NGUI's UIWidgetContainer: the base of NGUI's controls.
+using UnityEngine;
+
+public class UIWidgetContainer : MonoBehaviour
+{
+}
