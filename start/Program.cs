@@ -17,6 +17,9 @@ namespace Start
 				if (args[i] == "--data" && i + 1 < args.Length) StubEngine.PersistentDataPath = Path.GetFullPath(args[++i]);
 				else scene = args[i];
 			}
+			// The game-server stand-in (also Facebook Graph), unless HSP_GS_ADDRESS names one already.
+			if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("HSP_GS_ADDRESS")))
+				GameServer.GameServerStub.SetEnvironment(GameServer.GameServerStub.Start().Port);
 			Scenes.Registry.RegisterAll();
 			StubEngine.LoadScene(scene);
 			string line;
@@ -56,6 +59,7 @@ namespace Start
 					StubEngine.RunFrames(2);
 					break;
 				case "key": StubEngine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); StubEngine.RunFrames(1); break;
+				case "background": StubEngine.Background(float.Parse(arg)); StubEngine.RunFrames(1); break;
 				case "show": Console.WriteLine(StubEngine.Show()); break;
 				default: Console.WriteLine("unknown command: " + line); break;
 			}
@@ -69,7 +73,7 @@ namespace Start
 			Component input = null;
 			if (go != null)
 				foreach (Component c in go.GetComponentsInChildren<Component>())
-					if (c.GetType().Name == "UIInput") { input = c; break; }
+					if (c is UIInput) { input = c; break; }
 			if (input == null) { Console.WriteLine("no active UIInput on '" + p[0] + "'"); return; }
 			string text = p.Length > 1 ? p[1] : "";
 			const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;

@@ -6,17 +6,14 @@ using UnityEngine;
 public class CameraMove : MonoBehaviour
 {
 	Vector3 startPosition;
-	Quaternion startRotation;
 
 	void Awake()
 	{
 		startPosition = transform.localPosition;
-		startRotation = transform.localRotation;
 	}
 
 	public void Reset()
 	{
 		transform.localPosition = startPosition;
-		transform.localRotation = startRotation;
 	}
 }

@@ -474,7 +474,7 @@ public class GameManager : MonoBehaviour
 
 		if (tutoProcPhase > 1)
 		{
-			if (tutoProcPhase < 5 || tutoProcPhase > 9)
+			if (tutoProcPhase < 5 || tutoProcPhase == 10)
 			{
 				if (playerController.position.z > (tutoProcCheckPos - 30.0f) && !waitTutoTotalMent)
 				{

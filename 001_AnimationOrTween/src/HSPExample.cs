@@ -82,7 +82,7 @@ public sealed class HSPExample : MonoBehaviour
 		// in.
 		HSPCore.HSPState hspState = HSPCore.GetInstance().GetState();
 
-		if (hspState == HSPCore.HSPState.LOGIN)
+		if (hspState == HSPCore.HSPState.HSP_STATE_ONLINE)
 		{
 			if (HSPGUI.Button ("Profile"))
 			{

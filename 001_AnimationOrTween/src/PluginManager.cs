@@ -406,10 +406,10 @@ public class PluginManager : MonoBehaviour
 
 			// Only the OAuth account type logs in through Facebook. Every other type uses a
 			// device-unique guest login.
-			if(type == HSPCore.HSPLoginType.LT_OAUTH_ACCOUNT)
-				HSPCore.GetInstance().Login(HSPCore.HSPOAuthProviderType.OPT_FACEBOOK, new HSPCore_Login_CB());
+			if(type == HSPCore.HSPLoginType.FACEBOOK)
+				HSPCore.GetInstance().Login(HSPCore.HSPOAuthProviderType.FACEBOOK, new HSPCore_Login_CB());
 			else
-				HSPCore.GetInstance().Login(HSPCore.HSPOAuthProviderType.OPT_RANDOM_UNIQUE, new HSPCore_Login_CB());
+				HSPCore.GetInstance().Login(HSPCore.HSPOAuthProviderType.GUEST, new HSPCore_Login_CB());
 		}
 	}
 
@@ -437,7 +437,7 @@ public class PluginManager : MonoBehaviour
 	{
 		// A non-member must resume first. The mapping request is sent whatever the resume result
 		// is.
-		if( HSPCore.GetInstance().GetState() == HSPCore.HSPState.NOT_MEMBER )
+		if( HSPCore.GetInstance().GetState() == HSPCore.HSPState.HSP_STATE_OFFLINE )
 		{
 			Instance.HSPCore_Resume_Custom( true, delegate(HSPResult result, bool isPlayable) {
 				HSPCore.GetInstance().RequestMappingToAccount( type, isOverride, callback );
@@ -906,7 +906,7 @@ public class PluginManager : MonoBehaviour
 
 			// A non-member resumes the session first. The score is reported whatever the resume
 			// result is.
-			if( HSPCore.GetInstance().GetState() == HSPCore.HSPState.NOT_MEMBER )
+			if( HSPCore.GetInstance().GetState() == HSPCore.HSPState.HSP_STATE_OFFLINE )
 			{
 				Instance.HSPCore_Resume_Custom( true, delegate(HSPResult result, bool isPlayable) {
 					HSPRanking.ReportRankingScore(score, HSP_GAME_FACTOR, extraData, new HSPRanking_ReportScore_CB_DePhase());
@@ -2017,7 +2017,7 @@ public class PluginManager : MonoBehaviour
 
 				try
 				{
-					ed = LitJson.JsonMapper.ToObject<ExtraData>(extraData);
+					ed = LitJson.JsonMapper.ToObject<ExtraData>(extraData) ?? new ExtraData();
 					
 				}catch
 				{
@@ -2035,7 +2035,7 @@ public class PluginManager : MonoBehaviour
 				me.completeExtraData	= true;
 
 				// Guest accounts have no Facebook name and get the "GUEST" name shown instead.
-				if(HSPCore.GetInstance().GetLoginType() == HSPCore.HSPLoginType.LT_MEMBERNO_ACCOUNT)
+				if(HSPCore.GetInstance().GetLoginType() == HSPCore.HSPLoginType.GUEST)
 					me.fb_Data.fb_nick = PluginManager.Instance.Get_GuestName();
 
 				_UD.I.localUserData		= me;

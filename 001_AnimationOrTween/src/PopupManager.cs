@@ -675,7 +675,7 @@ public class PopupManager : MonoBehaviour
 		else
 		{
 			ShopManager.Instance.d55LoadingFogGo.SetActive(true);
-			HSPCore.HSPMappingType type = HSPCore.HSPMappingType.HSPMappingType_FACEBOOK;
+			HSPCore.HSPMappingType type = HSPCore.HSPMappingType.FACEBOOK;
 			PluginManager.Instance.HSPCore_Facebook_Custom_Mapping(type, false, new FB_Mapping_CB());
 		}
 	}
@@ -687,7 +687,7 @@ public class PopupManager : MonoBehaviour
 		obj_facebookLogin.SetActive(false);
 		Clear_ActivePopup();
 		ShopManager.Instance.d55LoadingFogGo.SetActive(true);		
-		HSPCore.HSPMappingType type = HSPCore.HSPMappingType.HSPMappingType_FACEBOOK;
+		HSPCore.HSPMappingType type = HSPCore.HSPMappingType.FACEBOOK;
 		PluginManager.Instance.HSPCore_Facebook_Custom_Mapping(type, false, new FB_Mapping_CB());
 	}
 
@@ -719,7 +719,7 @@ public class PopupManager : MonoBehaviour
 						{							
 							PluginManager.SendAdXEventOnce("FIRST_LOGIN_FB","1");
                                                                 PluginManager.SendAdXEvent("LOGIN_FB","1");
-							_LD.I.SetType_HspLType(HSPCore.HSPLoginType.HSPLoginType_FACEBOOK);
+							_LD.I.SetType_HspLType(HSPCore.HSPLoginType.FACEBOOK);
 							_GD.I.activeFacebookPopup = true;
 							Application.LoadLevel("Login");
 						}
@@ -776,7 +776,7 @@ public class PopupManager : MonoBehaviour
 		Clear_ActivePopup();
 		ShopManager.Instance.d55LoadingFogGo.SetActive(true);
 
-		HSPCore.HSPMappingType type = HSPCore.HSPMappingType.HSPMappingType_FACEBOOK;
+		HSPCore.HSPMappingType type = HSPCore.HSPMappingType.FACEBOOK;
 		// The second run passes true, unlike the first attempt, which passes false.
 		PluginManager.Instance.HSPCore_Facebook_Custom_Mapping(type, true, new FB_Mapping_CB());		
 	}
@@ -1487,7 +1487,7 @@ public class PopupManager : MonoBehaviour
 					if(leave.isSuccess)
 					{
 						PlayerPrefs.DeleteKey(_UD.I.localUserData.hsp_userSNO.ToString());
-						_LD.I.SetType_HspLType(HSPCore.HSPLoginType.HSPLoginType_FACEBOOK);
+						_LD.I.SetType_HspLType(HSPCore.HSPLoginType.FACEBOOK);
 						Application.LoadLevel("Login");
 					}
 					else
@@ -1495,7 +1495,7 @@ public class PopupManager : MonoBehaviour
 						string msg = _IDM.I.getString("msg_GSError") + leave.resultCode.ToString();
 						PopupManager.Instance.Show_ConfirmPopup(msg, delegate {
 							PlayerPrefs.DeleteKey(_UD.I.localUserData.hsp_userSNO.ToString());
-							_LD.I.SetType_HspLType(HSPCore.HSPLoginType.HSPLoginType_FACEBOOK);
+							_LD.I.SetType_HspLType(HSPCore.HSPLoginType.FACEBOOK);
 							Application.LoadLevel("Login");
 						});
 					}
@@ -1506,7 +1506,7 @@ public class PopupManager : MonoBehaviour
 				string msg = _IDM.I.getString("msg_HSPDrawError") + result.GetCode().ToString();
 				PopupManager.Instance.Show_ConfirmPopup(msg, delegate {
 					PlayerPrefs.DeleteKey(_UD.I.localUserData.hsp_userSNO.ToString());
-					_LD.I.SetType_HspLType(HSPCore.HSPLoginType.HSPLoginType_FACEBOOK);
+					_LD.I.SetType_HspLType(HSPCore.HSPLoginType.FACEBOOK);
 					Application.LoadLevel("Login");
 				});
 			}

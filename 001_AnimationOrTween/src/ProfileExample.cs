@@ -119,11 +119,11 @@ public class ProfileExample : MonoBehaviour
 			{
 				// Anything other than exactly "M" or "F" (including lowercase) is reported as
 				// UNKNOWN.
-				HSPDetailedProfile.HSPGender genderType = HSPDetailedProfile.HSPGender.UNKNOWN;
+				HSPDetailedProfile.HSPGender genderType = HSPDetailedProfile.HSPGender.HSP_GENDER_UNKNOWN;
 				if(gender=="M"){
-					genderType = HSPDetailedProfile.HSPGender.MALE;
+					genderType = HSPDetailedProfile.HSPGender.HSP_GENDER_MALE;
 				}else if(gender=="F"){
-					genderType = HSPDetailedProfile.HSPGender.FEMALE;
+					genderType = HSPDetailedProfile.HSPGender.HSP_GENDER_FEMALE;
 				}
 
 				_myProfile.ReportGender(genderType, new CallbackReportGender());

@@ -25,6 +25,41 @@ public class ShopManager : MonoBehaviour
 	public Texture defaultGMImage;
 	public Texture texture_DefaultBanner;
 
+	public ResultView resultView;
+
+	// 인게임에서 돌아왔으면 결과를 보여주고 코인을 받는다. 점수는 게임서버(write_score)와 최고점이면 HSP 랭킹에 올린다.
+	void Start()
+	{
+		if(!_GD.I.result_fromMainGame)
+			return;
+		_GD.I.result_fromMainGame = false;
+
+		int score = _GD.I.result_gameScore + _GD.I.result_costumeScore + _GD.I.result_levelScore;
+		int exp = _GD.I.result_gameExp + _GD.I.result_costumeExp;
+		int coin = _GD.I.result_gameCoin + _GD.I.result_costumeCoin;
+		resultView.totalScoreLabel.text = score.ToString("n0");
+		resultView.bestScoreLabel.text = _UD.I.localUserData.hsp_bestScore.ToString("n0");
+		resultView.gameScoreLabel.text = _GD.I.result_gameScore.ToString("n0");
+		resultView.levelBonusLabel.text = _GD.I.result_levelScore.ToString("n0");
+		resultView.distanceLabel.text = _GD.I.result_gameDistance.ToString("n0") + "m";
+		resultView.maxComboLabel.text = _GD.I.result_gameMaxCombo.ToString();
+		resultView.coinCountLabel.text = coin.ToString("n0");
+		resultView.gameExpLabel.text = exp.ToString("n0");
+		for(int i = 0; i < resultView.startCharSprite.Length; i++)
+		{
+			resultView.startCharSprite[i].spriteName = _GD.I.C_Info[_GD.I.run_startingMember[i]].sprite + "0";
+		}
+		resultView.resultPanelGo.SetActive(true);
+
+		PanelController_Main.Instance.Add_Coin(coin);
+		NetGateway.Instance.callWriteScore(_UD.I.localUserData.gs_combinations, score, _GD.I.result_gameMaxCombo, _GD.I.result_gameDistance, _GD.I.run_modeSpeed,
+			exp, coin, _GD.I.result_isBestScore, _UD.I.appFriendsCount, _UD.I.myExpLv, _UD.I.myExpLv, delegate(TorretiaNetManager net) {});
+		if(_GD.I.result_isBestScore)
+		{
+			PluginManager.Instance.HSPRanking_ReportScore_Auto(score);
+		}
+	}
+
 	void Update()
 	{
 		if(onActiveBackButton && Input.GetKeyDown(KeyCode.Escape))

@@ -21,7 +21,7 @@ public class CoreExample : MonoBehaviour
 	private string[] oauthProviderTypes =
 	{
 		HSPCore.HSPOAuthProviderType.APPLE.ToString(),
-		HSPCore.HSPOAuthProviderType.GOOGLE_FOR_IOS.ToString(),
+		HSPCore.HSPOAuthProviderType.GOOGLE.ToString(),
 		HSPCore.HSPOAuthProviderType.FACEBOOK.ToString(),
 		HSPCore.HSPOAuthProviderType.TESTIDP.ToString()
 	};
@@ -32,7 +32,7 @@ public class CoreExample : MonoBehaviour
 	/// </summary>
 	private string[] mappingTypes =
 	{
-		HSPCore.HSPMappingType.HANGAME_MEMBER.ToString(),
+		HSPCore.HSPMappingType.HANGAME.ToString(),
 		HSPCore.HSPMappingType.GUEST_MEMBER_BY_DEVICE.ToString(),
 		HSPCore.HSPMappingType.GUEST_MEMBER_BY_GUEST.ToString()
 	};
@@ -104,7 +104,7 @@ public class CoreExample : MonoBehaviour
 
 			switch (selectedOAuthProviderType) {
 			case 1:
-				controllerType = HSPCore.HSPOAuthProviderType.GOOGLE_FOR_IOS;
+				controllerType = HSPCore.HSPOAuthProviderType.GOOGLE;
 				break;
 			case 2:
 				controllerType = HSPCore.HSPOAuthProviderType.FACEBOOK;
@@ -140,7 +140,7 @@ public class CoreExample : MonoBehaviour
 			}
 
 			// Index 0 and any index out of range request HANGAME_MEMBER.
-			HSPCore.HSPMappingType mappingType = HSPCore.HSPMappingType.HANGAME_MEMBER;
+			HSPCore.HSPMappingType mappingType = HSPCore.HSPMappingType.HANGAME;
 
 			switch (selectedMappingType) {
 			case 1:

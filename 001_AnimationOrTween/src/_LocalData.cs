@@ -66,7 +66,7 @@ public class _LocalData {
         string key = this.HSP_LOGIN_PREFS_KEY;
 
         // Defaults to ID when nothing has been stored, so a fresh install reports ID login.
-        return ObscuredPrefs.GetString(key, HSPLoginType.ID.ToString());
+        return ObscuredPrefs.GetString(key, HSPLoginType.GUEST.ToString());
     }
 
     //HSP 로그인 방식 가져오기
@@ -75,14 +75,14 @@ public class _LocalData {
 
         // Any stored string other than the ID or FACEBOOK names falls through to ID, so an unknown
         // or renamed enum value never throws.
-        string str = ObscuredPrefs.GetString(key, HSPLoginType.ID.ToString());
-        if (HSPLoginType.ID.ToString() == str) {
-            return HSPLoginType.ID;
+        string str = ObscuredPrefs.GetString(key, HSPLoginType.GUEST.ToString());
+        if (HSPLoginType.GUEST.ToString() == str) {
+            return HSPLoginType.GUEST;
         } else if (HSPLoginType.FACEBOOK.ToString() == str) {
             return HSPLoginType.FACEBOOK;
         }
 
-        return HSPLoginType.ID;
+        return HSPLoginType.GUEST;
     }
 
     //HSP 로그인 방식 저장.

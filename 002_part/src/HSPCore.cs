@@ -202,7 +202,17 @@ public class HSPCore
 		/// <summary>
 		/// Google Account에 매핑 합니다.
 		/// </summary>
-		GOOGLE
+		GOOGLE,
+
+		/// <summary>
+		/// Guest member of this device
+		/// </summary>
+		GUEST_MEMBER_BY_DEVICE,
+
+		/// <summary>
+		/// Guest member of a guest account
+		/// </summary>
+		GUEST_MEMBER_BY_GUEST
 	}
 	
 	/// <summary>
@@ -308,7 +318,17 @@ public class HSPCore
 		/// <summary>
 		/// Band
 		/// </summary>
-		BAND
+		BAND,
+
+		/// <summary>
+		/// Apple
+		/// </summary>
+		APPLE,
+
+		/// <summary>
+		/// Test IDP
+		/// </summary>
+		TESTIDP
 	}
 	
 	/// <summary>

@@ -1,8 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 using NE.Hsp;
-using HSPAmigo;
-using HSPSocial;
+using static HSPAmigo;
+using static HSPSocial;
 
 public partial class HSPUnityPluginController : MonoBehaviour {
 	/// <summary>
@@ -12,14 +12,14 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 	/// </summary>
 	public void hsp_social_queryIdpIds_onOauthIDsReceive(string res) {
 		int callbackId = -1;
-		HSPUnityPlugin.GetIntValue(ref res, out callbackId);
+		HSPUnityPlugin.GetIntValue(ref res, ref callbackId);
 		
 		// A missing id, or a callback of another type, skips the whole reply. In that case
 		// UnregisterCallback is never reached, so a callback of the wrong type stays registered.
 		var cb = HSPCallbackHandler.GetCallback(callbackId) as HSPQueryIdpIdsCB;
 		if (cb != null) {
 			int idpIdsCount = 0;
-			HSPUnityPlugin.GetIntValue(ref res, out idpIdsCount);
+			HSPUnityPlugin.GetIntValue(ref res, ref idpIdsCount);
 			
 			// Keys are the idpNo values. Dictionary.Add throws on a repeated idpNo, and the
 			// exception stops the callback from being invoked or unregistered.
@@ -31,8 +31,8 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 				long idpNo = 0;
 				string oauthId = string.Empty;
 				
-				HSPUnityPlugin.GetLongValue(ref res, out idpNo);
-				HSPUnityPlugin.GetStringValue(ref res, out oauthId);
+				HSPUnityPlugin.GetLongValue(ref res, ref idpNo);
+				HSPUnityPlugin.GetStringValue(ref res, ref oauthId);
 				
 				oauthIds.Add(idpNo, oauthId);
 			}
@@ -40,7 +40,7 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 			// The result code sits after all entries, so it can only be read once every entry has
 			// been consumed.
 			int resultCode = 0;
-			HSPUnityPlugin.GetIntValue(ref res, out resultCode);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultCode);
 			var result = new HSPResult(resultCode);
 			
 			// The callback is invoked before it is unregistered. If the callback throws, the id
@@ -57,7 +57,7 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 	/// </summary>
 	public void hsp_social_loadFriends_onCompletion(string res) {
 		int callbackId = -1;
-		HSPUnityPlugin.GetIntValue(ref res, out callbackId);
+		HSPUnityPlugin.GetIntValue(ref res, ref callbackId);
 		
 		var cb = HSPCallbackHandler.GetCallback(callbackId) as HSPLoadFriendsCB;
 		if (cb != null) {
@@ -67,20 +67,20 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 			int friendsCount = 0;
 			int resultCode = 0;
 			
-			HSPUnityPlugin.GetIntValue(ref res, out friendsCount);
+			HSPUnityPlugin.GetIntValue(ref res, ref friendsCount);
 			
 			// Friend member numbers are read as int here, while the amigo handlers read member
 			// numbers as long. Each field must be read at the width the sender wrote it.
 			for (int i=0; i<friendsCount; ++i) {
 				int targetMemberNo = 0;
-				HSPUnityPlugin.GetIntValue(ref res, out targetMemberNo);
+				HSPUnityPlugin.GetIntValue(ref res, ref targetMemberNo);
 				SocialFriendProfile fProfile = new SocialFriendProfile(targetMemberNo);
 				friendsList.Add(fProfile);
 			} // for
 			
 			// The list is built before the result code is known, so on failure the callback still
 			// gets whatever entries were sent.
-			HSPUnityPlugin.GetIntValue(ref res, out resultCode);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultCode);
 			
 			var result = new HSPResult(resultCode);
 			
@@ -108,7 +108,7 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 	/// </summary>
 	public void hsp_amigo_proposeMates_onReceive(string res) {
 		int callbackId = -1;
-		HSPUnityPlugin.GetIntValue(ref res, out callbackId);
+		HSPUnityPlugin.GetIntValue(ref res, ref callbackId);
 		
 		var cb = HSPCallbackHandler.GetCallback(callbackId) as HSPAmigoRelationResultCB;
 		if (cb != null) {
@@ -117,7 +117,7 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 			int resultCount = 0;
 			int resultStatus = 0;
 			
-			HSPUnityPlugin.GetIntValue(ref res, out resultCount);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultCount);
 			
 			// A count of zero or less yields an empty list.
 			for (int i=0; i<resultCount; i++) {
@@ -125,11 +125,11 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 				long OpponentMemberNo = 0;
 				int result = 0;
 				
-				HSPUnityPlugin.GetLongValue(ref res, out memberNo);
-				HSPUnityPlugin.GetLongValue(ref res, out OpponentMemberNo);
+				HSPUnityPlugin.GetLongValue(ref res, ref memberNo);
+				HSPUnityPlugin.GetLongValue(ref res, ref OpponentMemberNo);
 				// This local named result is the per-entry value. The overall outcome is the
 				// separate resultStatus read after the loop.
-				HSPUnityPlugin.GetIntValue(ref res, out result);
+				HSPUnityPlugin.GetIntValue(ref res, ref result);
 				
 				// The cast to RelationResultType does not check the int, so a value with no named
 				// member passes through unchanged.
@@ -144,7 +144,7 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 			}
 			
 			// The status must be read after every entry, because it follows them in the string.
-			HSPUnityPlugin.GetIntValue(ref res, out resultStatus);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultStatus);
 			
 			var status = new HSPResult(resultStatus);
 			
@@ -167,7 +167,7 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 	/// </summary>
 	public void hsp_amigo_acceptMates_onReceive(string res) {
 		int callbackId = -1;
-		HSPUnityPlugin.GetIntValue(ref res, out callbackId);
+		HSPUnityPlugin.GetIntValue(ref res, ref callbackId);
 		
 		var cb = HSPCallbackHandler.GetCallback(callbackId) as HSPAmigoRelationResultCB;
 		if (cb != null) {
@@ -176,16 +176,16 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 			int resultCount = 0;
 			int resultStatus = 0;
 			
-			HSPUnityPlugin.GetIntValue(ref res, out resultCount);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultCount);
 			
 			for (int i=0; i<resultCount; i++) {
 				long memberNo = 0;
 				long OpponentMemberNo = 0;
 				int result = 0;
 				
-				HSPUnityPlugin.GetLongValue(ref res, out memberNo);
-				HSPUnityPlugin.GetLongValue(ref res, out OpponentMemberNo);
-				HSPUnityPlugin.GetIntValue(ref res, out result);
+				HSPUnityPlugin.GetLongValue(ref res, ref memberNo);
+				HSPUnityPlugin.GetLongValue(ref res, ref OpponentMemberNo);
+				HSPUnityPlugin.GetIntValue(ref res, ref result);
 				
 				HSPAmigoRelationResult relationInfo = new HSPAmigoRelationResult {
 					MemberNo = memberNo,
@@ -197,7 +197,7 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 				
 			}
 			
-			HSPUnityPlugin.GetIntValue(ref res, out resultStatus);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultStatus);
 			
 			var status = new HSPResult(resultStatus);
 			
@@ -218,7 +218,7 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 	/// </summary>
 	public void hsp_amigo_rejectMates_onReceive(string res) {
 		int callbackId = -1;
-		HSPUnityPlugin.GetIntValue(ref res, out callbackId);
+		HSPUnityPlugin.GetIntValue(ref res, ref callbackId);
 		
 		var cb = HSPCallbackHandler.GetCallback(callbackId) as HSPAmigoRelationResultCB;
 		if (cb != null) {
@@ -227,16 +227,16 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 			int resultCount = 0;
 			int resultStatus = 0;
 			
-			HSPUnityPlugin.GetIntValue(ref res, out resultCount);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultCount);
 			
 			for (int i=0; i<resultCount; i++) {
 				long memberNo = 0;
 				long OpponentMemberNo = 0;
 				int result = 0;
 				
-				HSPUnityPlugin.GetLongValue(ref res, out memberNo);
-				HSPUnityPlugin.GetLongValue(ref res, out OpponentMemberNo);
-				HSPUnityPlugin.GetIntValue(ref res, out result);
+				HSPUnityPlugin.GetLongValue(ref res, ref memberNo);
+				HSPUnityPlugin.GetLongValue(ref res, ref OpponentMemberNo);
+				HSPUnityPlugin.GetIntValue(ref res, ref result);
 				
 				HSPAmigoRelationResult relationInfo = new HSPAmigoRelationResult {
 					MemberNo = memberNo,
@@ -248,7 +248,7 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 				
 			}
 			
-			HSPUnityPlugin.GetIntValue(ref res, out resultStatus);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultStatus);
 			
 			var status = new HSPResult(resultStatus);
 			
@@ -269,7 +269,7 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 	/// </summary>
 	public void hsp_amigo_dismissMates_onReceive(string res) {
 		int callbackId = -1;
-		HSPUnityPlugin.GetIntValue(ref res, out callbackId);
+		HSPUnityPlugin.GetIntValue(ref res, ref callbackId);
 		
 		var cb = HSPCallbackHandler.GetCallback(callbackId) as HSPAmigoRelationResultCB;
 		if (cb != null) {
@@ -278,16 +278,16 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 			int resultCount = 0;
 			int resultStatus = 0;
 			
-			HSPUnityPlugin.GetIntValue(ref res, out resultCount);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultCount);
 			
 			for (int i=0; i<resultCount; i++) {
 				long memberNo = 0;
 				long OpponentMemberNo = 0;
 				int result = 0;
 				
-				HSPUnityPlugin.GetLongValue(ref res, out memberNo);
-				HSPUnityPlugin.GetLongValue(ref res, out OpponentMemberNo);
-				HSPUnityPlugin.GetIntValue(ref res, out result);
+				HSPUnityPlugin.GetLongValue(ref res, ref memberNo);
+				HSPUnityPlugin.GetLongValue(ref res, ref OpponentMemberNo);
+				HSPUnityPlugin.GetIntValue(ref res, ref result);
 				
 				HSPAmigoRelationResult relationInfo = new HSPAmigoRelationResult {
 					MemberNo = memberNo,
@@ -299,7 +299,7 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 				
 			}
 			
-			HSPUnityPlugin.GetIntValue(ref res, out resultStatus);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultStatus);
 			
 			var status = new HSPResult(resultStatus);
 			
@@ -320,7 +320,7 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 	/// </summary>
 	public void hsp_amigo_deleteMatesProposal_onReceive(string res) {
 		int callbackId = -1;
-		HSPUnityPlugin.GetIntValue(ref res, out callbackId);
+		HSPUnityPlugin.GetIntValue(ref res, ref callbackId);
 		
 		var cb = HSPCallbackHandler.GetCallback(callbackId) as HSPAmigoRelationResultCB;
 		if (cb != null) {
@@ -329,16 +329,16 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 			int resultCount = 0;
 			int resultStatus = 0;
 			
-			HSPUnityPlugin.GetIntValue(ref res, out resultCount);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultCount);
 			
 			for (int i=0; i<resultCount; i++) {
 				long memberNo = 0;
 				long OpponentMemberNo = 0;
 				int result = 0;
 				
-				HSPUnityPlugin.GetLongValue(ref res, out memberNo);
-				HSPUnityPlugin.GetLongValue(ref res, out OpponentMemberNo);
-				HSPUnityPlugin.GetIntValue(ref res, out result);
+				HSPUnityPlugin.GetLongValue(ref res, ref memberNo);
+				HSPUnityPlugin.GetLongValue(ref res, ref OpponentMemberNo);
+				HSPUnityPlugin.GetIntValue(ref res, ref result);
 				
 				HSPAmigoRelationResult relationInfo = new HSPAmigoRelationResult {
 					MemberNo = memberNo,
@@ -350,7 +350,7 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 				
 			}
 			
-			HSPUnityPlugin.GetIntValue(ref res, out resultStatus);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultStatus);
 			
 			var status = new HSPResult(resultStatus);
 			
@@ -371,7 +371,7 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 	/// </summary>
 	public void hsp_amigo_blockMates_onReceive(string res) {
 		int callbackId = -1;
-		HSPUnityPlugin.GetIntValue(ref res, out callbackId);
+		HSPUnityPlugin.GetIntValue(ref res, ref callbackId);
 		
 		var cb = HSPCallbackHandler.GetCallback(callbackId) as HSPAmigoRelationResultCB;
 		if (cb != null) {
@@ -380,16 +380,16 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 			int resultCount = 0;
 			int resultStatus = 0;
 			
-			HSPUnityPlugin.GetIntValue(ref res, out resultCount);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultCount);
 			
 			for (int i=0; i<resultCount; i++) {
 				long memberNo = 0;
 				long OpponentMemberNo = 0;
 				int result = 0;
 				
-				HSPUnityPlugin.GetLongValue(ref res, out memberNo);
-				HSPUnityPlugin.GetLongValue(ref res, out OpponentMemberNo);
-				HSPUnityPlugin.GetIntValue(ref res, out result);
+				HSPUnityPlugin.GetLongValue(ref res, ref memberNo);
+				HSPUnityPlugin.GetLongValue(ref res, ref OpponentMemberNo);
+				HSPUnityPlugin.GetIntValue(ref res, ref result);
 				
 				HSPAmigoRelationResult relationInfo = new HSPAmigoRelationResult {
 					MemberNo = memberNo,
@@ -401,7 +401,7 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 				
 			}
 			
-			HSPUnityPlugin.GetIntValue(ref res, out resultStatus);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultStatus);
 			
 			var status = new HSPResult(resultStatus);
 			
@@ -422,7 +422,7 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 	/// </summary>
 	public void hsp_amigo_queryProposedMatesCount_onReceive(string res) {
 		int callbackId = -1;
-		HSPUnityPlugin.GetIntValue(ref res, out callbackId);
+		HSPUnityPlugin.GetIntValue(ref res, ref callbackId);
 		
 		var cb = HSPCallbackHandler.GetCallback(callbackId) as HSPAmigoMatesCountCB;
 		if (cb != null) {
@@ -430,8 +430,8 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 			int resultStatus = 0;
 			
 			// The count is read as long, unlike the int counts that come before item lists.
-			HSPUnityPlugin.GetLongValue(ref res, out count);
-			HSPUnityPlugin.GetIntValue(ref res, out resultStatus);
+			HSPUnityPlugin.GetLongValue(ref res, ref count);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultStatus);
 			
 			var status = new HSPResult(resultStatus);
 			
@@ -456,7 +456,7 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 	/// </summary>
 	public void hsp_amigo_queryProposedMates_onReceive(string res) {
 		int callbackId = -1;
-		HSPUnityPlugin.GetIntValue(ref res, out callbackId);
+		HSPUnityPlugin.GetIntValue(ref res, ref callbackId);
 		
 		var cb = HSPCallbackHandler.GetCallback(callbackId) as HSPAmigoMatesCB;
 		if (cb != null) {
@@ -464,18 +464,18 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 			int resultCount = 0;
 			int resultStatus = 0;
 			
-			HSPUnityPlugin.GetIntValue(ref res, out resultCount);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultCount);
 			
 			// A count of zero or less yields an empty list.
 			for (int i=0; i<resultCount; i++) {
 				long memberNo = 0;
 				
-				HSPUnityPlugin.GetLongValue(ref res, out memberNo);
+				HSPUnityPlugin.GetLongValue(ref res, ref memberNo);
 				
 				memberNoList.Add(memberNo);
 			}
 			
-			HSPUnityPlugin.GetIntValue(ref res, out resultStatus);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultStatus);
 			
 			var status = new HSPResult(resultStatus);
 			
@@ -499,15 +499,15 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 	/// </summary>
 	public void hsp_amigo_queryAmigoMatesCount_onReceive(string res) {
 		int callbackId = -1;
-		HSPUnityPlugin.GetIntValue(ref res, out callbackId);
+		HSPUnityPlugin.GetIntValue(ref res, ref callbackId);
 		
 		var cb = HSPCallbackHandler.GetCallback(callbackId) as HSPAmigoMatesCountCB;
 		if (cb != null) {
 			long count = 0;
 			int resultStatus = 0;
 			
-			HSPUnityPlugin.GetLongValue(ref res, out count);
-			HSPUnityPlugin.GetIntValue(ref res, out resultStatus);
+			HSPUnityPlugin.GetLongValue(ref res, ref count);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultStatus);
 			
 			var status = new HSPResult(resultStatus);
 			
@@ -530,7 +530,7 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 	/// </summary>
 	public void hsp_amigo_queryAmigoMates_onReceive(string res) {
 		int callbackId = -1;
-		HSPUnityPlugin.GetIntValue(ref res, out callbackId);
+		HSPUnityPlugin.GetIntValue(ref res, ref callbackId);
 		
 		var cb = HSPCallbackHandler.GetCallback(callbackId) as HSPAmigoMatesCB;
 		if (cb != null) {
@@ -538,17 +538,17 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 			int resultCount = 0;
 			int resultStatus = 0;
 			
-			HSPUnityPlugin.GetIntValue(ref res, out resultCount);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultCount);
 			
 			for (int i=0; i<resultCount; i++) {
 				long memberNo = 0;
 				
-				HSPUnityPlugin.GetLongValue(ref res, out memberNo);
+				HSPUnityPlugin.GetLongValue(ref res, ref memberNo);
 				
 				memberNoList.Add(memberNo);
 			}
 			
-			HSPUnityPlugin.GetIntValue(ref res, out resultStatus);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultStatus);
 			
 			var status = new HSPResult(resultStatus);
 			
@@ -570,15 +570,15 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 	/// </summary>
 	public void hsp_amigo_queryAmigoBlockingMembersCount_onReceive(string res) {
 		int callbackId = -1;
-		HSPUnityPlugin.GetIntValue(ref res, out callbackId);
+		HSPUnityPlugin.GetIntValue(ref res, ref callbackId);
 		
 		var cb = HSPCallbackHandler.GetCallback(callbackId) as HSPAmigoMatesCountCB;
 		if (cb != null) {
 			long count = 0;
 			int resultStatus = 0;
 			
-			HSPUnityPlugin.GetLongValue(ref res, out count);
-			HSPUnityPlugin.GetIntValue(ref res, out resultStatus);
+			HSPUnityPlugin.GetLongValue(ref res, ref count);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultStatus);
 			
 			var status = new HSPResult(resultStatus);
 			
@@ -601,7 +601,7 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 	/// </summary>
 	public void hsp_amigo_queryAmigoBlockingMembers_onReceive(string res) {
 		int callbackId = -1;
-		HSPUnityPlugin.GetIntValue(ref res, out callbackId);
+		HSPUnityPlugin.GetIntValue(ref res, ref callbackId);
 		
 		var cb = HSPCallbackHandler.GetCallback(callbackId) as HSPAmigoMatesCB;
 		if (cb != null) {
@@ -609,17 +609,17 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 			int resultCount = 0;
 			int resultStatus = 0;
 			
-			HSPUnityPlugin.GetIntValue(ref res, out resultCount);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultCount);
 			
 			for (int i=0; i<resultCount; i++) {
 				long memberNo = 0;
 				
-				HSPUnityPlugin.GetLongValue(ref res, out memberNo);
+				HSPUnityPlugin.GetLongValue(ref res, ref memberNo);
 				
 				memberNoList.Add(memberNo);
 			}
 			
-			HSPUnityPlugin.GetIntValue(ref res, out resultStatus);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultStatus);
 			
 			var status = new HSPResult(resultStatus);
 			
@@ -643,7 +643,7 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 	/// </summary>
 	public void hsp_amigo_queryRelations_onReceive(string res) {
 		int callbackId = -1;
-		HSPUnityPlugin.GetIntValue(ref res, out callbackId);
+		HSPUnityPlugin.GetIntValue(ref res, ref callbackId);
 		
 		var cb = HSPCallbackHandler.GetCallback(callbackId) as HSPAmigoRelationsCB;
 		if (cb != null) {
@@ -652,7 +652,7 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 			int resultCount = 0;
 			int resultStatus = 0;
 			
-			HSPUnityPlugin.GetIntValue(ref res, out resultCount);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultCount);
 			
 			for (int i=0; i<resultCount; i++) {
 				string groupId = null;
@@ -665,13 +665,13 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 				
 				// The seven reads must keep this order. Swapping two of them shifts every later
 				// field and misreads the status code.
-				HSPUnityPlugin.GetStringValue(ref res, out groupId);
-				HSPUnityPlugin.GetLongValue(ref res, out memberNo);
-				HSPUnityPlugin.GetLongValue(ref res, out OpponentMemberNo);
-				HSPUnityPlugin.GetIntValue(ref res, out relationCode);
-				HSPUnityPlugin.GetLongValue(ref res, out socialPoint);
-				HSPUnityPlugin.GetStringValue(ref res, out extraData);
-				HSPUnityPlugin.GetStringValue(ref res, out regDate);
+				HSPUnityPlugin.GetStringValue(ref res, ref groupId);
+				HSPUnityPlugin.GetLongValue(ref res, ref memberNo);
+				HSPUnityPlugin.GetLongValue(ref res, ref OpponentMemberNo);
+				HSPUnityPlugin.GetIntValue(ref res, ref relationCode);
+				HSPUnityPlugin.GetLongValue(ref res, ref socialPoint);
+				HSPUnityPlugin.GetStringValue(ref res, ref extraData);
+				HSPUnityPlugin.GetStringValue(ref res, ref regDate);
 				
 				// The value read as groupId is stored into the property spelled GroudId. The
 				// RelationCode cast does not check the int.
@@ -690,7 +690,7 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 			}
 			
 			// The status code follows the last entry.
-			HSPUnityPlugin.GetIntValue(ref res, out resultStatus);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultStatus);
 			
 			var status = new HSPResult(resultStatus);
 			
@@ -712,13 +712,13 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 	/// </summary>
 	public void hsp_amigo_requestSetSocialPoint_onResult(string res) {
 		int callbackId = -1;
-		HSPUnityPlugin.GetIntValue(ref res, out callbackId);
+		HSPUnityPlugin.GetIntValue(ref res, ref callbackId);
 		
 		var cb = HSPCallbackHandler.GetCallback(callbackId) as HSPAmigoCB;
 		if (cb != null) {
 			int resultStatus = 0;
 			
-			HSPUnityPlugin.GetIntValue(ref res, out resultStatus);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultStatus);
 			
 			var status = new HSPResult(resultStatus);
 			
@@ -740,15 +740,15 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 	/// </summary>
 	public void hsp_amigo_querySocialPoint_onReceive(string res) {
 		int callbackId = -1;
-		HSPUnityPlugin.GetIntValue(ref res, out callbackId);
+		HSPUnityPlugin.GetIntValue(ref res, ref callbackId);
 		
 		var cb = HSPCallbackHandler.GetCallback(callbackId) as HSPAmigoQuerySocialPointCB;
 		if (cb != null) {
 			long socialPoint = 0;
 			int resultStatus = 0;
 			
-			HSPUnityPlugin.GetLongValue(ref res, out socialPoint);
-			HSPUnityPlugin.GetIntValue(ref res, out resultStatus);
+			HSPUnityPlugin.GetLongValue(ref res, ref socialPoint);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultStatus);
 			
 			var status = new HSPResult(resultStatus);
 			
@@ -771,13 +771,13 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 	/// </summary>
 	public void hsp_amigo_requestSetExtraData_onResult(string res) {
 		int callbackId = -1;
-		HSPUnityPlugin.GetIntValue(ref res, out callbackId);
+		HSPUnityPlugin.GetIntValue(ref res, ref callbackId);
 		
 		var cb = HSPCallbackHandler.GetCallback(callbackId) as HSPAmigoCB;
 		if (cb != null) {
 			int resultStatus = 0;
 			
-			HSPUnityPlugin.GetIntValue(ref res, out resultStatus);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultStatus);
 			
 			var status = new HSPResult(resultStatus);
 			
@@ -798,15 +798,15 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 	/// </summary>
 	public void hsp_amigo_queryExtraData_onReceive(string res) {
 		int callbackId = -1;
-		HSPUnityPlugin.GetIntValue(ref res, out callbackId);
+		HSPUnityPlugin.GetIntValue(ref res, ref callbackId);
 		
 		var cb = HSPCallbackHandler.GetCallback(callbackId) as HSPAmigoQueryExtraDataCB;
 		if (cb != null) {
 			string extraData = null;
 			int resultStatus = 0;
 			
-			HSPUnityPlugin.GetStringValue(ref res, out extraData);
-			HSPUnityPlugin.GetIntValue(ref res, out resultStatus);
+			HSPUnityPlugin.GetStringValue(ref res, ref extraData);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultStatus);
 			
 			var status = new HSPResult(resultStatus);
 			
@@ -829,7 +829,7 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 	/// </summary>
 	public void hsp_amigo_queryRelationsAll_onReceive(string res) {
 		int callbackId = -1;
-		HSPUnityPlugin.GetIntValue(ref res, out callbackId);
+		HSPUnityPlugin.GetIntValue(ref res, ref callbackId);
 		
 		var cb = HSPCallbackHandler.GetCallback(callbackId) as HSPAmigoRelationsCB;
 		if (cb != null) {
@@ -838,7 +838,7 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 			int resultCount = 0;
 			int resultStatus = 0;
 			
-			HSPUnityPlugin.GetIntValue(ref res, out resultCount);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultCount);
 			
 			for (int i=0; i<resultCount; i++) {
 				string groupId = null;
@@ -849,13 +849,13 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 				string extraData = null;
 				string regDate = null;
 				
-				HSPUnityPlugin.GetStringValue(ref res, out groupId);
-				HSPUnityPlugin.GetLongValue(ref res, out memberNo);
-				HSPUnityPlugin.GetLongValue(ref res, out OpponentMemberNo);
-				HSPUnityPlugin.GetIntValue(ref res, out relationCode);
-				HSPUnityPlugin.GetLongValue(ref res, out socialPoint);
-				HSPUnityPlugin.GetStringValue(ref res, out extraData);
-				HSPUnityPlugin.GetStringValue(ref res, out regDate);
+				HSPUnityPlugin.GetStringValue(ref res, ref groupId);
+				HSPUnityPlugin.GetLongValue(ref res, ref memberNo);
+				HSPUnityPlugin.GetLongValue(ref res, ref OpponentMemberNo);
+				HSPUnityPlugin.GetIntValue(ref res, ref relationCode);
+				HSPUnityPlugin.GetLongValue(ref res, ref socialPoint);
+				HSPUnityPlugin.GetStringValue(ref res, ref extraData);
+				HSPUnityPlugin.GetStringValue(ref res, ref regDate);
 				
 				HSPAmigoRelationInfo relationInfo = new HSPAmigoRelationInfo {
 					GroudId = groupId,
@@ -871,7 +871,7 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 				
 			}
 			
-			HSPUnityPlugin.GetIntValue(ref res, out resultStatus);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultStatus);
 			
 			var status = new HSPResult(resultStatus);
 			
@@ -893,7 +893,7 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 	/// </summary>
 	public void hsp_amigo_requestSetFollowers_onReceive(string res) {
 		int callbackId = -1;
-		HSPUnityPlugin.GetIntValue(ref res, out callbackId);
+		HSPUnityPlugin.GetIntValue(ref res, ref callbackId);
 		
 		var cb = HSPCallbackHandler.GetCallback(callbackId) as HSPAmigoRelationResultCB;
 		if (cb != null) {
@@ -902,16 +902,16 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 			int resultCount = 0;
 			int resultStatus = 0;
 			
-			HSPUnityPlugin.GetIntValue(ref res, out resultCount);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultCount);
 			
 			for (int i=0; i<resultCount; i++) {
 				long memberNo = 0;
 				long OpponentMemberNo = 0;
 				int result = 0;
 				
-				HSPUnityPlugin.GetLongValue(ref res, out memberNo);
-				HSPUnityPlugin.GetLongValue(ref res, out OpponentMemberNo);
-				HSPUnityPlugin.GetIntValue(ref res, out result);
+				HSPUnityPlugin.GetLongValue(ref res, ref memberNo);
+				HSPUnityPlugin.GetLongValue(ref res, ref OpponentMemberNo);
+				HSPUnityPlugin.GetIntValue(ref res, ref result);
 				
 				HSPAmigoRelationResult relationInfo = new HSPAmigoRelationResult {
 					MemberNo = memberNo,
@@ -923,7 +923,7 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 				
 			}
 			
-			HSPUnityPlugin.GetIntValue(ref res, out resultStatus);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultStatus);
 			
 			var status = new HSPResult(resultStatus);
 			
@@ -944,7 +944,7 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 	/// </summary>
 	public void hsp_amigo_dismissFollowers_onReceive(string res) {
 		int callbackId = -1;
-		HSPUnityPlugin.GetIntValue(ref res, out callbackId);
+		HSPUnityPlugin.GetIntValue(ref res, ref callbackId);
 		
 		var cb = HSPCallbackHandler.GetCallback(callbackId) as HSPAmigoRelationResultCB;
 		if (cb != null) {
@@ -953,16 +953,16 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 			int resultCount = 0;
 			int resultStatus = 0;
 			
-			HSPUnityPlugin.GetIntValue(ref res, out resultCount);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultCount);
 			
 			for (int i=0; i<resultCount; i++) {
 				long memberNo = 0;
 				long OpponentMemberNo = 0;
 				int result = 0;
 				
-				HSPUnityPlugin.GetLongValue(ref res, out memberNo);
-				HSPUnityPlugin.GetLongValue(ref res, out OpponentMemberNo);
-				HSPUnityPlugin.GetIntValue(ref res, out result);
+				HSPUnityPlugin.GetLongValue(ref res, ref memberNo);
+				HSPUnityPlugin.GetLongValue(ref res, ref OpponentMemberNo);
+				HSPUnityPlugin.GetIntValue(ref res, ref result);
 				
 				HSPAmigoRelationResult relationInfo = new HSPAmigoRelationResult {
 					MemberNo = memberNo,
@@ -974,7 +974,7 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 				
 			}
 			
-			HSPUnityPlugin.GetIntValue(ref res, out resultStatus);
+			HSPUnityPlugin.GetIntValue(ref res, ref resultStatus);
 			
 			var status = new HSPResult(resultStatus);
 			

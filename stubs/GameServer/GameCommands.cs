@@ -29,10 +29,13 @@ namespace GameServer
 			lock (sync) { return players.Values.FirstOrDefault(x => x.SnsUid == snsUid); }
 		}
 
-		/// <summary>The account of this auth key (the client's "k"), opened if new.</summary>
+		/// <summary>The account of this auth key (the client's "k"), or null.</summary>
 		public GamePlayer PlayerByKey(string authKey)
 		{
-			lock (sync) { return AccountOf(authKey ?? ""); }
+			lock (sync) {
+				GamePlayer player;
+				return players.TryGetValue(authKey ?? "", out player) ? player : null;
+			}
 		}
 
 		public List<GamePlayer> Players
@@ -67,13 +70,17 @@ namespace GameServer
 
 		private int RunCommand(string cmd, Dictionary<string, string> p, JsonObject reply)
 		{
-			GamePlayer player = AccountOf(Str(p, "k"));
+			if (cmd == "join") {
+				GamePlayer joined = Join(p);
+				reply["k"] = joined.AuthKey;
+				WritePlayer(joined, reply);
+				return R_OK;
+			}
+			GamePlayer player;
+			if (!players.TryGetValue(Str(p, "k"), out player)) {
+				return R_AUTH_KEY;
+			}
 			switch (cmd) {
-				case "join":
-					player = Join(player, p);
-					reply["k"] = player.AuthKey;
-					WritePlayer(player, reply);
-					return R_OK;
 				case "login":
 					WritePlayer(player, reply);
 					return R_OK;
@@ -208,19 +215,20 @@ namespace GameServer
 			return R_NOT_PROCEEDED;
 		}
 
-		// join binds the member number sns_uid to the account of k, or answers the key of the account
-		// that already has it; with before_sns_uid that account moves to the new number (mapping).
-		private GamePlayer Join(GamePlayer player, Dictionary<string, string> p)
+		// join answers the account that has the member number sns_uid, or a new one with a new key;
+		// with before_sns_uid, the account of that number moves to the new one (mapping).
+		private GamePlayer Join(Dictionary<string, string> p)
 		{
 			string snsUid = Str(p, "sns_uid");
-			GamePlayer known = players.Values.FirstOrDefault(x => x.SnsUid == snsUid)
-				?? players.Values.FirstOrDefault(x => Str(p, "before_sns_uid") != "" && x.SnsUid == Str(p, "before_sns_uid"));
-			if (known != null) {
-				player = known;
-				if (player.SnsUid != snsUid && mailboxes.ContainsKey(player.SnsUid)) {
-					mailboxes[snsUid] = mailboxes[player.SnsUid];
-					mailboxes.Remove(player.SnsUid);
-				}
+			string before = Str(p, "before_sns_uid");
+			GamePlayer player = players.Values.FirstOrDefault(x => x.SnsUid == snsUid)
+				?? players.Values.FirstOrDefault(x => before != "" && x.SnsUid == before);
+			if (player == null) {
+				player = new GamePlayer { AuthKey = Guid.NewGuid().ToString("N") };
+				players[player.AuthKey] = player;
+			} else if (player.SnsUid != snsUid && mailboxes.ContainsKey(player.SnsUid)) {
+				mailboxes[snsUid] = mailboxes[player.SnsUid];
+				mailboxes.Remove(player.SnsUid);
 			}
 			player.SnsUid = snsUid;
 			player.Nation = Str(p, "nation");
@@ -230,40 +238,18 @@ namespace GameServer
 			return player;
 		}
 
-		private GamePlayer AccountOf(string authKey)
-		{
-			GamePlayer player;
-			if (!players.TryGetValue(authKey, out player)) {
-				player = new GamePlayer { AuthKey = authKey };
-				players[authKey] = player;
-			}
-			return player;
-		}
-
+		// What LoginManager.Set_UserData reads after join/login.
 		private void WritePlayer(GamePlayer player, JsonObject reply)
 		{
-			reply["sns_uid"] = player.SnsUid;
 			reply["nickname"] = player.Nickname;
 			reply["flag"] = player.Flag;
 			reply["jewel"] = player.Jewel;
 			reply["coin"] = player.Coin;
 			reply["heart"] = player.Heart;
 			reply["point"] = player.Point;
-			reply["exp"] = player.Exp;
-			reply["lv"] = player.Level;
-			reply["best_score"] = player.BestScore;
-			reply["member_type"] = player.MemberType;
 			var items = new JsonObject();
 			foreach (var pair in player.Items) items[pair.Key] = pair.Value;
 			reply["items"] = items;
-			var characters = new JsonObject();
-			foreach (var pair in player.Characters) {
-				string costume;
-				player.WornCostume.TryGetValue(pair.Key, out costume);
-				characters[pair.Key] = new JsonObject { ["lv"] = pair.Value, ["costume"] = costume ?? "" };
-			}
-			reply["characters"] = characters;
-			reply["costumes"] = new JsonArray(player.Costumes.Select(x => (JsonNode)x).ToArray());
 		}
 
 		private bool Pay(GamePlayer player, int coin, int jewel)

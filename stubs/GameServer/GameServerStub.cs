@@ -4,7 +4,7 @@
 // h = md5(APP_VERSION + json + hash key), undoes d with the game's own AESCipher, runs the command
 // "c" on the account of the auth key "k", and answers md5 + AESCipher(reply json) with
 // "r" (1 = done, the client's error codes otherwise) and "ts" (server clock, seconds since 1970).
-// An auth key seen for the first time opens an account (GameMaster starts with an empty key).
+// join opens an account and gives its auth key; an unknown key is answered -8002.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -32,6 +32,7 @@ namespace GameServer
 		public const int R_DATA_MISMATCH = -7000;	// short balance, item not owned, unknown mail/notice/coupon
 		public const int R_NOT_PROCEEDED = -8000;	// unknown command
 		public const int R_HASH_MISMATCH = -8001;	// the request's hash did not match
+		public const int R_AUTH_KEY = -8002;		// no account has this auth key
 
 		private HttpListener listener;
 		private readonly object sync = new object();

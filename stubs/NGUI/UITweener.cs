@@ -18,8 +18,6 @@ public abstract class UITweener : UIWidgetContainer
 	float mFactor;
 	float mDirection = 1f;
 
-	public float tweenFactor { get { return mFactor; } }
-
 	void Update()
 	{
 		mFactor += (duration > 0 ? Time.deltaTime / duration : 1f) * mDirection;

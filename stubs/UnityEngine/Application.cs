@@ -57,6 +57,8 @@ namespace UnityEngine
 		}
 
 		internal static void Reset() { frame = 0; scaled = 0; real = 0; scale = 1f; delta = StubEngine.FrameTime; }
+		// Real time passing while no frames run (the app in the background).
+		internal static void AddRealTime(float seconds) { real += seconds; }
 	}
 
 	public static class Screen

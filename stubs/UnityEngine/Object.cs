@@ -89,7 +89,7 @@ namespace UnityEngine
 			Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			GameObject root = CopyTree(srcGo, null, map);
 			root.name = srcGo.name + "(Clone)";
-			foreach (KeyValuePair<object, object> pair in map)
+			foreach (KeyValuePair<object, object> pair in new List<KeyValuePair<object, object>>(map))
 				if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, map);
 			return (Object)map[original];
 		}

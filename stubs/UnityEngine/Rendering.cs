@@ -2,6 +2,7 @@
 // Material, Shader, Texture, Texture2D, TextAsset, Camera, Animation, Animator, Collider, BoxCollider,
 // ParticleSystem) (engine not rebuilt): they keep what is set on them and draw or sound nothing. A
 // particle system is alive from Play (or being added) while it loops, else for duration + lifetime.
+// Box colliders meet as triggers (see Triggers.cs).
 namespace UnityEngine
 {
 	public class Shader : Object { }
@@ -45,9 +46,14 @@ namespace UnityEngine
 	{
 		bool enabledValue = true;
 		public bool enabled { get { return enabledValue; } set { enabledValue = value; } }
+		public bool isTrigger;
 	}
 
-	public class BoxCollider : Collider { }
+	public class BoxCollider : Collider
+	{
+		public Vector3 center = Vector3.zero;
+		public Vector3 size = new Vector3(1, 1, 1);
+	}
 
 	public class ParticleSystem : Component
 	{

@@ -1,7 +1,8 @@
 // Driver of the engine stand-in (no Unity counterpart; the start program and the tests use it): the
 // object registry, the frame loop (Awake/OnEnable on add, Start, Update, coroutines and Invoke,
 // LateUpdate, OnGUI, destruction at frame end, scene switches), scenes by name, and input, clicks and
-// OnGUI presses for the coming frames. Time advances a fixed 1/30 s a frame (times timeScale).
+// OnGUI presses for the coming frames, and the app's trips to the background. Time advances a fixed
+// 1/30 s a frame (times timeScale).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -338,6 +339,7 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToArray())
 				foreach (Component c in go.components.ToArray())
 					if (c is MonoBehaviour) list.Add((MonoBehaviour)c);
+			Triggers.Step();
 			foreach (MonoBehaviour mb in list)
 				if (Runs(mb) && !mb.started) { mb.started = true; Message(mb, "Start"); }
 			foreach (MonoBehaviour mb in list) if (Runs(mb) && mb.started) Message(mb, "Update");
@@ -384,7 +386,7 @@ namespace UnityEngine
 			objects.Clear(); scenes.Clear(); resources.Clear(); coroutines.Clear(); invokes.Clear();
 			destroyQueue.Clear(); asyncOps.Clear(); deferred.Clear(); pendingWww.Clear(); Log.Clear();
 			pendingLevel = null; deferDepth = 0; QuitRequested = false; LoadedLevel = "";
-			Time.Reset(); Input.Reset(); GUI.Reset(); QualitySettings.level = 3;
+			Time.Reset(); Input.Reset(); GUI.Reset(); Triggers.Reset(); QualitySettings.level = 3;
 			Random.rng = new System.Random(12345);
 			dataPath = null;
 			PlayerPrefs.Reload();
@@ -395,7 +397,9 @@ namespace UnityEngine
 		{
 			GameObject go = Find(nameOrPath);
 			if (go == null) return false;
-			go.Send("OnClick", null, false, false);
+			// NGUI reaches an object through its collider: one switched off (a disabled button) takes no click.
+			Collider col = go.GetComponent<Collider>();
+			if (col == null || col.enabled) go.Send("OnClick", null, false, false);
 			return true;
 		}
 
@@ -419,6 +423,23 @@ namespace UnityEngine
 		{
 			Input.Queue(TouchPhase.Began, new Vector2(x, y), Vector2.zero);
 			Input.Queue(TouchPhase.Ended, new Vector2(x, y), Vector2.zero);
+		}
+
+		/// <summary>The app goes to the background for this many seconds of real time (no frames run) and
+		/// comes back: OnApplicationFocus(false) and OnApplicationPause(true) to every active script,
+		/// then OnApplicationPause(false) and OnApplicationFocus(true).</summary>
+		public static void Background(float seconds)
+		{
+			Broadcast("OnApplicationFocus", false);
+			Broadcast("OnApplicationPause", true);
+			Time.AddRealTime(seconds);
+			Broadcast("OnApplicationPause", false);
+			Broadcast("OnApplicationFocus", true);
+		}
+
+		static void Broadcast(string method, object value)
+		{
+			foreach (GameObject go in objects.ToArray()) go.Send(method, value, true, false);
 		}
 
 		/// <summary>The key goes down in the coming frame.</summary>
@@ -467,9 +488,9 @@ namespace UnityEngine
 		}
 
 		// The repo root: the folder holding Game.csproj, found by walking up.
-		internal static string RepoRoot()
+		internal static string RepoRoot([System.Runtime.CompilerServices.CallerFilePath] string thisFile = "")
 		{
-			foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
+			foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory, Path.GetDirectoryName(thisFile) ?? "" })
 				for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent)
 					if (File.Exists(Path.Combine(d.FullName, "Game.csproj"))) return d.FullName;
 			return Directory.GetCurrentDirectory();
