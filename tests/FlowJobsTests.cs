@@ -11,25 +11,17 @@ using Start.Scenes;
 using UnityEngine;
 using Xunit;
 
-public class FlowServerFixture : IDisposable
-{
-	public readonly GameServerStub Server = GameServerStub.Start();
-
-	public FlowServerFixture() { GameServerStub.SetEnvironment(Server.Port); }
-
-	public void Dispose() { Server.Stop(); }
-}
-
-public class FlowJobsTests : IClassFixture<FlowServerFixture>
+public class FlowJobsTests : IClassFixture<GameServerFixture>
 {
 	readonly GameServerStub server;
 
-	public FlowJobsTests(FlowServerFixture fixture) { server = fixture.Server; }
+	public FlowJobsTests(GameServerFixture fixture) { server = fixture.Server; }
 
 	// A fresh install (new save folder, fresh platform) started at the boot scene.
 	static void StartBoot()
 	{
 		StubEngine.Reset();
+		StubEngine.Echo = false;
 		HSPUnityPluginController.stubReset();
 		Registry.RegisterAll();
 		AdXTracking.Reports.Clear();
@@ -128,8 +120,9 @@ public class FlowJobsTests : IClassFixture<FlowServerFixture>
 		Assert.True(Active("LoadingPopup"));
 		// A phase added while the list runs is ignored.
 		PluginManager.Instance.AddPhaseList(PluginListCommon.GPGService_SignOut);
-		Assert.True(StubEngine.RunUntil(() => StubEngine.LoadedLevel == ShopScene.Name, 600));
-		Assert.False(Active("LoadingPopup"));
+		// The popup goes with the last phase, before the lobby loads.
+		Assert.True(StubEngine.RunUntil(() => Phases().Count == 8 && !Active("LoadingPopup"), 600));
+		Assert.Equal(LoginScene.Name, StubEngine.LoadedLevel);
 		Assert.Equal(new[] {
 			"HSPCore_CreateInstance",
 			"HSPRanking_LoadGameRanking", "HSPRanking_LoadMyRank", "HSPRanking_LoadWorldRank",
@@ -472,11 +465,12 @@ public class FlowJobsTests : IClassFixture<FlowServerFixture>
 		InfiniteListPopulator mails = Get<InfiniteListPopulator>("MailList");
 		mails.Init(2, (slot, i) => slot.Set_MailSlotData(i, (index, type) => clicked = index + ":" + type));
 		Assert.Equal(S("MailSlotMeat_Coin1") + "Ann" + S("MailSlotMeat_Coin2"), Text("MailList/Grid/000item/Name"));
-		Assert.Equal("Heart_Plus_One", Sprite("MailList/Grid/000item/Char"));
 		Assert.Equal("Btn02", Sprite("MailList/Grid/000item/MailButton"));
 		Assert.Equal(S("MailSlotMeat_Notice"), Text("MailList/Grid/001item/Name"));
 		Assert.Equal(S("sp_MailSlot_ok"), Sprite("MailList/Grid/001item/Char"));
 		Assert.Equal("Btn01", Sprite("MailList/Grid/001item/MailButton"));
+		// A friend's mail shows the friend's photo (none cached: the default), the operators' the GM's.
+		Assert.Same(ShopManager.Instance.defaultProfileImage, Get<UITexture>("MailList/Grid/000item/Photo").mainTexture);
 		Assert.Same(ShopManager.Instance.defaultGMImage, Get<UITexture>("MailList/Grid/001item/Photo").mainTexture);
 		StubEngine.Click("MailList/Grid/001item");
 		Assert.Equal("1:0", clicked);

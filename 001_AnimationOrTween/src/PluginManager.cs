@@ -1333,7 +1333,7 @@ public class PluginManager : MonoBehaviour
 				// Every request in the payload is accepted, even ones that add no hearts.
 				PlayGameServices.AcceptGameRequests(content["RequestId"].Value);
 
-				if(content["RqeustType"].Value == "1")	// Heart 요청시
+				if(content["RequestType"].Value == "1")	// Heart 요청시
 				{
 					// Each heart request adds GIFTING_HEART_COUNT. Example: 3 heart gifts with a
 					// count of 1 give 3 hearts.

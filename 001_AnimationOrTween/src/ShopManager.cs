@@ -27,6 +27,12 @@ public class ShopManager : MonoBehaviour
 
 	public ResultView resultView;
 
+	// 게임서버 오류는 로비의 확인 팝업으로 보여준다 (OK -> 넘겨받은 동작)
+	void Awake()
+	{
+		_GD.I.GS_ErrorCB = new System.Action<string, int, System.Action>((error, code, confirmCB) => PopupManager.Instance.Show_ConfirmPopup(error, confirmCB));
+	}
+
 	// 인게임에서 돌아왔으면 결과를 보여주고 코인을 받는다. 점수는 게임서버(write_score)와 최고점이면 HSP 랭킹에 올린다.
 	void Start()
 	{

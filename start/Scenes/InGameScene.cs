@@ -423,8 +423,9 @@ namespace Start.Scenes
 
 		// ---- what the boot and login scenes leave behind ----
 
-		// The SpawnPools of the boot scene's ResourcePool (kept across scenes) and the balance data the
-		// Login starter loads; made here only when the start loads the run directly.
+		// The SpawnPools of the boot scene's ResourcePool (kept across scenes), the balance data and the
+		// session's user data the Login starter (LoginManager) loads; made here only when the start
+		// loads the run directly.
 		static void EnsureBootAndLogin()
 		{
 			if (Object.FindObjectOfType(typeof(SpawnPools)) == null)
@@ -442,6 +443,7 @@ namespace Start.Scenes
 				_GD.I.InitGameData();
 				_GD.I.CreateValue();
 			}
+			if (_UD.I.myItem == null) _UD.I.clearAllUserData();
 		}
 
 		// ---- small makers ----

@@ -3,6 +3,7 @@
 // each OnGUI pass records the controls drawn (labels, buttons, text fields, selection grids) so the
 // start can print them; a button the driver pressed returns true in the next pass, a text field returns
 // what the driver typed into it. Layout and styles only keep their values; nothing is drawn.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -87,10 +88,13 @@ namespace UnityEngine
 
 		internal static void RecordLabel(string text) { Record("label \"" + text + "\""); }
 
+		// The start reads one trimmed line a command, so texts match with their white space collapsed.
+		static bool Same(string a, string b) { return string.Join(" ", a.Split((char[])null, StringSplitOptions.RemoveEmptyEntries)) == string.Join(" ", b.Split((char[])null, StringSplitOptions.RemoveEmptyEntries)); }
+
 		internal static bool RecordButton(string text)
 		{
 			Record("button \"" + text + "\"");
-			if (pressedInPass == null || pressedInPass != text) return false;
+			if (pressedInPass == null || !Same(pressedInPass, text)) return false;
 			pressedInPass = null;
 			return true;
 		}
@@ -107,7 +111,7 @@ namespace UnityEngine
 		internal static int RecordGrid(int selected, string[] texts)
 		{
 			for (int i = 0; i < texts.Length; i++)
-				if (pressedInPass != null && texts[i] == pressedInPass) { selected = i; pressedInPass = null; }
+				if (pressedInPass != null && Same(texts[i], pressedInPass)) { selected = i; pressedInPass = null; }
 			Record("grid \"" + string.Join("\" \"", texts) + "\" selected " + selected);
 			return selected;
 		}
