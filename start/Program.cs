@@ -12,14 +12,17 @@ namespace Start
 		public static int Main(string[] args)
 		{
 			string scene = "CutScene";
+			string data = null;
 			for (int i = 0; i < args.Length; i++)
 			{
-				if (args[i] == "--data" && i + 1 < args.Length) StubEngine.PersistentDataPath = Path.GetFullPath(args[++i]);
+				if (args[i] == "--data" && i + 1 < args.Length) StubEngine.PersistentDataPath = data = Path.GetFullPath(args[++i]);
 				else scene = args[i];
 			}
-			// The game-server stand-in (also Facebook Graph), unless HSP_GS_ADDRESS names one already.
+			// The game-server stand-in (also Facebook Graph), unless HSP_GS_ADDRESS names one already, and
+			// the HSP platform stand-in keep their state in the --data folder, as the device keeps its saves.
 			if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("HSP_GS_ADDRESS")))
-				GameServer.GameServerStub.SetEnvironment(GameServer.GameServerStub.Start().Port);
+				GameServer.GameServerStub.SetEnvironment(GameServer.GameServerStub.Start(0, data == null ? null : Path.Combine(data, "gameserver.json")).Port);
+			if (data != null) HSPUnityPluginController.stubKeepState(Path.Combine(data, "hsp-platform.json"));
 			Scenes.Registry.RegisterAll();
 			StubEngine.LoadScene(scene);
 			string line;

@@ -12,6 +12,7 @@ public class HspExampleTests
 	static void Load()
 	{
 		StubEngine.Reset();
+		HSPUnityPluginController.stubReset();
 		// HSPExample makes the plugin object and the SDK instance once a process (a static flag);
 		// Reset destroyed the object, so the flag is cleared for Start to make them again.
 		typeof(HSPExample).GetField("isInit", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);

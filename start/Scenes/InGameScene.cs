@@ -5,10 +5,10 @@
 // (Resources/Prefabs/Pools) and map blocks (Resources/Prefabs/...) are registered as blank objects with
 // the components the code gets from them. Loaded straight from the start, it also makes sure what the
 // boot and login scenes leave behind is there: the SpawnPools (CutScene's ResourcePool) and the data
-// (Balance.txt through the Login starter). No game logic here.
+// (Balance.txt and the session's user data, as the Login starter loads them). ResultPanel makes the
+// lobby's result panel (ShopManager.resultView) for the "Shop" set-up. No game logic here.
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 
 namespace Start.Scenes
@@ -186,12 +186,12 @@ namespace Start.Scenes
 			gm.freezeTexture = gm.freezePanel.AddComponent<UITexture>();
 
 			// The marks shown for a while.
-			Set(gm, "animation_TimePlus", Mark(root, "TimePlusMark", "Mark_TimePlus"));
-			Set(gm, "animation_Ready", Mark(root, "ReadyMark", "Mark_Ready"));
-			Set(gm, "animation_Go", Mark(root, "GoMark", "Mark_Go"));
-			Set(gm, "animation_GameOver", Mark(root, "GameOverMark", "Mark_GameOver"));
-			Set(gm, "animation_TimeUp", Mark(root, "TimeUpMark", "Mark_TimeUp"));
-			Set(gm, "animation_Fever", Mark(root, "FeverMark", "Mark_Fever"));
+			ShopScene.Set(gm, "animation_TimePlus", Mark(root, "TimePlusMark", "Mark_TimePlus"));
+			ShopScene.Set(gm, "animation_Ready", Mark(root, "ReadyMark", "Mark_Ready"));
+			ShopScene.Set(gm, "animation_Go", Mark(root, "GoMark", "Mark_Go"));
+			ShopScene.Set(gm, "animation_GameOver", Mark(root, "GameOverMark", "Mark_GameOver"));
+			ShopScene.Set(gm, "animation_TimeUp", Mark(root, "TimeUpMark", "Mark_TimeUp"));
+			ShopScene.Set(gm, "animation_Fever", Mark(root, "FeverMark", "Mark_Fever"));
 
 			// Combo popups, score huds over the lanes, fever bars (one per fever phase).
 			gm.comboPopupLabel = Label(root, "ComboPopup", "");
@@ -235,7 +235,7 @@ namespace Start.Scenes
 			ui.btnSkillNameSprite = new UISprite[Buttons];
 			ui.btnStackLabel = new UILabel[Buttons];
 			ui.charColor = new[] { new Color(1, 1, 1, 1), new Color(1, 0.4f, 0.7f, 1), new Color(0.3f, 1, 0, 1), new Color(0.7f, 0.3f, 1, 1), new Color(0.2f, 0.7f, 1, 1), new Color(1, 0.8f, 0, 1) };
-			Set(ui, "skillBarTime", new float[Buttons]);
+			ShopScene.Set(ui, "skillBarTime", new float[Buttons]);
 			gm.btnSkillFSM = new PlayMakerFSM[Buttons];
 			gm.skillPlusBtnEffect = new GameObject[Buttons];
 			gm.touchGuide = new GameObject[Buttons];
@@ -293,9 +293,9 @@ namespace Start.Scenes
 
 			gm.pauseMenuPanel = Hidden(root, "PauseMenu");
 			gm.pausePlayMake = gm.pauseMenuPanel.AddComponent<PlayMakerFSM>();
-			Set(refs, "sp_Pause", Sprite(gm.pauseMenuPanel, "PauseTitle"));
-			Set(refs, "sp_Resume_Pause", Button(gm.pauseMenuPanel, "ResumeBtn", gm, "ClickPauseButton").gameObject.AddComponent<UISprite>());
-			Set(refs, "sp_MainMenu_Pause", Button(gm.pauseMenuPanel, "MainMenuBtn", gm, "ClickMainmenuBtn").gameObject.AddComponent<UISprite>());
+			ShopScene.Set(refs, "sp_Pause", Sprite(gm.pauseMenuPanel, "PauseTitle"));
+			ShopScene.Set(refs, "sp_Resume_Pause", Button(gm.pauseMenuPanel, "ResumeBtn", gm, "ClickPauseButton").gameObject.AddComponent<UISprite>());
+			ShopScene.Set(refs, "sp_MainMenu_Pause", Button(gm.pauseMenuPanel, "MainMenuBtn", gm, "ClickMainmenuBtn").gameObject.AddComponent<UISprite>());
 
 			gm.topViewGo = Child(root, "TopView");
 			gm.topViewJewelLabel = Label(gm.topViewGo, "JewelLabel", "");
@@ -305,22 +305,22 @@ namespace Start.Scenes
 			gm.topViewExpBar = Child(gm.topViewGo, "ExpBar").AddComponent<UIProgressBar>();
 
 			gm.morePlayGo = Hidden(root, "MorePlayPopup");
-			Set(refs, "sp_10moresec", Sprite(gm.morePlayGo, "MorePlayTitle"));
-			Set(refs, "la_msg_10more", Label(gm.morePlayGo, "MorePlayMsg", ""));
+			ShopScene.Set(refs, "sp_10moresec", Sprite(gm.morePlayGo, "MorePlayTitle"));
+			ShopScene.Set(refs, "la_msg_10more", Label(gm.morePlayGo, "MorePlayMsg", ""));
 			gm.morePlayFreeBtnGo = Button(gm.morePlayGo, "MorePlayFreeBtn", gm, "ClickMorePlayOKBtn").gameObject;
 			gm.morePlayBtnGo = Button(gm.morePlayGo, "MorePlayBtn", gm, "ClickMorePlayOKBtn").gameObject;
-			Set(refs, "la_close_10more", Label(Button(gm.morePlayGo, "MorePlayCancelBtn", gm, "ClickMorePlayCancelBtn").gameObject, "Label", ""));
+			ShopScene.Set(refs, "la_close_10more", Label(Button(gm.morePlayGo, "MorePlayCancelBtn", gm, "ClickMorePlayCancelBtn").gameObject, "Label", ""));
 
 			gm.passGogoGo = Hidden(root, "PassGogoPopup");
-			Set(refs, "sp_rush1000m", Sprite(gm.passGogoGo, "PassGogoTitle"));
-			Set(refs, "la_msg_rush1000m", Label(gm.passGogoGo, "PassGogoMsg", ""));
+			ShopScene.Set(refs, "sp_rush1000m", Sprite(gm.passGogoGo, "PassGogoTitle"));
+			ShopScene.Set(refs, "la_msg_rush1000m", Label(gm.passGogoGo, "PassGogoMsg", ""));
 			gm.passGogoFreeBtnGo = Button(gm.passGogoGo, "PassGogoFreeBtn", gm, "ClickPassGogoOKBtn").gameObject;
 			gm.passGogoBtnGo = Button(gm.passGogoGo, "PassGogoBtn", gm, "ClickPassGogoOKBtn").gameObject;
-			Set(refs, "la_close_rush1000m", Label(Button(gm.passGogoGo, "PassGogoCancelBtn", gm, "ClickPassGogoCancelBtn").gameObject, "Label", ""));
+			ShopScene.Set(refs, "la_close_rush1000m", Label(Button(gm.passGogoGo, "PassGogoCancelBtn", gm, "ClickPassGogoCancelBtn").gameObject, "Label", ""));
 
 			// The jewel shop: five packs (BuyJewel1Btn..5), their amount and event bonus.
 			gm.jewelShopPopupGo = Hidden(root, "JewelShopPopup");
-			Set(refs, "sp_GemShop", Sprite(gm.jewelShopPopupGo, "JewelShopTitle"));
+			ShopScene.Set(refs, "sp_GemShop", Sprite(gm.jewelShopPopupGo, "JewelShopTitle"));
 			GameObject[] bonusGo = new GameObject[5];
 			UILabel[] qty = new UILabel[5], bonus = new UILabel[5];
 			for (int i = 0; i < 5; i++)
@@ -330,25 +330,25 @@ namespace Start.Scenes
 				bonusGo[i] = Hidden(row, "Bonus");
 				bonus[i] = Label(bonusGo[i], "BonusQty", "");
 				UILabel bonusText = Label(bonusGo[i], "BonusText", "");
-				if (i > 0) Set(refs, "la_bonus" + (i + 1) + "_gemshop", bonusText);
-				Set(refs, "la_price" + i + "_gemshop", Label(row, "Price", ""));
+				if (i > 0) ShopScene.Set(refs, "la_bonus" + (i + 1) + "_gemshop", bonusText);
+				ShopScene.Set(refs, "la_price" + i + "_gemshop", Label(row, "Price", ""));
 				UIButton buy = Button(row, "BuyJewel" + (i + 1) + "Btn", gm, "ClickBuyJewel" + (i + 1) + "Btn");
-				Set(refs, "la_buy" + (i + 1) + "_gemshop", Label(buy.gameObject, "Label", ""));
+				ShopScene.Set(refs, "la_buy" + (i + 1) + "_gemshop", Label(buy.gameObject, "Label", ""));
 			}
-			Set(gm, "obj_AdditiveJewel", bonusGo);
-			Set(gm, "label_PurchaseJewel", qty);
-			Set(gm, "label_AdditiveJewel", bonus);
+			ShopScene.Set(gm, "obj_AdditiveJewel", bonusGo);
+			ShopScene.Set(gm, "label_PurchaseJewel", qty);
+			ShopScene.Set(gm, "label_AdditiveJewel", bonus);
 			Activates(Button(gm.jewelShopPopupGo, "JewelShopCloseBtn", null, null), gm.jewelShopPopupGo, false);
 
 			// "Not enough jewels: go to the gem shop?"
 			gm.needJewelPopupGo = Hidden(root, "NeedJewelPopup");
-			Set(refs, "sp_Title_moveGemShop", Sprite(gm.needJewelPopupGo, "NeedJewelTitle"));
-			Set(refs, "la_msg_moveGemShop", Label(gm.needJewelPopupGo, "NeedJewelMsg", ""));
+			ShopScene.Set(refs, "sp_Title_moveGemShop", Sprite(gm.needJewelPopupGo, "NeedJewelTitle"));
+			ShopScene.Set(refs, "la_msg_moveGemShop", Label(gm.needJewelPopupGo, "NeedJewelMsg", ""));
 			UIButton close = Button(gm.needJewelPopupGo, "NeedJewelCloseBtn", null, null);
-			Set(refs, "la_close_moveGemShop", Label(close.gameObject, "Label", ""));
+			ShopScene.Set(refs, "la_close_moveGemShop", Label(close.gameObject, "Label", ""));
 			Activates(close, gm.needJewelPopupGo, false);
 			UIButton ok = Button(gm.needJewelPopupGo, "NeedJewelOkBtn", null, null);
-			Set(refs, "la_ok_moveGemShop", Label(ok.gameObject, "Label", ""));
+			ShopScene.Set(refs, "la_ok_moveGemShop", Label(ok.gameObject, "Label", ""));
 			Activates(ok, gm.jewelShopPopupGo, true);
 			Activates(ok, gm.needJewelPopupGo, false);
 
@@ -366,9 +366,9 @@ namespace Start.Scenes
 		{
 			gm.tutoPanelGo = Hidden(root, "TutoPanel");
 			gm.tutoDescLabel = Label(gm.tutoPanelGo, "TutoDesc", "");
-			Set(refs, "la_tutorial_description", gm.tutoDescLabel);
+			ShopScene.Set(refs, "la_tutorial_description", gm.tutoDescLabel);
 			gm.tutoAnyTouchGo = Hidden(gm.tutoPanelGo, "TutoAnyTouch");
-			Set(refs, "la_tutorial_TapGuide", Label(gm.tutoAnyTouchGo, "TapGuide", ""));
+			ShopScene.Set(refs, "la_tutorial_TapGuide", Label(gm.tutoAnyTouchGo, "TapGuide", ""));
 			gm.tutoTapParentGo = Hidden(gm.tutoPanelGo, "TutoTap");
 			gm.tutoTapGo = new GameObject[Buttons];
 			for (int i = 0; i < Buttons; i++) gm.tutoTapGo[i] = Hidden(gm.tutoTapParentGo, "TutoTap" + i);
@@ -545,13 +545,6 @@ namespace Start.Scenes
 			activate.target = target;
 			activate.state = state;
 			btn.onClick.Add(new EventDelegate(activate, "OnActivateTarget"));
-		}
-
-		// A serialized private field, as the inspector sets it.
-		static void Set(object target, string field, object value)
-		{
-			FieldInfo f = target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-			f.SetValue(target, value);
 		}
 	}
 }

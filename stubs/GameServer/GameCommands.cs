@@ -11,10 +11,10 @@ namespace GameServer
 {
 	public partial class GameServerStub
 	{
-		private readonly Dictionary<string, GamePlayer> players = new Dictionary<string, GamePlayer>();
-		private readonly Dictionary<string, List<GameMail>> mailboxes = new Dictionary<string, List<GameMail>>();
-		private readonly List<GameNotice> notices = new List<GameNotice>();
-		private readonly Dictionary<string, GameCoupon> coupons = new Dictionary<string, GameCoupon>();
+		private Dictionary<string, GamePlayer> players = new Dictionary<string, GamePlayer>();
+		private Dictionary<string, List<GameMail>> mailboxes = new Dictionary<string, List<GameMail>>();
+		private List<GameNotice> notices = new List<GameNotice>();
+		private Dictionary<string, GameCoupon> coupons = new Dictionary<string, GameCoupon>();
 		private int nextMailSeq = 1;
 
 		// Gacha items are "i00".."i09": the client's gacha list has 10 entries and reads the index

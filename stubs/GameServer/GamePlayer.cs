@@ -1,6 +1,6 @@
 // Stand-in for the game server's stored data (server not in the tree): one player's account as
 // the commands of NetGateway change it, a mail in a player's mailbox, a notice with its reward,
-// and a coupon. Kept in memory only.
+// and a coupon. Kept in memory (and in the server's state file when it has one).
 using System.Collections.Generic;
 
 namespace GameServer

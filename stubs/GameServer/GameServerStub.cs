@@ -5,6 +5,7 @@
 // "c" on the account of the auth key "k", and answers md5 + AESCipher(reply json) with
 // "r" (1 = done, the client's error codes otherwise) and "ts" (server clock, seconds since 1970).
 // join opens an account and gives its auth key; an unknown key is answered -8002.
+// Given a state file, the server loads its state from it at start and saves it after each request.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,6 +15,7 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
 using System.Text.Json.Nodes;
+using System.Text.Json.Serialization;
 using System.Threading.Tasks;
 
 namespace GameServer
@@ -38,6 +40,7 @@ namespace GameServer
 		private readonly object sync = new object();
 		private readonly AESCipher aes = new AESCipher(NET_CRYPTKEY, NET_CRYPTIV);
 		private readonly Random random = new Random();
+		private string stateFile;
 
 		public int Port { get; private set; }
 		public string Address { get { return "127.0.0.1:" + Port; } }
@@ -46,10 +49,12 @@ namespace GameServer
 		/// reject the reply (-9001).</summary>
 		public string HashKey = NET_HASHKEY;
 
-		/// <summary>Starts the server on 127.0.0.1:port; port 0 takes a free one.</summary>
-		public static GameServerStub Start(int port = 0)
+		/// <summary>Starts the server on 127.0.0.1:port; port 0 takes a free one. With a state file, the
+		/// state saved there is loaded, and saved again after each request.</summary>
+		public static GameServerStub Start(int port = 0, string stateFile = null)
 		{
-			var stub = new GameServerStub();
+			var stub = new GameServerStub { stateFile = stateFile };
+			stub.Load();
 			if (port == 0) {
 				var probe = new TcpListener(IPAddress.Loopback, 0);
 				probe.Start();
@@ -97,6 +102,7 @@ namespace GameServer
 				}
 				try {
 					Handle(context);
+					Save();
 				} catch (Exception e) {
 					Console.Error.WriteLine("GameServerStub: " + e);
 					context.Response.StatusCode = 500;
@@ -157,6 +163,55 @@ namespace GameServer
 				result[WebUtility.UrlDecode(key)] = WebUtility.UrlDecode(value);
 			}
 			return result;
+		}
+
+		// ---- state file ----
+
+		private static readonly JsonSerializerOptions STATE_JSON = new JsonSerializerOptions {
+			IncludeFields = true, ReferenceHandler = ReferenceHandler.Preserve };
+
+		private class State
+		{
+			public Dictionary<string, GamePlayer> Players;
+			public Dictionary<string, List<GameMail>> Mailboxes;
+			public List<GameNotice> Notices;
+			public Dictionary<string, GameCoupon> Coupons;
+			public int NextMailSeq, NextRequestId;
+			public Dictionary<string, FacebookUser> FacebookTokens, FacebookUsers;
+			public List<FacebookAppRequest> AppRequests;
+			public long NextFacebookId;
+		}
+
+		private void Load()
+		{
+			if (stateFile == null || !File.Exists(stateFile)) {
+				return;
+			}
+			var state = JsonSerializer.Deserialize<State>(File.ReadAllText(stateFile), STATE_JSON);
+			players = state.Players;
+			mailboxes = state.Mailboxes;
+			notices = state.Notices;
+			coupons = state.Coupons;
+			nextMailSeq = state.NextMailSeq;
+			facebookTokens = state.FacebookTokens;
+			facebookUsers = state.FacebookUsers;
+			appRequests = state.AppRequests;
+			nextFacebookId = state.NextFacebookId;
+			nextRequestId = state.NextRequestId;
+		}
+
+		private void Save()
+		{
+			if (stateFile == null) {
+				return;
+			}
+			lock (sync) {
+				var state = new State { Players = players, Mailboxes = mailboxes, Notices = notices, Coupons = coupons,
+					NextMailSeq = nextMailSeq, FacebookTokens = facebookTokens, FacebookUsers = facebookUsers,
+					AppRequests = appRequests, NextFacebookId = nextFacebookId, NextRequestId = nextRequestId };
+				Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(stateFile)));
+				File.WriteAllText(stateFile, JsonSerializer.Serialize(state, STATE_JSON));
+			}
 		}
 
 		// ---- game server framing ----

@@ -7,12 +7,18 @@
 // that handler on the plugin object, as the device plugin does through the engine. Payment and coin
 // charging answer "cancelled by the user"; only a test's own call sets a purchase paid
 // (stubPurchasePaid). The game server address ("GS") comes from the setting HSP_GS_ADDRESS.
+// When the start names a state file (stubKeepState), what the platform keeps between requests (games,
+// members, this device's accounts, rankings and scores, relations, deliveries, custom data) is loaded
+// from it and saved to it with every reply; the login session is not kept.
 // This part holds the state, the reply sending, the core (login, mapping, ...), the configuration
 // and the game list; PlatformMembers.cs and PlatformServices.cs hold the rest.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Runtime.InteropServices;
+using System.Text.Json;
+using System.Text.Json.Serialization;
 using UnityEngine;
 
 public partial class HSPUnityPluginController
@@ -75,8 +81,8 @@ public partial class HSPUnityPluginController
 	static bool sInitialized;
 	static GameInfo sGame;
 	static string sPluginObjectName = "HSPUnityPlugin";
-	static readonly Dictionary<int, GameInfo> sGames = new Dictionary<int, GameInfo>();
-	static readonly Dictionary<long, Member> sMembers = new Dictionary<long, Member>();
+	static Dictionary<int, GameInfo> sGames = new Dictionary<int, GameInfo>();
+	static Dictionary<long, Member> sMembers = new Dictionary<long, Member>();
 	static long sNextMemberNo = 4100000001L;
 	static long sDeviceMemberNo;			// member this device logs in as, 0 = none yet
 	static HSPCore.HSPLoginType sDeviceLoginType;
@@ -111,6 +117,58 @@ public partial class HSPUnityPluginController
 		sPushEnabled = true;
 		stubPurchasePaid = false;
 	}
+
+	#region State file
+	static string sStateFile;
+	static readonly JsonSerializerOptions sStateJson = new JsonSerializerOptions { IncludeFields = true, ReferenceHandler = ReferenceHandler.Preserve };
+
+	class State
+	{
+		public Dictionary<int, GameInfo> games;
+		public Dictionary<long, Member> members;
+		public long nextMemberNo, deviceMemberNo, deviceGuestMemberNo;
+		public HSPCore.HSPLoginType deviceLoginType;
+		public int serial;
+		public List<Ranking> rankings;
+		public List<KeyValuePair<Ranking, Dictionary<long, ScoreEntry>>> scores;
+		public List<Relation> relations;
+		public List<DeliveryItem> deliveries;
+		public Dictionary<string, long> customData;
+		public bool pushEnabled;
+	}
+
+	/// <summary>For the start: the platform keeps its state in this file, and takes up what it holds now.</summary>
+	public static void stubKeepState(string file)
+	{
+		sStateFile = file;
+		if (!File.Exists(file)) return;
+		State s = JsonSerializer.Deserialize<State>(File.ReadAllText(file), sStateJson);
+		sGames = s.games;
+		sMembers = s.members;
+		sNextMemberNo = s.nextMemberNo;
+		sDeviceMemberNo = s.deviceMemberNo;
+		sDeviceGuestMemberNo = s.deviceGuestMemberNo;
+		sDeviceLoginType = s.deviceLoginType;
+		sSerial = s.serial;
+		sRankings = s.rankings;
+		sScores = new Dictionary<Ranking, Dictionary<long, ScoreEntry>>(s.scores);
+		sRelations = s.relations;
+		sDeliveries = s.deliveries;
+		sCustomData = s.customData;
+		sPushEnabled = s.pushEnabled;
+	}
+
+	static void SaveState()
+	{
+		if (sStateFile == null) return;
+		State s = new State { games = sGames, members = sMembers, nextMemberNo = sNextMemberNo, deviceMemberNo = sDeviceMemberNo,
+			deviceGuestMemberNo = sDeviceGuestMemberNo, deviceLoginType = sDeviceLoginType, serial = sSerial, rankings = sRankings,
+			scores = new List<KeyValuePair<Ranking, Dictionary<long, ScoreEntry>>>(sScores), relations = sRelations,
+			deliveries = sDeliveries, customData = sCustomData, pushEnabled = sPushEnabled };
+		Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(sStateFile)));
+		File.WriteAllText(sStateFile, JsonSerializer.Serialize(s, sStateJson));
+	}
+	#endregion
 
 	// Objects handed out by number (rankings, scores, profiles, ...), released by hsp_global_releaseObject.
 	static readonly Dictionary<int, object> sObjects = new Dictionary<int, object>();
@@ -148,9 +206,10 @@ public partial class HSPUnityPluginController
 		return s;
 	}
 
-	/// <summary>Sends the reply to the handler on the plugin object one frame later, then runs after.</summary>
+	/// <summary>Saves the state (when kept), sends the reply to the handler on the plugin object one frame later, then runs after.</summary>
 	static void Reply(string handler, string reply, Action after = null)
 	{
+		SaveState();
 		GameObject go = GameObject.Find(sPluginObjectName);
 		if (go == null) {
 			Debug.Log("HSP platform: no plugin object \"" + sPluginObjectName + "\" to answer " + handler);

@@ -182,9 +182,9 @@ public partial class HSPUnityPluginController
 	/// <summary>A score handed out by number: member, score, grade (1 = best) and extra data.</summary>
 	class ScoreRef { public long memberNo; public double score; public int grade; public string extraData; }
 
-	static readonly List<Ranking> sRankings = new List<Ranking>();
+	static List<Ranking> sRankings = new List<Ranking>();
 	// Reported scores: ranking -> member number -> best score and the last extra data.
-	static readonly Dictionary<Ranking, Dictionary<long, ScoreEntry>> sScores = new Dictionary<Ranking, Dictionary<long, ScoreEntry>>();
+	static Dictionary<Ranking, Dictionary<long, ScoreEntry>> sScores = new Dictionary<Ranking, Dictionary<long, ScoreEntry>>();
 
 	/// <summary>Every game on this platform has two rankings: factor 0 (score) and factor 1 (best score).</summary>
 	static List<Ranking> RankingsOf(int gameNo)
@@ -410,7 +410,7 @@ public partial class HSPUnityPluginController
 	// SDK names none of them).
 	const int RELATION_SUCCESS = 0, RELATION_ALREADY = 1, RELATION_BLOCKED = 2, RELATION_LIMIT = 3, RELATION_NONE = 4, RELATION_NO_MEMBER = 5;
 	const int MATES_LIMIT = 100;
-	static readonly List<Relation> sRelations = new List<Relation>();
+	static List<Relation> sRelations = new List<Relation>();
 
 	static Relation FindRelation(long from, long to, RelationKind kind)
 	{

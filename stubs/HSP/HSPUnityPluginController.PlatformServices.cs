@@ -264,7 +264,7 @@ public partial class HSPUnityPluginController
 	/// <summary>An item bought and waiting to be delivered to a member.</summary>
 	class DeliveryItem { public long itemSeq; public long memberNo; public long sentMemberNo; public string itemId; public string storeId; public int quantity; }
 
-	static readonly List<DeliveryItem> sDeliveries = new List<DeliveryItem>();
+	static List<DeliveryItem> sDeliveries = new List<DeliveryItem>();
 
 	/// <summary>
 	/// The store's payment screen: the user cancels, unless a test set this purchase paid. A paid
@@ -336,6 +336,7 @@ public partial class HSPUnityPluginController
 		if (!LoggedIn) return;
 		List<long> seqs = new List<long>(itemSeqs);
 		sDeliveries.RemoveAll(d => d.memberNo == sMember.memberNo && seqs.Contains(d.itemSeq));
+		SaveState();
 	}
 
 	static DeliveryItem Delivery(int num) { return Obj<DeliveryItem>(num) ?? new DeliveryItem { itemId = string.Empty, storeId = string.Empty }; }
@@ -349,7 +350,7 @@ public partial class HSPUnityPluginController
 
 	#region CGP promotion, messages, util, service properties
 	// No cross promotion runs on this platform: every shape has none. Custom data is kept.
-	static readonly Dictionary<string, long> sCustomData = new Dictionary<string, long>();
+	static Dictionary<string, long> sCustomData = new Dictionary<string, long>();
 	static bool sPushEnabled = true;
 
 	public static void hsp_cgp_checkPromotion(int key)

@@ -1,0 +1,223 @@
+// Issue 6 (rest): the lobby's social and account jobs (shared/jobs.md 58's error path, 18, 19, 9, 10,
+// 11, 28's brag, 14) through the scene set-ups of start/ (boot -> Login -> Shop) with the game-server
+// and Facebook Graph stand-in on 127.0.0.1. Entries with no caller in the tree are called directly.
+using System;
+using System.Linq;
+using System.Reflection;
+using GameServer;
+using Start.Scenes;
+using UnityEngine;
+using Xunit;
+
+public class SocialJobsTests : IClassFixture<GameServerFixture>
+{
+	readonly GameServerStub server;
+
+	public SocialJobsTests(GameServerFixture fixture) { server = fixture.Server; }
+
+	// A fresh install on a fresh platform, booted into the lobby.
+	static void StartBoot()
+	{
+		StubEngine.Reset();
+		StubEngine.Echo = false;
+		HSPUnityPluginController.stubReset();
+		// Play Games' events are static: the PluginManagers of earlier tests in this process stay hooked.
+		foreach (FieldInfo f in typeof(GPGManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+			if (typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
+		Registry.RegisterAll();
+		AdXTracking.Reports.Clear();
+		StubEngine.LoadScene(CutSceneScene.Name);
+	}
+
+	static void WaitForLobby()
+	{
+		Assert.True(StubEngine.RunUntil(() => StubEngine.LoadedLevel == ShopScene.Name, 600));
+		StubEngine.RunFrames(2);
+	}
+
+	static void Boot() { StartBoot(); WaitForLobby(); }
+
+	// After a Facebook mapping: Login runs again and the lobby comes back.
+	static void WaitForRelogin()
+	{
+		Assert.True(StubEngine.RunUntil(() => StubEngine.LoadedLevel == LoginScene.Name, 60));
+		WaitForLobby();
+	}
+
+	static string Token() { return HSPCore.GetInstance() == null ? "" : HSPCore.GetInstance().GetOAuthAccessToken(); }
+	static long MemberNo() { return _UD.I.localUserData.hsp_userSNO; }
+	GamePlayer Player() { return server.Player(MemberNo().ToString()); }
+	static bool Active(string name) { return StubEngine.Find(name) != null; }
+	static string Text(string name) { return StubEngine.Find(name).GetComponent<UILabel>().text; }
+	static string S(string key) { return _IDM.I.getString(key); }
+
+	// The AdX reports after the boot's app-open and launch: name, value, country.
+	static string[] AdX()
+	{
+		return AdXTracking.Reports.Where(r => r.Name != "appOpen" && r.Name != "launch")
+			.Select(r => r.Name + " " + r.Data + " " + r.Currency).ToArray();
+	}
+
+	// The confirm popup's message (without its colour tag), closed with OK.
+	static string ConfirmText()
+	{
+		Assert.True(StubEngine.RunUntil(() => Active("obj_ConfirmPopup"), 60));
+		string text = Text("label_ConfirmPopup").Replace("[A85300]", "");
+		StubEngine.Click("BTN_CB_ConfirmOK");
+		return text;
+	}
+
+	[Fact]
+	public void Job58_28_LobbyCommandsBragAndAShortBalanceShowsTheServerError()
+	{
+		Boot();
+		GamePlayer player = Player();
+		ReverseView reverse = new ReverseView { boastPopupGo = new GameObject("BoastPopup") };
+		reverse.SendReverseMessage();
+		Assert.False(reverse.boastPopupGo.activeSelf);
+		Assert.True(StubEngine.RunUntil(() => player.Point == 10, 30));
+
+		// 5 jewels short: -7000 shown by the lobby's confirm popup, whose OK quits; the caller still hears.
+		TorretiaNetManager net = null;
+		NetGateway.Instance.callBuyCoin(300, 5, "cs1", n => net = n);
+		Assert.True(StubEngine.RunUntil(() => net != null, 60));
+		Assert.Equal(-7000, net.resultCode);
+		Assert.Equal(S("msg_Doesnotmatchthedata"), ConfirmText());
+		Assert.True(StubEngine.QuitRequested);
+		Assert.Equal(0, player.Coin);
+	}
+
+	[Fact]
+	public void Job18_AccountSetupChecksEachRuleThenSetsFlagAndNickname()
+	{
+		Boot();
+		Assert.True(Active("obj_AccountPopup"));
+		Func<string, string> confirm = nick => {
+			StubEngine.Find("input_NicknameInput").GetComponent<UIInput>().value = nick;
+			StubEngine.Click("BTN_CB_AccountConfirm");
+			return ConfirmText();
+		};
+		Assert.Equal(S("NEED_SELECT_NATION_POPUP"), confirm("Bob"));
+		StubEngine.Click("BTN_CB_NationJP");
+		StubEngine.Click("BTN_CB_NationKR");
+		Assert.Equal(S("NEED_INPUT_NICKNAME"), confirm(""));
+		Assert.Equal(S("WRONG_NICKNAME"), confirm("Bob!"));
+		Assert.Equal(S("ONLY_SPACE_OR_FIRST_SPACE"), confirm(" Bob"));
+		Assert.Equal("", Player().Nickname);
+		// Hangul syllables, digits and inner spaces pass; the last nation chosen is sent.
+		Assert.Equal(S("SUCCESS_ACCOUNT_SETTING"), confirm("밥 Bob 7"));
+		Assert.False(Active("obj_AccountPopup"));
+		Assert.Equal(new[] { "KR", "밥 Bob 7" }, new[] { Player().Flag, Player().Nickname });
+		Assert.Equal(new[] { "KR", "밥 Bob 7" }, new[] { (string)_UD.I.myFlag, (string)_UD.I.myNickName });
+	}
+
+	[Fact]
+	public void Job19_14_ConnectFacebookRewardsAndLogsInWithFacebook()
+	{
+		Boot();
+		long member = MemberNo();
+		StubEngine.Click("Btn_FBConnect");
+		Assert.Equal(S("msg_FBConnectPop1") + S("msg_FBConnectPop2") + "500" + S("msg_FBConnectPop3"), Text("label_facebookLogin"));
+		StubEngine.Click("BTN_CB_Connect");
+		WaitForRelogin();
+		// The same member, now logged in through Facebook; its Facebook profile came from Graph.
+		Assert.Equal(member, MemberNo());
+		Assert.Equal(HSPCore.HSPLoginType.FACEBOOK, HSPCore.GetInstance().GetLoginType());
+		Assert.Equal(server.FacebookLogin(Token()).Id, _UD.I.localUserData.fb_Data.fb_ID);
+		Assert.Equal(500, Player().Coin);
+		Assert.Equal(new[] { "FIRST_LOGIN_FB 1 KR", "LOGIN_FB 1 KR" }, AdX());
+
+		// Connecting again: the first-login event goes only once.
+		StubEngine.Click("Btn_FBConnect");
+		StubEngine.Click("BTN_CB_Connect");
+		WaitForRelogin();
+		Assert.Equal(new[] { "FIRST_LOGIN_FB 1 KR", "LOGIN_FB 1 KR", "LOGIN_FB 1 KR" }, AdX());
+	}
+
+	// This device's Facebook account already belongs to another member: the data-select popup.
+	long ConnectFacebookHeldElsewhere()
+	{
+		Boot();
+		long other = HSPUnityPluginController.stubAddMember("FACEBOOK", "facebook-device-user", 1, 700, "");
+		StubEngine.Click("Btn_FBConnect");
+		StubEngine.Click("BTN_CB_Connect");
+		Assert.True(StubEngine.RunUntil(() => Active("obj_selectData"), 30));
+		Assert.False(Active("D55LoadingFog"));
+		return other;
+	}
+
+	[Fact]
+	public void Job19_NewDataMovesTheFacebookAccountToThisMember()
+	{
+		long other = ConnectFacebookHeldElsewhere();
+		long member = MemberNo();
+		StubEngine.Click("BTN_CB_SelectNewData");
+		WaitForRelogin();
+		Assert.Equal(member, MemberNo());
+		Assert.NotEqual(other, MemberNo());
+		Assert.Equal(500, Player().Coin);
+	}
+
+	[Fact]
+	public void Job19_ExistingDataWithdrawsAndLeavesThenLogsInAsTheOtherMember()
+	{
+		long other = ConnectFacebookHeldElsewhere();
+		string guest = MemberNo().ToString();
+		StubEngine.Click("BTN_CB_SelectExistingData");
+		WaitForRelogin();
+		Assert.Null(server.Player(guest));
+		Assert.Equal(other, MemberNo());
+		Assert.Equal(700, (int)_UD.I.localUserData.hsp_bestScore);
+		Assert.Equal(HSPCore.HSPLoginType.FACEBOOK, _LD.I.GetType_HspLType());
+	}
+
+	[Fact]
+	public void Jobs09_10_FacebookProfileFriendsAndInvite()
+	{
+		StartBoot();
+		_LD.I.SetType_HspLType(HSPCore.HSPLoginType.FACEBOOK);
+		Assert.True(StubEngine.RunUntil(() => Token() != "", 300));
+		server.FacebookLogin(Token(), "fb-me", "Me");
+		server.AddFacebookFriend("fb-me", "fb-ann", "Ann");
+		server.AddFacebookFriend("fb-me", "fb-cid", "Cid");
+		long ann = HSPUnityPluginController.stubAddMember("FACEBOOK", "fb-ann", 1, 500, "{\"fbID\":\"fb-ann\",\"fbnick\":\"Ann\"}");
+		WaitForLobby();
+		FBUser me = _UD.I.localUserData.fb_Data;
+		Assert.Equal(new[] { "fb-me", "Me", "https://graph.facebook.com/v1.0/fb-me/picture" }, new[] { me.fb_ID, me.fb_nick, me.fb_Url });
+		// Ann plays (signed to her member number); Cid is left to invite.
+		Assert.Contains(_UD.I.appFriendUserList, u => u.hsp_userSNO == ann && u.fb_Data.fb_nick == "Ann");
+		Assert.Equal(new[] { "Cid" }, _UD.I.friendUserList.Select(f => f.fb_nick));
+
+		bool? sent = null, editor = null;
+		PluginManager.Instance.HSPFacebook_InviteFriends(0, "Me", (result, isEditor) => { sent = result.IsSuccess(); editor = isEditor; });
+		Assert.True(StubEngine.RunUntil(() => sent != null, 30));
+		Assert.True(sent);
+		Assert.False(editor);
+	}
+
+	[Fact]
+	public void Job11_PlayGamesSignInAndHeartGifts()
+	{
+		Boot();
+		Assert.True(PlayGameServices.isSignedIn());
+		Assert.True(_LD.I.GetBool_GPGSLogin());
+		int hearts = _UD.I.myHeart;
+		// Two gifts and a wish: each gift is worth GIFTING_HEART_COUNT (1) hearts, all three are accepted.
+		PlayGameServices.QueueIncomingGameRequest("gift-1", 1);
+		PlayGameServices.QueueIncomingGameRequest("gift-2", 1);
+		PlayGameServices.QueueIncomingGameRequest("wish-1", 2);
+		Assert.Equal(S("msg_youreceived") + "+2 " + S("HEART") + "![-]", ConfirmText());
+		Assert.Equal(2, Player().Heart);
+		Assert.Equal(hearts + 2, (int)_UD.I.myHeart);
+		Assert.True(StubEngine.RunUntil(() => StubEngine.Log.Contains("Warning: >> AddText : GPGEvent_AcceptGameRequestSuccessedEvent / wish-1"), 5));
+
+		// The sign-out phase signs out and forgets the Play Games login.
+		bool done = false;
+		PluginManager.Instance.ClearPhaseList();
+		PluginManager.Instance.AddPhaseList(PluginListCommon.GPGService_SignOut);
+		PluginManager.Instance.StartPhaseList(() => done = true);
+		Assert.True(StubEngine.RunUntil(() => done, 30));
+		Assert.False(PlayGameServices.isSignedIn());
+		Assert.False(_LD.I.GetBool_GPGSLogin());
+	}
+}
