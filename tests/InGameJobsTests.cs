@@ -22,9 +22,10 @@ public class InGameJobsTests : IClassFixture<GameServerFixture>
 	static GameManager Load(Action before = null, int[] members = null)
 	{
 		StubEngine.Reset();
-		StubEngine.Echo = true;
+		StubEngine.Echo = false;
 		Registry.RegisterAll();
 		ResetData(members);
+		steeredRow = float.MinValue;
 		StubEngine.LoadScene(InGameScene.Name);
 		if (before != null) before();
 		StubEngine.RunFrames(1);
@@ -141,6 +142,9 @@ public class InGameJobsTests : IClassFixture<GameServerFixture>
 		Assert.Equal("Buy", ((UILabel)Private(refs, "la_buy1_gemshop")).text);
 		Assert.Equal("$0.99", ((UILabel)Private(refs, "la_price0_gemshop")).text);
 		Assert.Equal("Btn_Pause", ((UISprite)Private(refs, "sp_Pause")).spriteName);
+		// The effects' quality set follows the device tier found at boot.
+		bool high = PluginManager.currentPerformance == ePerformance.Fantastic;
+		Assert.True(Shown("ParticleHi") == high && Shown("ParticleLo") == !high);
 		Assert.Equal(GAME_STAGE.WAIT_TAP, gm.gameStage);
 		Assert.True(StubEngine.RunUntil(() => Shown("ReadyMark"), 60));
 		Assert.Equal(GAME_STAGE.INGAME_READY, gm.gameStage);
@@ -162,6 +166,9 @@ public class InGameJobsTests : IClassFixture<GameServerFixture>
 		Assert.Equal(3, Occupied(gm));
 		Assert.Equal(CHAR_LIST.PULLIE, gm.currSelectChar);
 		Assert.Equal("20", Text("TimeLabel"));
+		StubEngine.Swipe("right");
+		StubEngine.RunFrames(4);
+		Assert.Equal("..###..", Line(gm));
 		bool tapped = false, slid = false, pressed = false;
 		for (int f = 0; f < 4000 && _GD.I.ingameTutoTotalComplete == 0; f++)
 		{
@@ -184,7 +191,7 @@ public class InGameJobsTests : IClassFixture<GameServerFixture>
 			StubEngine.RunFrames(1);
 		}
 		Assert.True(tapped && slid && pressed);
-		Assert.True(1 == _GD.I.ingameTutoTotalComplete, gm.gameStage + " z=" + gm.playerController.position.z + " touch=" + Shown("TutoAnyTouch") + " slide=" + Shown("TutoSlide") + " tap=" + Shown("TutoTap") + " pause=" + gm.isPause + " crash=" + gm.crash + " row=" + gm.comingBearInfo.bearNumPosZ);
+		Assert.Equal(1, _GD.I.ingameTutoTotalComplete);
 		Assert.NotEqual(GAME_STAGE.GAMEOVER, gm.gameStage);
 	}
 
@@ -317,11 +324,13 @@ public class InGameJobsTests : IClassFixture<GameServerFixture>
 				ITEM_STATE.GOGO_BOMB, ITEM_STATE.WILD_GOGO, ITEM_STATE.CHECK_TIMEUP, ITEM_STATE.PAINT_BUBBLE })
 				_GD.I.equipItem[(int)item] = 1;
 		});
-		// SKILL_PLUS: one more stack a button; shield 3 charges; fever plus and paint bubble marks.
+		// SKILL_PLUS: one more stack a button; shield 3 charges; FEVER_PLUS 2 more fever rows;
+		// CHECK_TIMEUP 3 s more at each checkpoint; the paint bubble mark.
 		Assert.Equal(new[] { 2, 3, 4, 2, 2 }, gm.ingameUiManager.btnStackNum);
 		Assert.Equal("3", Text("ShieldBtn/ShieldCount"));
 		Assert.True(Shown("FeverPlusBtn") && Shown("PaintBubbleBtn"));
 		Assert.Equal(2, Int(gm, "itemMoreFever"));
+		Assert.Equal(3f, (float)Private(gm, "itemPlusTime"));
 		Assert.True(StubEngine.RunUntil(() => Shown("SkillPlusMark") && Shown("TogetherMark"), 60));
 		Assert.True(StubEngine.RunUntil(() => gm.gameStage == GAME_STAGE.INGAME_GO, 300));
 		// TOGETHER fills the line, the shield is up, the gogo bomb and wild gogo buttons show.
@@ -486,20 +495,19 @@ public class InGameJobsTests : IClassFixture<GameServerFixture>
 
 	// ---- from the lobby (boot, HSP login, game-server login) ----
 
-	// A fresh install booted into the lobby; before runs there; then the start panel's run-start
-	// button loads the run; during runs once the run's scene is there, before its first frame.
+	// A fresh install booted into the lobby; before runs there; then the lobby's run-start button
+	// loads the run; during runs once the run's scene is there, before its first frame.
 	GameManager RunFromLobby(Action before = null, Action during = null)
 	{
 		StubEngine.Reset();
 		StubEngine.Echo = false;
+		steeredRow = float.MinValue;
 		HSPUnityPluginController.stubReset();
 		Registry.RegisterAll();
 		StubEngine.LoadScene(CutSceneScene.Name);
-		Assert.True(StubEngine.RunUntil(() => StubEngine.LoadedLevel == ShopScene.Name, 600), StubEngine.LoadedLevel + " quit=" + StubEngine.QuitRequested + "\n" + string.Join("\n", StubEngine.Log.FindAll(l => l.StartsWith("Error") || l.Contains("Exception"))));
+		Assert.True(StubEngine.RunUntil(() => StubEngine.LoadedLevel == ShopScene.Name, 600));
 		StubEngine.RunFrames(2);
 		if (before != null) before();
-		if (!StubEngine.Click("Btn_Start")) ((GameObject)PanelController_Start.Instance.GetType().GetField("obj_StartPanel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(PanelController_Start.Instance)).SetActive(true); // TEMP
-		StubEngine.RunFrames(2);
 		Assert.True(StubEngine.Click("Btn_GameStart"));
 		StubEngine.RunFrames(1);
 		Assert.Equal(InGameScene.Name, StubEngine.LoadedLevel);

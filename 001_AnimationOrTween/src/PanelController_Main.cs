@@ -19,6 +19,12 @@ public class PanelController_Main : MonoBehaviour
 	[SerializeField] UILabel label_Coin;
 	[SerializeField] UILabel label_Heart;
 
+	void Start()
+	{
+		Add_Coin(0);
+		Add_Heart(0);
+	}
+
 	// 음수면 차감
 	public void Add_Coin(int value)
 	{
