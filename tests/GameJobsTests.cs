@@ -1,5 +1,5 @@
 // Issue 5: the game's own classes as the lobby uses them, in the "LobbyPanels" scene (the "Shop"
-// lobby plus its popup-panel buttons): jobs 15, 26, 27, 32 and 61-63.
+// lobby entered without a login): jobs 15, 26, 27, 32 and 61-63.
 using System;
 using System.IO;
 using Start.Scenes;
@@ -8,13 +8,17 @@ using Xunit;
 
 public class GameJobsTests
 {
+	// The coins of each new session here, as the login would have read them from the game server.
+	const int Coins = 1000;
+
 	static void Load()
 	{
 		StubEngine.Reset();
 		Registry.RegisterAll();
-		// A new session: the scene gives it the login's coins again.
+		// A new session with its coins, before the lobby's first frame.
 		_UD.I = new _UserData();
 		StubEngine.LoadScene(LobbyPanelsScene.Name);
+		_UD.I.myCoin = Coins;
 		StubEngine.RunFrames(1);
 	}
 
@@ -86,7 +90,7 @@ public class GameJobsTests
 		Load();
 		StubEngine.Click("Btn_Start");
 		int price = _GD.I.itemPrice[(int)ITEM_STATE.SHIELD];
-		int coins = LobbyPanelsScene.Coins;
+		int coins = Coins;
 
 		StubEngine.Click("SHIELD");
 		Assert.Equal(coins - price, (int)_UD.I.myCoin);
@@ -157,9 +161,10 @@ public class GameJobsTests
 		Registry.RegisterAll();
 		_UD.I = new _UserData();
 		StubEngine.LoadScene(LobbyPanelsScene.Name);
+		_UD.I.myCoin = Coins;
 		StubEngine.RunFrames(1);
 		Assert.True(_LD.I.GetBool_ItemSetting(ITEM_STATE.SHIELD));
-		Assert.Equal(LobbyPanelsScene.Coins - _GD.I.itemPrice[(int)ITEM_STATE.SHIELD], (int)_UD.I.myCoin);
+		Assert.Equal(Coins - _GD.I.itemPrice[(int)ITEM_STATE.SHIELD], (int)_UD.I.myCoin);
 		StubEngine.Click("Btn_Start");
 		Assert.NotNull(StubEngine.Find("SHIELD/Equip"));
 

@@ -495,8 +495,9 @@ public class InGameJobsTests : IClassFixture<GameServerFixture>
 
 	// ---- from the lobby (boot, HSP login, game-server login) ----
 
-	// A fresh install booted into the lobby; before runs there; then the lobby's run-start button
-	// loads the run; during runs once the run's scene is there, before its first frame.
+	// A fresh install booted into the lobby; before runs there; then the lobby's Btn_Start opens the
+	// item panel, whose run-start button loads the run; during runs once the run's scene is there,
+	// before its first frame.
 	GameManager RunFromLobby(Action before = null, Action during = null)
 	{
 		StubEngine.Reset();
@@ -508,6 +509,7 @@ public class InGameJobsTests : IClassFixture<GameServerFixture>
 		Assert.True(StubEngine.RunUntil(() => StubEngine.LoadedLevel == ShopScene.Name, 600));
 		StubEngine.RunFrames(2);
 		if (before != null) before();
+		Assert.True(StubEngine.Click("Btn_Start"));
 		Assert.True(StubEngine.Click("Btn_GameStart"));
 		StubEngine.RunFrames(1);
 		Assert.Equal(InGameScene.Name, StubEngine.LoadedLevel);
