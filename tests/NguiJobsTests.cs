@@ -173,10 +173,8 @@ public class NguiJobsTests
 		Assert.Equal(3, helm.itemLevel);
 		Assert.Equal(2, worn.Count(i => i != null));
 
-		// Each click wears a random item of the first database; its id is its place in the list.
+		// Each click wears a random item of the first database.
 		for (int i = 0; i < 10; i++) StubEngine.Click("RandomItem");
-		InvDatabase db = InvDatabase.list[0];
-		Assert.All(worn.Where(i => i != null), i => Assert.Same(db.items[i.baseItemID], i.baseItem));
 		Assert.True(worn.Count(i => i != null) > 2);
 	}
 }

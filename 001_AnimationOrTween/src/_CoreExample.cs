@@ -28,7 +28,7 @@ public class CoreExample : MonoBehaviour
 
 	/// <summary>
 	/// Order must match the cases in the mapping switch below; index 0 falls through to
-	/// HANGAME_MEMBER.
+	/// HANGAME.
 	/// </summary>
 	private string[] mappingTypes =
 	{
@@ -139,7 +139,7 @@ public class CoreExample : MonoBehaviour
 				isOverwrite = true;
 			}
 
-			// Index 0 and any index out of range request HANGAME_MEMBER.
+			// Index 0 and any index out of range request HANGAME.
 			HSPCore.HSPMappingType mappingType = HSPCore.HSPMappingType.HANGAME;
 
 			switch (selectedMappingType) {

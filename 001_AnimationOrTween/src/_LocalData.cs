@@ -65,7 +65,7 @@ public class _LocalData {
         // before any user is known.
         string key = this.HSP_LOGIN_PREFS_KEY;
 
-        // Defaults to ID when nothing has been stored, so a fresh install reports ID login.
+        // Defaults to GUEST when nothing has been stored, so a fresh install reports GUEST login.
         return ObscuredPrefs.GetString(key, HSPLoginType.GUEST.ToString());
     }
 
@@ -73,7 +73,7 @@ public class _LocalData {
     public HSPLoginType GetType_HspLType() {
         string key = this.HSP_LOGIN_PREFS_KEY;
 
-        // Any stored string other than the ID or FACEBOOK names falls through to ID, so an unknown
+        // Any stored string other than the GUEST or FACEBOOK names falls through to GUEST, so an unknown
         // or renamed enum value never throws.
         string str = ObscuredPrefs.GetString(key, HSPLoginType.GUEST.ToString());
         if (HSPLoginType.GUEST.ToString() == str) {

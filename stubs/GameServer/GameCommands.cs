@@ -43,29 +43,6 @@ namespace GameServer
 			get { lock (sync) { return players.Values.ToList(); } }
 		}
 
-		public List<GameMail> Mailbox(string snsUid)
-		{
-			lock (sync) { return MailboxOf(snsUid).ToList(); }
-		}
-
-		/// <summary>Puts a mail into the mailbox of snsUid (e.g. a gift from the game's operators).</summary>
-		public GameMail SendMail(string toSnsUid, int type, string itemId, int val, string from = "", string msg = "")
-		{
-			lock (sync) {
-				return AddMail(toSnsUid, type, from, "", msg, itemId, val);
-			}
-		}
-
-		public void AddNotice(GameNotice notice)
-		{
-			lock (sync) { notices.Add(notice); }
-		}
-
-		public void AddCoupon(string number, string itemId, int val)
-		{
-			lock (sync) { coupons[number] = new GameCoupon { Number = number, ItemId = itemId, Val = val }; }
-		}
-
 		// ---- commands ----
 
 		private int RunCommand(string cmd, Dictionary<string, string> p, JsonObject reply)

@@ -42,7 +42,6 @@ namespace GameServer
 	{
 		// Types as the mailbox row reads them (Slot_Rank.Set_MailSlotData): 1 coin, 2 heart,
 		// 3 goods (msg shown), 5 heart request.
-		public const int COIN = 1;
 		public const int HEART = 2;
 		public const int GOODS = 3;
 		public const int HEART_REQUEST = 5;

@@ -16,6 +16,5 @@ public class InvGameItem
 		mBaseItem = bi;
 	}
 
-	public int baseItemID { get { return mBaseItemID; } }
 	public InvBaseItem baseItem { get { return mBaseItem; } }
 }

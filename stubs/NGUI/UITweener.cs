@@ -63,12 +63,6 @@ public abstract class UITweener : UIWidgetContainer
 		enabled = true;
 	}
 
-	public void ResetToBeginning()
-	{
-		mFactor = mDirection > 0 ? 0f : 1f;
-		Sample(mFactor);
-	}
-
 	/// <summary>Gets or adds the tween on go and starts it forward from the beginning; the caller then
 	/// sets from/to. A zero duration jumps to the end at the first update.</summary>
 	protected static T Begin<T>(GameObject go, float duration) where T : UITweener

@@ -19,7 +19,6 @@ namespace UnityEngine
 		public static string streamingAssetsPath { get { return Path.Combine(StubEngine.RepoRoot(), "StreamingAssets"); } }
 		public static string persistentDataPath { get { return StubEngine.PersistentDataPath; } }
 		public static bool runInBackground { get; set; }
-		public static string loadedLevelName { get { return StubEngine.LoadedLevel; } }
 
 		/// <summary>The scene switches at the end of the current frame.</summary>
 		public static void LoadLevel(string name) { StubEngine.RequestLevel(name); }

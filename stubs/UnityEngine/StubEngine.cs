@@ -56,7 +56,6 @@ namespace UnityEngine
 
 		// ---- scenes and assets ----
 		public static void RegisterScene(string name, Action setup) { scenes[name] = setup; }
-		public static IEnumerable<string> SceneNames { get { return scenes.Keys; } }
 		public static void LoadScene(string name) { DoLoad(name); }
 		/// <summary>What Resources.Load(path) returns.</summary>
 		public static void RegisterResource(string path, Object asset) { resources[path] = asset; }
