@@ -38,11 +38,6 @@ namespace GameServer
 			}
 		}
 
-		public List<GamePlayer> Players
-		{
-			get { lock (sync) { return players.Values.ToList(); } }
-		}
-
 		// ---- commands ----
 
 		private int RunCommand(string cmd, Dictionary<string, string> p, JsonObject reply)
@@ -198,8 +193,7 @@ namespace GameServer
 		{
 			string snsUid = Str(p, "sns_uid");
 			string before = Str(p, "before_sns_uid");
-			GamePlayer player = players.Values.FirstOrDefault(x => x.SnsUid == snsUid)
-				?? players.Values.FirstOrDefault(x => before != "" && x.SnsUid == before);
+			GamePlayer player = Player(snsUid) ?? (before != "" ? Player(before) : null);
 			if (player == null) {
 				player = new GamePlayer { AuthKey = Guid.NewGuid().ToString("N") };
 				players[player.AuthKey] = player;

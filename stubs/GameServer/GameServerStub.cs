@@ -209,7 +209,6 @@ namespace GameServer
 				var state = new State { Players = players, Mailboxes = mailboxes, Notices = notices, Coupons = coupons,
 					NextMailSeq = nextMailSeq, FacebookTokens = facebookTokens, FacebookUsers = facebookUsers,
 					AppRequests = appRequests, NextFacebookId = nextFacebookId, NextRequestId = nextRequestId };
-				Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(stateFile)));
 				File.WriteAllText(stateFile, JsonSerializer.Serialize(state, STATE_JSON));
 			}
 		}

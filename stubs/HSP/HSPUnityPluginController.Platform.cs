@@ -165,7 +165,6 @@ public partial class HSPUnityPluginController
 			deviceGuestMemberNo = sDeviceGuestMemberNo, deviceLoginType = sDeviceLoginType, serial = sSerial, rankings = sRankings,
 			scores = new List<KeyValuePair<Ranking, Dictionary<long, ScoreEntry>>>(sScores), relations = sRelations,
 			deliveries = sDeliveries, customData = sCustomData, pushEnabled = sPushEnabled };
-		Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(sStateFile)));
 		File.WriteAllText(sStateFile, JsonSerializer.Serialize(s, sStateJson));
 	}
 	#endregion

@@ -309,14 +309,9 @@ public partial class HSPUnityPluginController
 	/// <summary>Members in the social scope: the logged-in member and its mates and followees.</summary>
 	static List<long> SocialMembers()
 	{
-		List<long> members = new List<long>();
-		if (!LoggedIn) return members;
-		members.Add(sMember.memberNo);
-		foreach (Relation rel in sRelations) {
-			if (rel.memberNo == sMember.memberNo && (rel.kind == RelationKind.Mate || rel.kind == RelationKind.Follow)) {
-				members.Add(rel.opponentMemberNo);
-			}
-		}
+		List<long> members = Opponents(RelationKind.Mate, false);
+		members.AddRange(Opponents(RelationKind.Follow, false));
+		if (LoggedIn) members.Add(sMember.memberNo);
 		return members;
 	}
 
