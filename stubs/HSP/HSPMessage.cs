@@ -1,7 +1,7 @@
 // Stand-in for the HSP SDK's HSPMessage (not in the tree): a message from another member, the
 // notice count and the push setting. Replies come to the message handlers of
-// HSPUnityPluginController.Sdk.cs; the platform hands incoming messages and pushes to the
-// listeners kept here.
+// HSPUnityPluginController.Sdk.cs; the listeners registered for incoming messages and pushes are
+// kept here (the platform stand-in sends neither).
 using System.Collections.Generic;
 
 using NE.Hsp;

@@ -16,8 +16,9 @@ public class HSPUiLauncher
 
 	public bool Launch(HSPUiUri uri)
 	{
-		HSPLog.Debug("Launch UI : " + uri.GetFormatedString());
+		string formatedString = uri.GetFormatedString();
+		HSPLog.Debug("Launch UI : " + formatedString);
 
-		return HSPUnityPluginController.hsp_uiLauncher_launch(uri.GetFormatedString());
+		return HSPUnityPluginController.hsp_uiLauncher_launch(formatedString);
 	}
 }
