@@ -17,31 +17,12 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 
 	public FlowJobsTests(GameServerFixture fixture) { server = fixture.Server; }
 
-	// A fresh install (new save folder, fresh platform) started at the boot scene.
-	static void StartBoot()
-	{
-		StubEngine.Reset();
-		StubEngine.Echo = false;
-		HSPUnityPluginController.stubReset();
-		Registry.RegisterAll();
-		AdXTracking.Reports.Clear();
-		StubEngine.LoadScene(CutSceneScene.Name);
-	}
-
-	// ... run through Login into the lobby.
-	static void Boot()
-	{
-		StartBoot();
-		Assert.True(StubEngine.RunUntil(() => StubEngine.LoadedLevel == ShopScene.Name, 600));
-		StubEngine.RunFrames(2);
-	}
-
 	// A Facebook player whose Facebook friends are Ann and Ben, who play (best scores 500 and 300;
 	// Ben refuses hearts), and Cid and Dee, who do not. A heart went to Ann 3475 s ago (the cool-down
 	// is 3600 s). Returns Ann's member number.
 	long BootWithFacebookFriends()
 	{
-		StartBoot();
+		Boot.Start();
 		_LD.I.SetType_HspLType(HSPCore.HSPLoginType.FACEBOOK);
 		FacebookToken("");
 		foreach (string name in new[] { "Ann", "Ben", "Cid", "Dee" })
@@ -63,15 +44,6 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 		server.FacebookLogin(token(), "fb-me", "Me");
 	}
 
-	// Logs in again (as ToastScene or a Facebook mapping does) and waits for the lobby.
-	static void Relogin()
-	{
-		StubEngine.LoadScene(LoginScene.Name);
-		StubEngine.RunFrames(1);
-		Assert.True(StubEngine.RunUntil(() => StubEngine.LoadedLevel == ShopScene.Name, 600));
-		StubEngine.RunFrames(2);
-	}
-
 	static T Get<T>(string name) where T : Component { return StubEngine.Find(name).GetComponent<T>(); }
 	static string Text(string name) { return Get<UILabel>(name).text; }
 	static string Sprite(string name) { return Get<UISprite>(name).spriteName; }
@@ -87,7 +59,7 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 	[Fact]
 	public void Job01_PerformanceTierFromCoresAndVideoMemory()
 	{
-		StartBoot();
+		Boot.Start();
 		// The stand-in reports 512 MB of video memory: Fantastic unless the machine has one core.
 		bool oneCore = SystemInfo.processorCount <= 1;
 		Assert.Equal(oneCore ? ePerformance.Fastest : ePerformance.Fantastic, PluginManager.currentPerformance);
@@ -98,7 +70,7 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 	[Fact]
 	public void Job02_BootReportsLaunchAndOpensLoginOnceTheResourcesAreIn()
 	{
-		StartBoot();
+		Boot.Start();
 		StubEngine.RunFrames(1);
 		Assert.Equal(new[] { "appOpen", "launch" }, AdXTracking.Reports.Select(r => r.Name));
 		Assert.True(Active("ResourceBGM(Clone)"));
@@ -114,7 +86,7 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 	[Fact]
 	public void Job04_PhasesRunInOrderBehindTheLoadingPopup()
 	{
-		StartBoot();
+		Boot.Start();
 		Assert.True(StubEngine.RunUntil(() => Phases().Contains("HSPRanking_LoadGameRanking"), 300));
 		StubEngine.RunFrames(1);
 		Assert.True(Active("LoadingPopup"));
@@ -133,7 +105,7 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 	[Fact]
 	public void Job05_06_GuestLoginCreatesTheCoreAndKeepsTheMemberNumber()
 	{
-		Boot();
+		Boot.ToLobby();
 		HSPCore core = HSPCore.GetInstance();
 		Assert.Equal(10335, core.GetGameNo());
 		Assert.Equal("SKPZRUNONE", core.GetGameID());
@@ -150,7 +122,7 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 	[Fact]
 	public void Job06_FacebookLoginRunsTheFacebookPhases()
 	{
-		StartBoot();
+		Boot.Start();
 		_LD.I.SetType_HspLType(HSPCore.HSPLoginType.FACEBOOK);
 		Assert.True(StubEngine.RunUntil(() => StubEngine.LoadedLevel == ShopScene.Name, 600));
 		Assert.Equal(HSPCore.HSPLoginType.FACEBOOK, HSPCore.GetInstance().GetLoginType());
@@ -186,7 +158,7 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 	[Fact]
 	public void Job08_ScoreReportCarriesTheAccount()
 	{
-		Boot();
+		Boot.ToLobby();
 		long sno = _UD.I.localUserData.hsp_userSNO;
 		// The boot reported a score of 0; the account setup reports again with nickname and flag.
 		StubEngine.Find("input_NicknameInput").GetComponent<UIInput>().value = "Tester";
@@ -195,7 +167,7 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 		Assert.True(StubEngine.RunUntil(() => Active("obj_ConfirmPopup"), 60));
 		StubEngine.Click("BTN_CB_ConfirmOK");
 		StubEngine.RunFrames(5);
-		Relogin();
+		Boot.Relogin();
 		User me = _UD.I.worldRankUserList.Single(u => u.hsp_userSNO == sno);
 		Assert.Equal(1, (int)me.hsp_rank);
 		Assert.Equal("Tester", (string)me.gs_nickName);
@@ -203,40 +175,9 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 	}
 
 	[Fact]
-	public void NewPlayerJoinsTheGameServerAndSetsUpTheAccount()
-	{
-		Boot();
-		string sno = _UD.I.localUserData.hsp_userSNO.ToString();
-		Assert.NotEqual("", PlayerPrefs.GetString(sno, ""));
-		Assert.True(Active("obj_AccountPopup"));
-		// The nickname rules, checked in order, before anything is sent.
-		StubEngine.Click("BTN_CB_AccountConfirm");
-		Assert.Equal("[A85300]" + S("NEED_SELECT_NATION_POPUP"), Text("label_ConfirmPopup"));
-		StubEngine.Click("BTN_CB_ConfirmOK");
-		StubEngine.Click("BTN_CB_NationUS");
-		StubEngine.Find("input_NicknameInput").GetComponent<UIInput>().value = " Bob";
-		StubEngine.Click("BTN_CB_AccountConfirm");
-		Assert.Equal("[A85300]" + S("ONLY_SPACE_OR_FIRST_SPACE"), Text("label_ConfirmPopup"));
-		StubEngine.Click("BTN_CB_ConfirmOK");
-		StubEngine.Find("input_NicknameInput").GetComponent<UIInput>().value = "Bob 2";
-		StubEngine.Click("BTN_CB_AccountConfirm");
-		Assert.True(StubEngine.RunUntil(() => Active("obj_ConfirmPopup"), 60));
-		Assert.Equal("[A85300]" + S("SUCCESS_ACCOUNT_SETTING"), Text("label_ConfirmPopup"));
-		StubEngine.Click("BTN_CB_ConfirmOK");
-		Assert.False(Active("obj_AccountPopup"));
-		GamePlayer player = server.Player(sno);
-		Assert.Equal("Bob 2", player.Nickname);
-		Assert.Equal("US", player.Flag);
-		// The next login finds the nickname: no account popup.
-		Relogin();
-		Assert.Equal("Bob 2", (string)_UD.I.myNickName);
-		Assert.False(Active("obj_AccountPopup"));
-	}
-
-	[Fact]
 	public void Job12_LoginErrorsShowTheAlertWhoseOkQuits()
 	{
-		StartBoot();
+		Boot.Start();
 		Assert.True(StubEngine.RunUntil(() => StubEngine.LoadedLevel == LoginScene.Name, 60));
 		StubEngine.RunFrames(1);
 		PluginManager.Instance.AlertLoginError(8202);
@@ -252,7 +193,7 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 	[Fact]
 	public void Job16_LobbyPopupsAreLocalised()
 	{
-		Boot();
+		Boot.ToLobby();
 		Assert.Equal(S("sp_CREATENEWACCOUNT"), Sprite("PopSelectFlag_Title_sprite"));
 		Assert.Equal(S("Account_Nickname"), Text("PopSelectFlag_Nickname"));
 		Assert.NotNull(Get<UILabel>("PopSelectFlag_ok").bitmapFont);
@@ -264,7 +205,7 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 	[Fact]
 	public void Job17_SelectAndConfirmPopupsAnswerButtonsAndBack()
 	{
-		Boot();
+		Boot.ToLobby();
 		string said = "";
 		Popups.Show_SelectPopup("Leave?", () => said += "yes", () => said += "no");
 		Assert.Equal("[A85300]Leave?", Text("label_SelectPopup"));
@@ -286,7 +227,7 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 	[Fact]
 	public void Job20_DailyLoginTicksTheDayAfterTheFog()
 	{
-		Boot();
+		Boot.ToLobby();
 		_GD.I.dailyLoginInfo.Clear();
 		_GD.I.dailyLoginInfo.Add(new InviteEventInfo { coin = 100 });
 		_GD.I.dailyLoginInfo.Add(new InviteEventInfo { items = "i03x12" });
@@ -319,7 +260,7 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 	[Fact]
 	public void Job21_EventPopupPreloadsItsPictureAndReportsTheCheckbox()
 	{
-		Boot();
+		Boot.ToLobby();
 		string picture = Path.Combine(StubEngine.PersistentDataPath, "event_EN.png");
 		File.WriteAllBytes(picture, new byte[] { 1, 2, 3 });
 		bool? exitChecked = null;
@@ -350,7 +291,7 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 	[Fact]
 	public void Job22_ShopPromptsOpenTheirShops()
 	{
-		Boot();
+		Boot.ToLobby();
 		int yes = 0;
 		Popups.Show_HeartShopPopup(() => yes++, null);
 		StubEngine.Click("BTN_CB_GoHeartShopYes");
@@ -371,7 +312,7 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 	[Fact]
 	public void Job23_RewardPopupsShowAndConfirm()
 	{
-		Boot();
+		Boot.ToLobby();
 		string done = "";
 		Popups.Show_MissionCongrat("Mission clear", () => done += "mission,");
 		Assert.Equal("Mission clear", Text("label_MissionCongrat"));
@@ -389,7 +330,7 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 	[Fact]
 	public void Job24_MyCharacterPopupLocksUnownedAndReturnsTheLastPick()
 	{
-		Boot();
+		Boot.ToLobby();
 		_UD.I.myCharLv[5] = 1;	// c05 owned, c06 not
 		string picked = null;
 		bool exited = false;
@@ -416,7 +357,7 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 	[Fact]
 	public void Job25_GiftTypeForAGoogleRequest()
 	{
-		Boot();
+		Boot.ToLobby();
 		int chosen = -1;
 		Popups.Show_GoogleRequestPopup("Ask a friend", t => chosen = t);
 		Assert.Equal("Ask a friend", Text("label_GiftPopup"));
@@ -502,7 +443,7 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 	[Fact]
 	public void Job31_EventBannersShowTimeLeftAndOpenOnClick()
 	{
-		Boot();
+		Boot.ToLobby();
 		string banner = Path.Combine(StubEngine.PersistentDataPath, "banner.png");
 		File.WriteAllBytes(banner, new byte[] { 1 });
 		int now = _GD.I.GetCurrTs();
@@ -523,7 +464,7 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 	[Fact]
 	public void Job33_SoundOptionsMuteMusicAndEffects()
 	{
-		Boot();
+		Boot.ToLobby();
 		Assert.True(_LD.I.GetBool_BGMSetting() && _LD.I.GetBool_SoundSetting());
 		_LD.I.SetBool_BGMSetting(false);
 		BgmManager.Instance.BgmPlay(0, 1f);
@@ -540,7 +481,7 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 	[Fact]
 	public void Job34_LoadingTipShowsATipAndACharacter()
 	{
-		Boot();
+		Boot.ToLobby();
 		ShopManager.Instance.d55LoadingFogGo.SetActive(true);
 		StubEngine.RunFrames(2);
 		string[] tips = Enumerable.Range(0, 11).Select(i => S("msg_ToolTip_" + i)).ToArray();
@@ -552,7 +493,7 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 	[Fact]
 	public void Job59_ToastSceneGoesBackToLogin()
 	{
-		Boot();
+		Boot.ToLobby();
 		Application.runInBackground = false;
 		StubEngine.LoadScene(ToastSceneScene.Name);
 		StubEngine.RunFrames(1);
@@ -566,14 +507,14 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 	[Fact]
 	public void Job60_LoginTypeAndPlayGamesAreRememberedDeviceWide()
 	{
-		Boot();
+		Boot.ToLobby();
 		_LD.I.USER_KEY = "someone";
 		try
 		{
 			Assert.True(_LD.I.GetBool_GPGSLogin());
 			Assert.Equal("GUEST", ObscuredPrefs.GetString("_HSP_LOGIN_TYPE_"));
 			// The next login signs in to Play Games silently.
-			Relogin();
+			Boot.Relogin();
 			Assert.Equal("GPGService_AttemptSilentAuthentication", Phases().Last());
 			// An unknown stored type reads as a guest.
 			ObscuredPrefs.SetString("_HSP_LOGIN_TYPE_", "KAKAO");

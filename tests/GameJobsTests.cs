@@ -11,9 +11,11 @@ public class GameJobsTests
 	// The coins of each new session here, as the login would have read them from the game server.
 	const int Coins = 1000;
 
-	static void Load()
+	// (On a restart, dataPath is the save folder of the run before.)
+	static void Load(string dataPath = null)
 	{
 		StubEngine.Reset();
+		if (dataPath != null) StubEngine.PersistentDataPath = dataPath;
 		Registry.RegisterAll();
 		// A new session with its coins, before the lobby's first frame.
 		_UD.I = new _UserData();
@@ -24,19 +26,11 @@ public class GameJobsTests
 
 	static T Get<T>(string name) where T : Component { return StubEngine.Find(name).GetComponent<T>(); }
 
-	// The font the language file names, looked up when the strings are first loaded.
-	static void RegisterFont()
-	{
-		GameObject font = StubEngine.CreatePrefab("Font_En");
-		font.AddComponent<UIFont>();
-		StubEngine.RegisterResource("Fonts/Font_En", font);
-	}
-
 	[Fact]
 	public void Job15_LanguageStringsAndBalanceTableThroughIDM()
 	{
 		StubEngine.Reset();
-		RegisterFont();
+		ShopScene.RegisterFont();
 		IngameDataManager.ingameString.Clear();
 		IngameDataManager.ingameAtlas.Clear();
 		IngameDataManager.ingameBalence.Clear();
@@ -156,13 +150,7 @@ public class GameJobsTests
 
 		// Restart on the same data folder: a new session (coins from the login again) re-equips the
 		// saved item when the lobby starts.
-		StubEngine.Reset();
-		StubEngine.PersistentDataPath = dir;
-		Registry.RegisterAll();
-		_UD.I = new _UserData();
-		StubEngine.LoadScene(LobbyPanelsScene.Name);
-		_UD.I.myCoin = Coins;
-		StubEngine.RunFrames(1);
+		Load(dir);
 		Assert.True(_LD.I.GetBool_ItemSetting(ITEM_STATE.SHIELD));
 		Assert.Equal(Coins - _GD.I.itemPrice[(int)ITEM_STATE.SHIELD], (int)_UD.I.myCoin);
 		StubEngine.Click("Btn_Start");
@@ -186,7 +174,7 @@ public class GameJobsTests
 	public void Job63_SessionClockRunsFromTheServerTime()
 	{
 		StubEngine.Reset();
-		RegisterFont();
+		ShopScene.RegisterFont();
 		// 1970-01-04 01:00 on the server, then 2.5 s of frames.
 		_GD.I.SetServerTs(3 * 86400 + 3600);
 		StubEngine.RunFrames(75);

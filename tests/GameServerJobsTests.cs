@@ -12,18 +12,10 @@ public class GameServerJobsTests : IClassFixture<GameServerFixture>
 
 	public GameServerJobsTests(GameServerFixture fixture) { server = fixture.Server; }
 
-	static void StartBoot()
-	{
-		StubEngine.Reset();
-		if (HSPCore.GetInstance() != null) HSPCore.GetInstance().ResetAccount(null);
-		Registry.RegisterAll();
-		StubEngine.LoadScene(CutSceneScene.Name);
-	}
-
 	[Fact]
 	public void Job58_CommandRoundTripThroughNetGateway()
 	{
-		StartBoot();
+		Boot.Start();
 		Assert.True(StubEngine.RunUntil(() => StubEngine.LoadedLevel == ShopScene.Name, 600));
 		// Login joined: the server's account holds the auth key the client now sends.
 		GamePlayer player = server.Player(_UD.I.localUserData.hsp_userSNO.ToString());
@@ -48,7 +40,7 @@ public class GameServerJobsTests : IClassFixture<GameServerFixture>
 		server.HashKey = "NOT_THE_CLIENTS_KEY";
 		try
 		{
-			StartBoot();
+			Boot.Start();
 			// Login's join gets a reply hashed with another key: -9001, shown by the login alert.
 			Assert.True(StubEngine.RunUntil(() => StubEngine.Find("AlertPopup") != null, 600));
 			Assert.Contains("Critical Error - Hash is not match.", StubEngine.Log);

@@ -500,14 +500,8 @@ public class InGameJobsTests : IClassFixture<GameServerFixture>
 	// before its first frame.
 	GameManager RunFromLobby(Action before = null, Action during = null)
 	{
-		StubEngine.Reset();
-		StubEngine.Echo = false;
 		steeredRow = float.MinValue;
-		HSPUnityPluginController.stubReset();
-		Registry.RegisterAll();
-		StubEngine.LoadScene(CutSceneScene.Name);
-		Assert.True(StubEngine.RunUntil(() => StubEngine.LoadedLevel == ShopScene.Name, 600));
-		StubEngine.RunFrames(2);
+		Boot.ToLobby();
 		if (before != null) before();
 		Assert.True(StubEngine.Click("Btn_Start"));
 		Assert.True(StubEngine.Click("Btn_GameStart"));

@@ -3,7 +3,6 @@
 // and Facebook Graph stand-in on 127.0.0.1. Entries with no caller in the tree are called directly.
 using System;
 using System.Linq;
-using System.Reflection;
 using GameServer;
 using Start.Scenes;
 using UnityEngine;
@@ -15,33 +14,11 @@ public class SocialJobsTests : IClassFixture<GameServerFixture>
 
 	public SocialJobsTests(GameServerFixture fixture) { server = fixture.Server; }
 
-	// A fresh install on a fresh platform, booted into the lobby.
-	static void StartBoot()
-	{
-		StubEngine.Reset();
-		StubEngine.Echo = false;
-		HSPUnityPluginController.stubReset();
-		// Play Games' events are static: the PluginManagers of earlier tests in this process stay hooked.
-		foreach (FieldInfo f in typeof(GPGManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
-			if (typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
-		Registry.RegisterAll();
-		AdXTracking.Reports.Clear();
-		StubEngine.LoadScene(CutSceneScene.Name);
-	}
-
-	static void WaitForLobby()
-	{
-		Assert.True(StubEngine.RunUntil(() => StubEngine.LoadedLevel == ShopScene.Name, 600));
-		StubEngine.RunFrames(2);
-	}
-
-	static void Boot() { StartBoot(); WaitForLobby(); }
-
 	// After a Facebook mapping: Login runs again and the lobby comes back.
 	static void WaitForRelogin()
 	{
 		Assert.True(StubEngine.RunUntil(() => StubEngine.LoadedLevel == LoginScene.Name, 60));
-		WaitForLobby();
+		Boot.WaitForLobby();
 	}
 
 	static string Token() { return HSPCore.GetInstance() == null ? "" : HSPCore.GetInstance().GetOAuthAccessToken(); }
@@ -58,19 +35,20 @@ public class SocialJobsTests : IClassFixture<GameServerFixture>
 			.Select(r => r.Name + " " + r.Data + " " + r.Currency).ToArray();
 	}
 
-	// The confirm popup's message (without its colour tag), closed with OK.
+	// The confirm popup's message (shown in its colour tag, returned without it), closed with OK.
 	static string ConfirmText()
 	{
 		Assert.True(StubEngine.RunUntil(() => Active("obj_ConfirmPopup"), 60));
-		string text = Text("label_ConfirmPopup").Replace("[A85300]", "");
+		string text = Text("label_ConfirmPopup");
+		Assert.StartsWith("[A85300]", text);
 		StubEngine.Click("BTN_CB_ConfirmOK");
-		return text;
+		return text.Replace("[A85300]", "");
 	}
 
 	[Fact]
 	public void Job58_28_LobbyCommandsBragAndAShortBalanceShowsTheServerError()
 	{
-		Boot();
+		Boot.ToLobby();
 		GamePlayer player = Player();
 		ReverseView reverse = new ReverseView { boastPopupGo = new GameObject("BoastPopup") };
 		reverse.SendReverseMessage();
@@ -90,7 +68,9 @@ public class SocialJobsTests : IClassFixture<GameServerFixture>
 	[Fact]
 	public void Job18_AccountSetupChecksEachRuleThenSetsFlagAndNickname()
 	{
-		Boot();
+		Boot.ToLobby();
+		// A new member joined the game server, whose auth key is kept under the member number.
+		Assert.NotEqual("", PlayerPrefs.GetString(MemberNo().ToString(), ""));
 		Assert.True(Active("obj_AccountPopup"));
 		Func<string, string> confirm = nick => {
 			StubEngine.Find("input_NicknameInput").GetComponent<UIInput>().value = nick;
@@ -109,12 +89,16 @@ public class SocialJobsTests : IClassFixture<GameServerFixture>
 		Assert.False(Active("obj_AccountPopup"));
 		Assert.Equal(new[] { "KR", "밥 Bob 7" }, new[] { Player().Flag, Player().Nickname });
 		Assert.Equal(new[] { "KR", "밥 Bob 7" }, new[] { (string)_UD.I.myFlag, (string)_UD.I.myNickName });
+		// The next login finds the nickname: no account popup.
+		Boot.Relogin();
+		Assert.Equal("밥 Bob 7", (string)_UD.I.myNickName);
+		Assert.False(Active("obj_AccountPopup"));
 	}
 
 	[Fact]
 	public void Job19_14_ConnectFacebookRewardsAndLogsInWithFacebook()
 	{
-		Boot();
+		Boot.ToLobby();
 		long member = MemberNo();
 		StubEngine.Click("Btn_FBConnect");
 		Assert.Equal(S("msg_FBConnectPop1") + S("msg_FBConnectPop2") + "500" + S("msg_FBConnectPop3"), Text("label_facebookLogin"));
@@ -137,7 +121,7 @@ public class SocialJobsTests : IClassFixture<GameServerFixture>
 	// This device's Facebook account already belongs to another member: the data-select popup.
 	long ConnectFacebookHeldElsewhere()
 	{
-		Boot();
+		Boot.ToLobby();
 		long other = HSPUnityPluginController.stubAddMember("FACEBOOK", "facebook-device-user", 1, 700, "");
 		StubEngine.Click("Btn_FBConnect");
 		StubEngine.Click("BTN_CB_Connect");
@@ -174,14 +158,14 @@ public class SocialJobsTests : IClassFixture<GameServerFixture>
 	[Fact]
 	public void Jobs09_10_FacebookProfileFriendsAndInvite()
 	{
-		StartBoot();
+		Boot.Start();
 		_LD.I.SetType_HspLType(HSPCore.HSPLoginType.FACEBOOK);
 		Assert.True(StubEngine.RunUntil(() => Token() != "", 300));
 		server.FacebookLogin(Token(), "fb-me", "Me");
 		server.AddFacebookFriend("fb-me", "fb-ann", "Ann");
 		server.AddFacebookFriend("fb-me", "fb-cid", "Cid");
 		long ann = HSPUnityPluginController.stubAddMember("FACEBOOK", "fb-ann", 1, 500, "{\"fbID\":\"fb-ann\",\"fbnick\":\"Ann\"}");
-		WaitForLobby();
+		Boot.WaitForLobby();
 		FBUser me = _UD.I.localUserData.fb_Data;
 		Assert.Equal(new[] { "fb-me", "Me", "https://graph.facebook.com/v1.0/fb-me/picture" }, new[] { me.fb_ID, me.fb_nick, me.fb_Url });
 		// Ann plays (signed to her member number); Cid is left to invite.
@@ -198,7 +182,7 @@ public class SocialJobsTests : IClassFixture<GameServerFixture>
 	[Fact]
 	public void Job11_PlayGamesSignInAndHeartGifts()
 	{
-		Boot();
+		Boot.ToLobby();
 		Assert.True(PlayGameServices.isSignedIn());
 		Assert.True(_LD.I.GetBool_GPGSLogin());
 		int hearts = _UD.I.myHeart;

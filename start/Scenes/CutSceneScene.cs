@@ -36,14 +36,20 @@ namespace Start.Scenes
 			music.uiYahoClip = Clip("UI_Yaho");
 
 			GameObject pool = StubEngine.CreatePrefab("ResourcePool");
-			SpawnPools pools = pool.AddComponent<SpawnPools>();
-			pools.spawnDust = ShopScene.Child(pool, "SpawnDust").AddComponent<SpawnPool>();
-			pools.spawnPoolObject = ShopScene.Child(pool, "SpawnPoolObject").AddComponent<SpawnPool>();
-			pools.spawnPoolParticle = ShopScene.Child(pool, "SpawnPoolParticle").AddComponent<SpawnPool>();
+			AddPools(pool);
 
 			CutSceneManager cut = new GameObject("CutSceneManager").AddComponent<CutSceneManager>();
 			ShopScene.Set(cut, "ResourceBGM", bgm);
 			ShopScene.Set(cut, "ResourcePool", pool);
+		}
+
+		/// <summary>The SpawnPools of ResourcePool, with its three SpawnPool children.</summary>
+		internal static void AddPools(GameObject pool)
+		{
+			SpawnPools pools = pool.AddComponent<SpawnPools>();
+			pools.spawnDust = ShopScene.Child(pool, "SpawnDust").AddComponent<SpawnPool>();
+			pools.spawnPoolObject = ShopScene.Child(pool, "SpawnPoolObject").AddComponent<SpawnPool>();
+			pools.spawnPoolParticle = ShopScene.Child(pool, "SpawnPoolParticle").AddComponent<SpawnPool>();
 		}
 
 		static AudioClip Clip(string name)

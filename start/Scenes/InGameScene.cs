@@ -8,7 +8,6 @@
 // (Balance.txt and the session's user data, as the Login starter loads them). ResultPanel makes the
 // lobby's result panel (ShopManager.resultView) for the "Shop" set-up. No game logic here.
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 
 namespace Start.Scenes
@@ -22,7 +21,9 @@ namespace Start.Scenes
 
 		public static void Build()
 		{
-			EnsureBootAndLogin();
+			// What the boot and login scenes leave behind, made here when the start loads the run directly.
+			if (Object.FindObjectOfType(typeof(SpawnPools)) == null) CutSceneScene.AddPools(new GameObject("ResourcePool"));
+			LoginScene.LoadData();
 			int chars = System.Enum.GetValues(typeof(CHAR_LIST)).Length - 1;	// every character and GOGO
 
 			// Pool prefabs: one bubble per character, the coin (tag "coin", a trigger the runner's
@@ -338,7 +339,7 @@ namespace Start.Scenes
 			ShopScene.Set(gm, "obj_AdditiveJewel", bonusGo);
 			ShopScene.Set(gm, "label_PurchaseJewel", qty);
 			ShopScene.Set(gm, "label_AdditiveJewel", bonus);
-			Activates(Button(gm.jewelShopPopupGo, "JewelShopCloseBtn", null, null), gm.jewelShopPopupGo, false);
+			ShopScene.Activates(Button(gm.jewelShopPopupGo, "JewelShopCloseBtn", null, null), gm.jewelShopPopupGo, false);
 
 			// "Not enough jewels: go to the gem shop?"
 			gm.needJewelPopupGo = Hidden(root, "NeedJewelPopup");
@@ -346,16 +347,16 @@ namespace Start.Scenes
 			ShopScene.Set(refs, "la_msg_moveGemShop", Label(gm.needJewelPopupGo, "NeedJewelMsg", ""));
 			UIButton close = Button(gm.needJewelPopupGo, "NeedJewelCloseBtn", null, null);
 			ShopScene.Set(refs, "la_close_moveGemShop", Label(close.gameObject, "Label", ""));
-			Activates(close, gm.needJewelPopupGo, false);
+			ShopScene.Activates(close, gm.needJewelPopupGo, false);
 			UIButton ok = Button(gm.needJewelPopupGo, "NeedJewelOkBtn", null, null);
 			ShopScene.Set(refs, "la_ok_moveGemShop", Label(ok.gameObject, "Label", ""));
-			Activates(ok, gm.jewelShopPopupGo, true);
-			Activates(ok, gm.needJewelPopupGo, false);
+			ShopScene.Activates(ok, gm.jewelShopPopupGo, true);
+			ShopScene.Activates(ok, gm.needJewelPopupGo, false);
 
 			gm.networkErrorPopupGo = Hidden(root, "NetworkErrorPopup");
 			gm.networkErrorLabel = Label(gm.networkErrorPopupGo, "NetworkErrorLabel", "");
 			UIButton alertOk = Button(gm.networkErrorPopupGo, "NetworkErrorOkBtn", gm, "ClickAlertOKBtn");
-			Activates(alertOk, gm.networkErrorPopupGo, false);
+			ShopScene.Activates(alertOk, gm.networkErrorPopupGo, false);
 
 			gm.goEndingFogPanel = Hidden(root, "EndingFog");
 			gm.loadingTipPanel = Hidden(root, "LoadingTip");
@@ -412,38 +413,13 @@ namespace Start.Scenes
 			r.coinAddPlayMaker = r.coinCountLabel.gameObject.AddComponent<PlayMakerFSM>();
 			r.expAddPlayMaker = r.gameExpLabel.gameObject.AddComponent<PlayMakerFSM>();
 			UIButton ok = Button(panel, "ResultOkBtn", null, null);
-			Activates(ok, panel, false);
+			ShopScene.Activates(ok, panel, false);
 			r.normalBtnGo = ok.gameObject;
 			r.btnNormalConfirmPlayMaker = ok.gameObject.AddComponent<PlayMakerFSM>();
 			r.btnNormalAgainPlayMaker = ok.gameObject.AddComponent<PlayMakerFSM>();
 			r.reverseBtnGo = Hidden(panel, "ResultReverseBtn");
 			r.btnReversUpPlayMaker = r.reverseBtnGo.AddComponent<PlayMakerFSM>();
 			return r;
-		}
-
-		// ---- what the boot and login scenes leave behind ----
-
-		// The SpawnPools of the boot scene's ResourcePool (kept across scenes), the balance data and the
-		// session's user data the Login starter (LoginManager) loads; made here only when the start
-		// loads the run directly.
-		static void EnsureBootAndLogin()
-		{
-			if (Object.FindObjectOfType(typeof(SpawnPools)) == null)
-			{
-				GameObject pool = new GameObject("ResourcePool");
-				SpawnPools pools = pool.AddComponent<SpawnPools>();
-				pools.spawnDust = Child(pool, "SpawnDust").AddComponent<SpawnPool>();
-				pools.spawnPoolObject = Child(pool, "SpawnPoolObject").AddComponent<SpawnPool>();
-				pools.spawnPoolParticle = Child(pool, "SpawnPoolParticle").AddComponent<SpawnPool>();
-			}
-			if (!_IDM.I.endLoad_Balence())
-			{
-				if (!_IDM.I.endLoad()) ShopScene.RegisterFont();
-				_IDM.I.Setbalence(File.ReadAllText(Path.Combine(Application.streamingAssetsPath, "Balance.txt")));
-				_GD.I.InitGameData();
-				_GD.I.CreateValue();
-			}
-			if (_UD.I.myItem == null) _UD.I.clearAllUserData();
 		}
 
 		// ---- small makers ----
@@ -536,15 +512,6 @@ namespace Start.Scenes
 			UIButton btn = Child(parent, name).AddComponent<UIButton>();
 			if (target != null) btn.onClick.Add(new EventDelegate(target, method));
 			return btn;
-		}
-
-		// The button's click also shows or hides a panel (NGUI's usual inspector wiring).
-		static void Activates(UIButton btn, GameObject target, bool state)
-		{
-			BtnActivate activate = btn.gameObject.AddComponent<BtnActivate>();
-			activate.target = target;
-			activate.state = state;
-			btn.onClick.Add(new EventDelegate(activate, "OnActivateTarget"));
 		}
 	}
 }

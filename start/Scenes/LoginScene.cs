@@ -3,6 +3,7 @@
 // Play_AlertOk_CB), and the "HSPUnityPlugin" object with HSPUnityPluginController that the HSP SDK
 // needs (HSPCore.CreateInstance names it to the platform, which answers through it), made as
 // HSPExample.Start makes it: once per run, kept across scenes. No game logic here.
+using System.IO;
 using UnityEngine;
 
 namespace Start.Scenes
@@ -32,6 +33,21 @@ namespace Start.Scenes
 			ShopScene.Set(login, "loadingPopup", loading);
 			ShopScene.Set(login, "alertPopup", alert);
 			ShopScene.Set(login, "alertLabel", alertLabel);
+		}
+
+		/// <summary>The balance table and the session's user data as LoginManager loads them, for the
+		/// set-ups the start loads directly; nothing when they are there already.</summary>
+		internal static void LoadData()
+		{
+			if (!_IDM.I.endLoad_Balence())
+			{
+				// The language file names this font; it is looked up when the data is first loaded.
+				if (!_IDM.I.endLoad()) ShopScene.RegisterFont();
+				_IDM.I.Setbalence(File.ReadAllText(Path.Combine(Application.streamingAssetsPath, "Balance.txt")));
+				_GD.I.InitGameData();
+				_GD.I.CreateValue();
+			}
+			if (_UD.I.myItem == null) _UD.I.clearAllUserData();
 		}
 	}
 }

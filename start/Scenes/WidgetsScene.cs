@@ -74,7 +74,7 @@ namespace Start.Scenes
 			close.clipName = "PopupClose";
 			close.onFinished.Add(new EventDelegate(activation, "AfterMove"));
 			popup.SetActive(false);
-			OnClick(Button(null, "OpenPopup", "Open popup"), popup, true);
+			ShopScene.Activates(Button(null, "OpenPopup", "Open popup"), popup, true);
 
 			// Option checkboxes that come back checked each time the panel is shown.
 			GameObject options = new GameObject("Options");
@@ -88,8 +88,8 @@ namespace Start.Scenes
 			}
 			chk.selectBoxes = toggles.ToArray();
 			Labelled(options, "ResetOptions", "Reset").AddComponent<DeactivateBtn>().shopPanel = chk;
-			OnClick(Button(null, "HideOptions", "Hide options"), options, false);
-			OnClick(Button(null, "ShowOptions", "Show options"), options, true);
+			ShopScene.Activates(Button(null, "HideOptions", "Hide options"), options, false);
+			ShopScene.Activates(Button(null, "ShowOptions", "Show options"), options, true);
 		}
 
 		static void MenuButton(UIButton btn, GameObject panel, string clip, ButtonControl control)
@@ -99,14 +99,6 @@ namespace Start.Scenes
 			play.clipName = clip;
 			play.enableThenPlay = true;
 			btn.gameObject.AddComponent<ManageBtn>().tempBtn = control;
-		}
-
-		static void OnClick(UIButton btn, GameObject target, bool state)
-		{
-			BtnActivate activate = btn.gameObject.AddComponent<BtnActivate>();
-			activate.target = target;
-			activate.state = state;
-			btn.onClick.Add(new EventDelegate(activate, "OnActivateTarget"));
 		}
 
 		static void BuildLobby()
