@@ -2,7 +2,6 @@
 // printing the game's Debug.Log lines as they come (see README.md).
 using System;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 
 namespace Start
@@ -73,16 +72,9 @@ namespace Start
 		{
 			string[] p = arg.Split(' ', 2);
 			GameObject go = StubEngine.Find(p[0]);
-			Component input = null;
-			if (go != null)
-				foreach (Component c in go.GetComponentsInChildren<Component>())
-					if (c is UIInput) { input = c; break; }
-			if (input == null) { Console.WriteLine("no active UIInput on '" + p[0] + "'"); return; }
-			string text = p.Length > 1 ? p[1] : "";
-			const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-			PropertyInfo prop = input.GetType().GetProperty("value", flags);
-			if (prop != null) prop.SetValue(input, text);
-			else input.GetType().GetField("value", flags).SetValue(input, text);
+			UIInput[] inputs = go == null ? new UIInput[0] : go.GetComponentsInChildren<UIInput>();
+			if (inputs.Length == 0) { Console.WriteLine("no active UIInput on '" + p[0] + "'"); return; }
+			inputs[0].value = p.Length > 1 ? p[1] : "";
 		}
 	}
 }

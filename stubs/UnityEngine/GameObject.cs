@@ -103,11 +103,11 @@ namespace UnityEngine
 			foreach (Transform child in go.transformField.children) Collect(child.gameObject, list, false);
 		}
 
-		public void SendMessage(string methodName) { Send(methodName, null, false, true); }
-		public void SendMessage(string methodName, object value) { Send(methodName, value, true, true); }
+		public void SendMessage(string methodName) { Send(methodName, null, true); }
+		public void SendMessage(string methodName, object value) { Send(methodName, value, true); }
 
-		// Calls methodName (any access, 0 or 1 parameter) on every script of an active object; true if one took it.
-		internal bool Send(string methodName, object value, bool hasValue, bool requireReceiver)
+		// Calls methodName (any access, 0 or 1 parameter) on every script of an active object.
+		internal void Send(string methodName, object value, bool requireReceiver)
 		{
 			bool found = false;
 			if (activeInHierarchy)
@@ -120,7 +120,6 @@ namespace UnityEngine
 					StubEngine.Call(c, m, m.GetParameters().Length == 1 ? new object[] { value } : null);
 				}
 			if (!found && requireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
-			return found;
 		}
 	}
 

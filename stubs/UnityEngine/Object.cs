@@ -82,7 +82,7 @@ namespace UnityEngine
 			if (srcGo == null && original is Component) srcGo = ((Component)original).gameObject;
 			if (srcGo == null)
 			{
-				Object o = (Object)typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(original, null);
+				Object o = (Object)memberwiseClone.Invoke(original, null);
 				o.name = original.name + "(Clone)";
 				return o;
 			}
@@ -120,6 +120,7 @@ namespace UnityEngine
 
 		static readonly HashSet<Type> engineBases = new HashSet<Type> { typeof(Object), typeof(Component), typeof(Behaviour), typeof(MonoBehaviour) };
 		static readonly Assembly stubAssembly = typeof(Object).Assembly;
+		static readonly MethodInfo memberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
 
 		// Unity copies serialized fields: public or [SerializeField], not static/readonly/[NonSerialized]
 		// (the stand-ins' own fields are all copied, since they hold what the inspector would).
@@ -156,7 +157,7 @@ namespace UnityEngine
 			if (type.IsClass && type.IsSerializable && !(v is Delegate))
 			{
 				if (map.TryGetValue(v, out m)) return m;
-				object c = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(v, null);
+				object c = memberwiseClone.Invoke(v, null);
 				map[v] = c;
 				for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))

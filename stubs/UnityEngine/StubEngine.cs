@@ -25,7 +25,7 @@ namespace UnityEngine
 		static readonly List<Object> destroyQueue = new List<Object>();
 		static readonly List<AsyncOperation> asyncOps = new List<AsyncOperation>();
 		static readonly List<Component> deferred = new List<Component>();
-		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		internal static readonly List<WWW> pendingWww = new List<WWW>();
 		static string pendingLevel;
 		static int deferDepth;
@@ -56,7 +56,6 @@ namespace UnityEngine
 
 		// ---- scenes and assets ----
 		public static void RegisterScene(string name, Action setup) { scenes[name] = setup; }
-		public static void LoadScene(string name) { DoLoad(name); }
 		/// <summary>What Resources.Load(path) returns.</summary>
 		public static void RegisterResource(string path, Object asset) { resources[path] = asset; }
 		internal static Object GetResource(string path) { Object o; return resources.TryGetValue(path, out o) ? o : null; }
@@ -72,13 +71,13 @@ namespace UnityEngine
 			return op;
 		}
 
-		static bool DoLoad(string name)
+		public static void LoadScene(string name)
 		{
 			Action setup;
 			if (name == null || !scenes.TryGetValue(name, out setup))
 			{
 				Debug.LogError("Level '" + name + "' couldn't be loaded because it has not been added to the build settings.");
-				return false;
+				return;
 			}
 			foreach (GameObject go in objects.ToArray())
 				if (!go.destroyed && go.transform.parentField == null && !go.keep) DestroyTree(go);
@@ -87,7 +86,6 @@ namespace UnityEngine
 			try { setup(); }
 			catch (Exception e) { LogException(e); }
 			finally { EndDefer(); }
-			return true;
 		}
 
 		// ---- objects ----
@@ -228,7 +226,7 @@ namespace UnityEngine
 		// ---- reflection ----
 		internal static MethodInfo FindMethod(Type type, string name, int parameters)
 		{
-			string key = type.AssemblyQualifiedName + "|" + name + "|" + parameters;
+			var key = (type, name, parameters);
 			MethodInfo m;
 			if (methods.TryGetValue(key, out m)) return m;
 			for (Type t = type; t != null && t != typeof(object) && m == null; t = t.BaseType)
@@ -302,7 +300,7 @@ namespace UnityEngine
 			foreach (Coroutine co in coroutines.ToArray())
 			{
 				if (co.done) continue;
-				if (!co.owner || !co.owner.gameObject.activeInHierarchy) { co.done = true; continue; }
+				if (!co.owner) { co.done = true; continue; }
 				if (co.Ready()) co.Step();
 			}
 			coroutines.RemoveAll(c => c.done);
@@ -360,7 +358,7 @@ namespace UnityEngine
 				else if (op.activate)
 				{
 					asyncOps.Remove(op);
-					DoLoad(op.level);
+					LoadScene(op.level);
 					op.progressValue = 1f;
 					op.doneValue = true;
 				}
@@ -369,7 +367,7 @@ namespace UnityEngine
 			{
 				string level = pendingLevel;
 				pendingLevel = null;
-				DoLoad(level);
+				LoadScene(level);
 			}
 		}
 
@@ -398,7 +396,7 @@ namespace UnityEngine
 			if (go == null) return false;
 			// NGUI reaches an object through its collider: one switched off (a disabled button) takes no click.
 			Collider col = go.GetComponent<Collider>();
-			if (col == null || col.enabled) go.Send("OnClick", null, false, false);
+			if (col == null || col.enabled) go.Send("OnClick", null, false);
 			return true;
 		}
 
@@ -438,7 +436,7 @@ namespace UnityEngine
 
 		static void Broadcast(string method, object value)
 		{
-			foreach (GameObject go in objects.ToArray()) go.Send(method, value, true, false);
+			foreach (GameObject go in objects.ToArray()) go.Send(method, value, false);
 		}
 
 		/// <summary>The key goes down in the coming frame.</summary>

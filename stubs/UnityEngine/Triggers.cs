@@ -28,8 +28,8 @@ namespace UnityEngine
 					KeyValuePair<BoxCollider, BoxCollider> pair = new KeyValuePair<BoxCollider, BoxCollider>(a, b);
 					now.Add(pair);
 					if (touching.Contains(pair)) continue;
-					a.gameObject.Send("OnTriggerEnter", b, true, false);
-					b.gameObject.Send("OnTriggerEnter", a, true, false);
+					a.gameObject.Send("OnTriggerEnter", b, false);
+					b.gameObject.Send("OnTriggerEnter", a, false);
 				}
 			touching.Clear();
 			touching.UnionWith(now);
