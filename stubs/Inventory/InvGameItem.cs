@@ -4,7 +4,6 @@ public class InvGameItem
 {
 	public enum Quality { Broken, Worn, Plain, Fine, Good, Sturdy, Superior, Rare, Epic, Heroic, Mythic, Legendary }
 
-	int mBaseItemID;
 	InvBaseItem mBaseItem;
 
 	public Quality quality = Quality.Plain;
@@ -12,7 +11,6 @@ public class InvGameItem
 
 	public InvGameItem(int id, InvBaseItem bi)
 	{
-		mBaseItemID = id;
 		mBaseItem = bi;
 	}
 

@@ -1,6 +1,6 @@
-// Replacement for NGUI's UIGrid: Reposition lays the active children out in cells of cellWidth x
-// cellHeight, left to right (Horizontal) or top to bottom (Vertical), maxPerLine to a line (0: one
-// line), in child order or sorted by name.
+// Replacement for NGUI's UIGrid: Reposition lays the active children out on one line, cellWidth apart
+// left to right (Horizontal) or cellHeight apart top to bottom (Vertical), in child order or sorted by
+// name.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,7 +9,6 @@ public class UIGrid : UIWidgetContainer
 	public enum Arrangement { Horizontal, Vertical }
 
 	public Arrangement arrangement = Arrangement.Horizontal;
-	public int maxPerLine;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
 	public bool sorted;
@@ -22,12 +21,10 @@ public class UIGrid : UIWidgetContainer
 		if (sorted) list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
 		for (int i = 0; i < list.Count; i++)
 		{
-			int along = maxPerLine > 0 ? i % maxPerLine : i;
-			int across = maxPerLine > 0 ? i / maxPerLine : 0;
 			float z = list[i].localPosition.z;
 			list[i].localPosition = arrangement == Arrangement.Horizontal
-				? new Vector3(cellWidth * along, -cellHeight * across, z)
-				: new Vector3(cellWidth * across, -cellHeight * along, z);
+				? new Vector3(cellWidth * i, 0, z)
+				: new Vector3(0, -cellHeight * i, z);
 		}
 	}
 }

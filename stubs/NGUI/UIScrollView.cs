@@ -1,13 +1,11 @@
-// Replacement for NGUI's UIScrollView: holds the panel it scrolls (found on its object unless set) and
-// its drag amount (0..1 per axis) and momentum. Finger dragging is not simulated, so the momentum stays
-// what ResetPosition leaves: zero.
+// Replacement for NGUI's UIScrollView: holds the panel it scrolls (found on its object unless set).
+// Finger dragging is not simulated, so there is no drag amount to move the content by and the momentum
+// is always zero.
 using UnityEngine;
 
 public class UIScrollView : MonoBehaviour
 {
 	UIPanel mPanel;
-	Vector2 mDragAmount;
-	Vector3 mMomentum;
 
 	public UIPanel panel
 	{
@@ -15,16 +13,13 @@ public class UIScrollView : MonoBehaviour
 		set { mPanel = value; }
 	}
 
-	public Vector3 currentMomentum { get { return mMomentum; } }
+	public Vector3 currentMomentum { get { return Vector3.zero; } }
 
 	public void SetDragAmount(float x, float y, bool updateScrollbars)
 	{
-		mDragAmount = new Vector2(x, y);
 	}
 
 	public void ResetPosition()
 	{
-		SetDragAmount(0, 0, false);
-		mMomentum = Vector3.zero;
 	}
 }

@@ -12,12 +12,12 @@ namespace SimpleJSON
 			items.Add(node);
 		}
 
-		public override JSONNode this[int index]
+		public JSONNode this[int index]
 		{
 			get { return index >= 0 && index < items.Count ? items[index] : new JSONNode(); }
 		}
 
-		public override int Count
+		public int Count
 		{
 			get { return items.Count; }
 		}

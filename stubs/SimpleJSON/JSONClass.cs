@@ -20,10 +20,5 @@ namespace SimpleJSON
 				return members.TryGetValue(key, out node) ? node : new JSONNode();
 			}
 		}
-
-		public override int Count
-		{
-			get { return members.Count; }
-		}
 	}
 }

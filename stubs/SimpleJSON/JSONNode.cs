@@ -1,6 +1,6 @@
 // Replacement for the SimpleJSON library's JSONNode: the base of every node. A plain JSONNode is
-// an absent value (missing key or JSON null): its Value is "", it has no children, and indexing it
-// gives another absent node, so chains like root["a"]["b"].Value never throw.
+// an absent value (missing key or JSON null): its Value is "", and indexing it by key gives another
+// absent node, so chains like root["a"]["b"].Value never throw.
 namespace SimpleJSON
 {
 	public class JSONNode
@@ -10,19 +10,9 @@ namespace SimpleJSON
 			get { return new JSONNode(); }
 		}
 
-		public virtual JSONNode this[int index]
-		{
-			get { return new JSONNode(); }
-		}
-
 		public virtual string Value
 		{
 			get { return string.Empty; }
-		}
-
-		public virtual int Count
-		{
-			get { return 0; }
 		}
 
 		public JSONArray AsArray
