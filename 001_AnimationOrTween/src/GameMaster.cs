@@ -32,16 +32,6 @@ public class GameMaster : MonoBehaviour
 	public int callNumber = 0;
 	public int prevCallNumber = 0;
 
-	public void RequestJoin(string snsUid, TorretiaNetManager.Callback cb)
-	{
-		NetGateway.Instance.callJoin(snsUid, cb);
-	}
-
-	public void RequestLogin(TorretiaNetManager.Callback cb)
-	{
-		NetGateway.Instance.callLogin(cb);
-	}
-
 	public void RequestChangeFlag(string flagId, TorretiaNetManager.Callback cb)
 	{
 		NetGateway.Instance.callChangeFlag(flagId, cb);

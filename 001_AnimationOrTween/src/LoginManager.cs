@@ -48,7 +48,7 @@ public class LoginManager : MonoBehaviour
 		GameMaster.Instance.authKey = PlayerPrefs.GetString(sno, string.Empty);
 		if(string.IsNullOrEmpty(GameMaster.Instance.authKey))
 		{
-			GameMaster.Instance.RequestJoin(sno, delegate(TorretiaNetManager join) {
+			NetGateway.Instance.callJoin(sno, delegate(TorretiaNetManager join) {
 				if(join.isSuccess)
 				{
 					GameMaster.Instance.authKey = join.result["k"].ToString();
@@ -59,7 +59,7 @@ public class LoginManager : MonoBehaviour
 		}
 		else
 		{
-			GameMaster.Instance.RequestLogin(delegate(TorretiaNetManager login) {
+			NetGateway.Instance.callLogin(delegate(TorretiaNetManager login) {
 				net = login;
 			});
 		}
