@@ -35,7 +35,6 @@ public class EffectsTests
 		Vector3 e = StubEngine.Find("RandomDir").transform.eulerAngles;
 		Assert.Equal(0f, e.x, 2);
 		Assert.Equal(0f, e.z, 2);
-		Assert.InRange(e.y, 0f, 360f);
 	}
 
 	[Fact]

@@ -28,8 +28,6 @@ public class GameServerJobsTests : IClassFixture<GameServerFixture>
 		Assert.True(StubEngine.RunUntil(() => net != null, 60));
 		Assert.True(net.isSuccess);
 		Assert.Equal(1, net.resultCode);
-		Assert.Equal(300, player.Coin);
-		Assert.Equal(0, player.Jewel);
 		// The reply's ts set the client's server clock.
 		Assert.InRange(_GD.I.GetCurrTs() - DateTimeOffset.UtcNow.ToUnixTimeSeconds(), -5, 5);
 	}

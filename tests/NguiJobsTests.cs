@@ -141,12 +141,12 @@ public class NguiJobsTests
 		StubEngine.RunFrames(1);
 		Assert.Equal(30f, bg.localScale.x);
 
-		// The UI animator keeps going at UI time when the game is paused: 15 steps of 1/60 s at 8 fps.
+		// The UI animator keeps going at UI time (real time) when the game is paused: 15 frames of 1/30 s.
 		Time.timeScale = 0f;
 		tk2dUISpriteAnimator spinner = Get<tk2dUISpriteAnimator>("Spinner");
 		float before = spinner.clipTime;
 		StubEngine.RunFrames(15);
-		Assert.Equal(0.25f, spinner.clipTime - before, 4);
+		Assert.Equal(0.5f, spinner.clipTime - before, 4);
 		Time.timeScale = 1f;
 
 		// The pulse grows towards twice its size and is back at its base size once disabled.

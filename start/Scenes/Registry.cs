@@ -18,6 +18,8 @@ namespace Start.Scenes
 				if (name != null && name.IsLiteral && build != null)
 					StubEngine.RegisterScene((string)name.GetValue(null), (Action)Delegate.CreateDelegate(typeof(Action), build));
 			}
+			// 2D Toolkit's UI manager, which is not here, steps the UI clock every frame.
+			StubEngine.EachFrame = tk2dUITime.Update;
 		}
 	}
 }

@@ -466,13 +466,12 @@ public partial class HSPUnityPluginController
 		Reply("hsp_serviceProperties_loadServiceProperties_onServicePropertiesLoad", Fields(key, sInitialized ? RESULT_SUCCESS : RESULT_NOT_INITIALIZED));
 	}
 
-	/// <summary>The game server ("GS") is the one the setting HSP_GS_ADDRESS names.</summary>
+	/// <summary>The game server ("GS") is the one the setting HSP_GS_ADDRESS names; without it the address is empty.</summary>
 	public static IntPtr hsp_serviceProperties_getServerAddress(int serverName)
 	{
 		string address = null;
 		if (serverName == (int)HSPServiceProperties.HSPServerName.GS) {
 			address = Environment.GetEnvironmentVariable("HSP_GS_ADDRESS");
-			if (string.IsNullOrEmpty(address)) address = "127.0.0.1:8080";
 		}
 		return Str(address);
 	}

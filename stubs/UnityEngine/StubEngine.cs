@@ -56,6 +56,9 @@ namespace UnityEngine
 
 		// ---- scenes and assets ----
 		public static void RegisterScene(string name, Action setup) { scenes[name] = setup; }
+
+		/// <summary>Runs at the start of each frame, once time has advanced (what a library's manager object does in its Update).</summary>
+		public static Action EachFrame;
 		/// <summary>What Resources.Load(path) returns.</summary>
 		public static void RegisterResource(string path, Object asset) { resources[path] = asset; }
 		internal static Object GetResource(string path) { Object o; return resources.TryGetValue(path, out o) ? o : null; }
@@ -331,6 +334,7 @@ namespace UnityEngine
 			foreach (WWW w in pendingWww.ToArray()) w.WaitDone();
 			pendingWww.Clear();
 			Time.Advance();
+			EachFrame?.Invoke();
 			Input.NextFrame();
 			List<MonoBehaviour> list = new List<MonoBehaviour>();
 			foreach (GameObject go in objects.ToArray())
