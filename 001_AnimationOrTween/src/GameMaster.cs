@@ -52,6 +52,21 @@ public class GameMaster : MonoBehaviour
 		NetGateway.Instance.callBuyJewel(jewel, itemId, cb);
 	}
 
+	public void RequestBuyCharacter(string characterId, int useCoin, int useJewel, TorretiaNetManager.Callback cb)
+	{
+		NetGateway.Instance.callBuyCharacter(characterId, useCoin, useJewel, cb);
+	}
+
+	public void RequestBuyFriendshipGacha(int usePoint, TorretiaNetManager.Callback cb)
+	{
+		NetGateway.Instance.callBuyFriendshipGacha(usePoint, cb);
+	}
+
+	public void RequestBuyCoinGacha(int useCoin, TorretiaNetManager.Callback cb)
+	{
+		NetGateway.Instance.callBuyCoinGacha(useCoin, cb);
+	}
+
 	// 결과 처리 없음: 보석은 호출하는 쪽에서 먼저 차감.
 	public void RequestBuyItem(string itemId, int qty, int useCoin, int useJewel)
 	{

@@ -105,6 +105,7 @@ namespace GameServer
 					if (!player.Characters.ContainsKey(Str(p, "character_id"))) {
 						player.Characters[Str(p, "character_id")] = 1;
 					}
+					WritePlayer(player, reply);
 					return R_OK;
 				case "buy_costume":
 					if (!Pay(player, Int(p, "use_coin"), Int(p, "use_jewel"))) return R_DATA_MISMATCH;
@@ -124,10 +125,12 @@ namespace GameServer
 					if (player.Point < Int(p, "use_point")) return R_DATA_MISMATCH;
 					player.Point -= Int(p, "use_point");
 					reply["item_id"] = DrawGacha(player);
+					WritePlayer(player, reply);
 					return R_OK;
 				case "buy_coin_gacha":
 					if (!Pay(player, Int(p, "use_coin"), 0)) return R_DATA_MISMATCH;
 					reply["item_id"] = DrawGacha(player);
+					WritePlayer(player, reply);
 					return R_OK;
 				case "buy_gacha_refresh":
 					if (!Pay(player, Int(p, "use_coin"), Int(p, "use_jewel"))) return R_DATA_MISMATCH;
@@ -209,7 +212,8 @@ namespace GameServer
 			return player;
 		}
 
-		// What LoginManager.Set_UserData reads after join/login.
+		// What LoginManager.Set_UserData reads after join/login; the lobby's purchases read the same
+		// balances after a draw or a character bought.
 		private void WritePlayer(GamePlayer player, JsonObject reply)
 		{
 			reply["nickname"] = player.Nickname;
