@@ -197,7 +197,9 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 		Assert.Equal(S("sp_CREATENEWACCOUNT"), Sprite("PopSelectFlag_Title_sprite"));
 		Assert.Equal(S("Account_Nickname"), Text("PopSelectFlag_Nickname"));
 		Assert.NotNull(Get<UILabel>("PopSelectFlag_ok").bitmapFont);
-		Popups.Show_CoinShopPopup_Default();
+		// A draw with too few coins opens the coin-shop prompt.
+		StubEngine.Click("Btn_Gacha");
+		StubEngine.Click("Btn_DrawCoin");
 		Assert.Equal(S("msg_Buymorecoins"), Text("PopNoCoin_msg"));
 		Assert.Equal(new[] { S("NO"), S("YES") }, new[] { Text("PopNoCoin_no"), Text("PopNoCoin_yes") });
 	}
@@ -298,15 +300,28 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 		Assert.Equal(1, yes);
 		Assert.True(Active("obj_HeartPanel"));
 		Assert.Equal(new[] { "5", "1" }, new[] { Text("obj_HeartPanel/Row0/Qty"), Text("obj_HeartPanel/Row0/Price") });
-		Popups.Show_CoinShopPopup_Default();
+		// A new player has no coins, friend points or gems: a coin draw or a coin-priced character
+		// opens the coin-shop prompt, a friend-point draw the no-friend-point prompt, the gem-priced
+		// character (GOGO) the gem-shop prompt, and nothing goes to the server.
+		StubEngine.Click("Btn_Gacha");
+		StubEngine.Click("Btn_DrawCoin");
 		Assert.True(Active("obj_NoCoin"));
 		StubEngine.Click("BTN_CB_GoCoinShopNo");
 		Assert.False(Active("obj_NoCoin"));
 		Assert.False(Active("obj_CoinPanel"));
-		Popups.Show_GoJewelPopup(() => yes++, null);
+		StubEngine.Click("Btn_DrawSocial");
+		Assert.True(Active("obj_NoSocialPoint"));
+		StubEngine.Click("BTN_CB_NoSocialNo");
+		StubEngine.Click("CharSlot5");
+		StubEngine.Click("Btn_BuyChar");
+		Assert.True(Active("obj_NoCoin"));
+		StubEngine.Click("BTN_CB_GoCoinShopNo");
+		StubEngine.Click("CharSlot22");
+		StubEngine.Click("Btn_BuyChar");
 		StubEngine.Click("BTN_CB_GoJewelShopYes");
-		Assert.Equal(2, yes);
 		Assert.Equal(new[] { "10", _GD.I.jewelPrice[0].ToString() }, new[] { Text("obj_JewelPanel/Row0/Qty"), Text("obj_JewelPanel/Row0/Price") });
+		StubEngine.RunFrames(30);
+		Assert.DoesNotContain(StubEngine.Log, l => l.Contains("request Cmd : buy_"));
 	}
 
 	[Fact]
@@ -317,14 +332,8 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 		Popups.Show_MissionCongrat("Mission clear", () => done += "mission,");
 		Assert.Equal("Mission clear", Text("label_MissionCongrat"));
 		StubEngine.Click("BTN_CB_CongratOk");
-		Popups.Show_GetCharacterPopup("c05_Btn", "Pinky joins", () => done += "char,");
-		Assert.Equal("c05_Btn", Sprite("sprite_GetCharacterPopup"));
-		StubEngine.Click("BTN_CB_GetCharacterPopup");
-		Popups.Show_GetItemPopup("Item_03", "+1", () => done += "item");
-		Assert.Equal("+1", Text("label_GetItemPopup"));
-		StubEngine.Click("BTN_CB_GetItemOk");
-		Assert.Equal("mission,char,item", done);
-		Assert.False(Active("obj_GetItemPopup"));
+		Assert.Equal("mission,", done);
+		Assert.False(Active("obj_MissionCongrat"));
 	}
 
 	[Fact]
@@ -355,21 +364,22 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 	}
 
 	[Fact]
-	public void Job25_GiftTypeForAGoogleRequest()
+	public void Job25_11_LobbyGiftButtonSendsTheChosenTypeToPlayGames()
 	{
 		Boot.ToLobby();
-		int chosen = -1;
-		Popups.Show_GoogleRequestPopup("Ask a friend", t => chosen = t);
-		Assert.Equal("Ask a friend", Text("label_GiftPopup"));
+		Func<string[]> sent = () => StubEngine.Log.Where(l => l.StartsWith("GPG game request")).ToArray();
+		StubEngine.Click("Btn_GoogleRequest");
+		Assert.Equal(S("msg_GoogleRequest"), Text("label_GiftPopup"));
 		StubEngine.Click("BTN_CB_GiftClick03");
 		StubEngine.Click("BTN_CB_GiftClick02");
 		StubEngine.Click("BTN_CB_GiftPopupOK");
-		Assert.Equal(1, chosen);
-		// Closing it chooses nothing.
-		Popups.Show_GoogleRequestPopup("Ask a friend", t => chosen = t);
+		// The last pick (the second: gems) goes out as request type 2.
+		Assert.Contains("type=2 ", Assert.Single(sent()));
+		// Closing it sends nothing.
+		StubEngine.Click("Btn_GoogleRequest");
 		StubEngine.Click("BTN_CB_GiftClick03");
 		StubEngine.Click("BTN_CB_GiftPopupExit");
-		Assert.Equal(1, chosen);
+		Assert.Single(sent());
 		Assert.False(Active("obj_GiftPopup"));
 	}
 

@@ -74,6 +74,16 @@ public class ShopManager : MonoBehaviour
 		}
 	}
 
+	// Play Games 선물 요청: 고른 종류(0 하트, 1 보석, 2 코인)는 요청 종류 1, 2, 3 으로 보낸다.
+	// 받는 쪽(PluginManager.GPGEvent_GameRequestEvent)은 종류 1 을 하트로 센다.
+	public void BTN_CB_GoogleRequest()
+	{
+		BgmManager.Instance.UI_Btn();
+		PopupManager.Instance.Show_GoogleRequestPopup(_IDM.I.getString("msg_GoogleRequest"), delegate(int type) {
+			PluginManager.Instance.GPGService_GameRequest((GPGRequestType)(type + 1));
+		});
+	}
+
 	// 국가 코드(예: "KR") -> 국기 스프라이트, 국가 없음은 "WW"(전세계)
 	public string GetFlagSpriteName(string flag)
 	{
