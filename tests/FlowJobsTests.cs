@@ -24,9 +24,10 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 	{
 		Boot.Start();
 		_LD.I.SetType_HspLType(HSPCore.HSPLoginType.FACEBOOK);
-		FacebookToken("");
+		FacebookUser me = FacebookMe();
+		me.Name = "Me";
 		foreach (string name in new[] { "Ann", "Ben", "Cid", "Dee" })
-			server.AddFacebookFriend("fb-me", "fb-" + name.ToLower(), name);
+			server.AddFacebookFriend(me.Id, "fb-" + name.ToLower(), name);
 		long ann = HSPUnityPluginController.stubAddMember("FACEBOOK", "fb-ann", 1, 500, "{\"fbID\":\"fb-ann\",\"fbnick\":\"Ann\",\"nick\":\"Ann\",\"flag\":\"KR\",\"myChar\":\"c010\"}");
 		HSPUnityPluginController.stubAddMember("FACEBOOK", "fb-ben", 1, 300, "{\"fbID\":\"fb-ben\",\"fbnick\":\"Ben\",\"nick\":\"Ben\",\"reject\":1}");
 		_LD.I.SetInt_SendHeartRestTs(ann.ToString(), (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 3475);
@@ -35,13 +36,12 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 		return ann;
 	}
 
-	// Waits for the platform's Facebook login and tells the Facebook stand-in that its access token is
-	// the player "fb-me".
-	void FacebookToken(string previous)
+	// Waits for the platform's Facebook login and answers the Facebook user of its access token.
+	FacebookUser FacebookMe()
 	{
 		Func<string> token = () => HSPCore.GetInstance() == null ? "" : HSPCore.GetInstance().GetOAuthAccessToken();
-		Assert.True(StubEngine.RunUntil(() => token() != "" && token() != previous, 300));
-		server.FacebookLogin(token(), "fb-me", "Me");
+		Assert.True(StubEngine.RunUntil(() => token() != "", 300));
+		return server.FacebookLogin(token());
 	}
 
 	static T Get<T>(string name) where T : Component { return StubEngine.Find(name).GetComponent<T>(); }
@@ -148,10 +148,7 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 		Assert.Equal(new[] { 1, 2 }, _UD.I.worldRankUserList.Select(u => (int)u.hsp_rank));
 		// A friend asked less than a day ago is not offered again.
 		_LD.I.SetInt_RequestHeartRestTs(ann.ToString(), _GD.I.GetCurrTs() - 3600);
-		string token = HSPCore.GetInstance().GetOAuthAccessToken();
-		StubEngine.LoadScene(LoginScene.Name);
-		FacebookToken(token);
-		Assert.True(StubEngine.RunUntil(() => StubEngine.LoadedLevel == ShopScene.Name, 600));
+		Boot.Relogin();
 		Assert.Equal(new[] { "Ben" }, _UD.I.requestHeartFriends.Select(u => (string)u.gs_nickName));
 	}
 

@@ -7,8 +7,11 @@ using Start.Scenes;
 using UnityEngine;
 using Xunit;
 
-public class HspExampleTests
+public class HspExampleTests : IClassFixture<GameServerFixture>
 {
+	// Facebook's Graph (the game-server stand-in) names the device's Facebook account at its login.
+	public HspExampleTests(GameServerFixture fixture) { }
+
 	static void Load()
 	{
 		StubEngine.Reset();

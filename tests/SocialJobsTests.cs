@@ -122,7 +122,7 @@ public class SocialJobsTests : IClassFixture<GameServerFixture>
 	long ConnectFacebookHeldElsewhere()
 	{
 		Boot.ToLobby();
-		long other = HSPUnityPluginController.stubAddMember("FACEBOOK", "facebook-device-user", 1, 700, "");
+		long other = HSPUnityPluginController.stubAddMember("FACEBOOK", null, 1, 700, "");
 		StubEngine.Click("Btn_FBConnect");
 		StubEngine.Click("BTN_CB_Connect");
 		Assert.True(StubEngine.RunUntil(() => Active("obj_selectData"), 30));
@@ -161,13 +161,14 @@ public class SocialJobsTests : IClassFixture<GameServerFixture>
 		Boot.Start();
 		_LD.I.SetType_HspLType(HSPCore.HSPLoginType.FACEBOOK);
 		Assert.True(StubEngine.RunUntil(() => Token() != "", 300));
-		server.FacebookLogin(Token(), "fb-me", "Me");
-		server.AddFacebookFriend("fb-me", "fb-ann", "Ann");
-		server.AddFacebookFriend("fb-me", "fb-cid", "Cid");
+		FacebookUser player = server.FacebookLogin(Token());
+		player.Name = "Me";
+		server.AddFacebookFriend(player.Id, "fb-ann", "Ann");
+		server.AddFacebookFriend(player.Id, "fb-cid", "Cid");
 		long ann = HSPUnityPluginController.stubAddMember("FACEBOOK", "fb-ann", 1, 500, "{\"fbID\":\"fb-ann\",\"fbnick\":\"Ann\"}");
 		Boot.WaitForLobby();
 		FBUser me = _UD.I.localUserData.fb_Data;
-		Assert.Equal(new[] { "fb-me", "Me", "https://graph.facebook.com/v1.0/fb-me/picture" }, new[] { me.fb_ID, me.fb_nick, me.fb_Url });
+		Assert.Equal(new[] { player.Id, "Me", "https://graph.facebook.com/v1.0/" + player.Id + "/picture" }, new[] { me.fb_ID, me.fb_nick, me.fb_Url });
 		// Ann plays (signed to her member number); Cid is left to invite.
 		Assert.Contains(_UD.I.appFriendUserList, u => u.hsp_userSNO == ann && u.fb_Data.fb_nick == "Ann");
 		Assert.Equal(new[] { "Cid" }, _UD.I.friendUserList.Select(f => f.fb_nick));

@@ -289,6 +289,20 @@ namespace GameServer
 			if (notice.RewardItemId != "") {
 				Credit(player, notice.RewardItemId, notice.RewardVal);
 			}
+			// The step's own reward (step counts from 1): each amount, then an item "iNNxQ" or a character.
+			GameReward reward = step >= 1 && step <= notice.Rewards.Count ? notice.Rewards[step - 1] : null;
+			if (reward != null) {
+				player.Jewel += reward.Jewel;
+				player.Coin += reward.Coin;
+				player.Heart += reward.Heart;
+				player.Point += reward.Point;
+				string items = reward.Items ?? "";
+				if (items.StartsWith("i") && items.Length > 4) {
+					Credit(player, items.Substring(0, 3), int.Parse(items.Substring(4)));
+				} else if (items.StartsWith("c") && !player.Characters.ContainsKey(items)) {
+					player.Characters[items] = 1;
+				}
+			}
 			return R_OK;
 		}
 
@@ -326,7 +340,10 @@ namespace GameServer
 				["notice_seq"] = notice.Seq, ["notice_type"] = notice.Type, ["status"] = notice.Status,
 				["msg_complete"] = notice.MsgComplete, ["msg_inbox"] = notice.MsgInbox, ["msg_gain"] = notice.MsgGain,
 				["img_url"] = notice.ImgUrl, ["link"] = notice.Link, ["start_ts"] = notice.StartTs,
-				["end_ts"] = notice.EndTs, ["step"] = step
+				["end_ts"] = notice.EndTs, ["step"] = step,
+				["json_data"] = new JsonArray(notice.Rewards.Select(x => (JsonNode)new JsonObject {
+					["num"] = x.Num, ["jewel"] = x.Jewel, ["coin"] = x.Coin, ["heart"] = x.Heart, ["point"] = x.Point, ["items"] = x.Items
+				}).ToArray())
 			};
 		}
 

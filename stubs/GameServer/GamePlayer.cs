@@ -1,6 +1,7 @@
 // Stand-in for the game server's stored data (server not in the tree): one player's account as
 // the commands of NetGateway change it, a mail in a player's mailbox, a notice with its reward,
-// and a coupon. Kept in memory (and in the server's state file when it has one).
+// and a coupon. Kept in memory (and in the server's state file when it has one, where a person may
+// write them).
 using System.Collections.Generic;
 
 namespace GameServer
@@ -58,6 +59,12 @@ namespace GameServer
 
 	public class GameNotice
 	{
+		// Types, the server's own numbers (the client names none).
+		public const int BANNER = 1;
+		public const int LOGIN_EVENT = 2;
+		public const int DAILY_LOGIN = 3;
+		public const int INVITE_EVENT = 4;
+
 		public int Seq;
 		public int Type;
 		public int Status;
@@ -70,6 +77,18 @@ namespace GameServer
 		public string EndTs = "";
 		public string RewardItemId = "";	// "jewel", "coin", "heart", "point" or an item id
 		public int RewardVal;
+		public List<GameReward> Rewards = new List<GameReward>();	// daily login: one a day; invite event: one a step
+	}
+
+	/// <summary>A day's or a step's reward, as the client's InviteEventInfo holds it.</summary>
+	public class GameReward
+	{
+		public int Num;
+		public int Jewel;
+		public int Coin;
+		public int Heart;
+		public int Point;
+		public string Items = "";	// "iNNxQ" (gacha item NN, Q of them) or a character id "cNNN"
 	}
 
 	public class GameCoupon

@@ -5,17 +5,18 @@
 // "c" on the account of the auth key "k", and answers md5 + AESCipher(reply json) with
 // "r" (1 = done, the client's error codes otherwise) and "ts" (server clock, seconds since 1970).
 // join opens an account and gives its auth key; an unknown key is answered -8002.
-// Given a state file, the server loads its state from it at start and saves it after each request.
+// Given a state file, the server loads its state from it at start and saves it after each request:
+// plain JSON, where a person may write players, mails, notices, coupons and Facebook users and friends.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
 using System.Text.Json.Nodes;
-using System.Text.Json.Serialization;
 using System.Threading.Tasks;
 
 namespace GameServer
@@ -167,24 +168,26 @@ namespace GameServer
 
 		// ---- state file ----
 
+		// Plain JSON a person can edit: a part left out (or an empty file) is what a new server has.
 		private static readonly JsonSerializerOptions STATE_JSON = new JsonSerializerOptions {
-			IncludeFields = true, ReferenceHandler = ReferenceHandler.Preserve };
+			IncludeFields = true, WriteIndented = true, ReadCommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true };
 
 		private class State
 		{
-			public Dictionary<string, GamePlayer> Players;
-			public Dictionary<string, List<GameMail>> Mailboxes;
-			public List<GameNotice> Notices;
-			public Dictionary<string, GameCoupon> Coupons;
-			public int NextMailSeq, NextRequestId;
-			public Dictionary<string, FacebookUser> FacebookTokens, FacebookUsers;
-			public List<FacebookAppRequest> AppRequests;
-			public long NextFacebookId;
+			public Dictionary<string, GamePlayer> Players = new Dictionary<string, GamePlayer>();	// auth key -> player
+			public Dictionary<string, List<GameMail>> Mailboxes = new Dictionary<string, List<GameMail>>();	// sns_uid -> mails
+			public List<GameNotice> Notices = new List<GameNotice>();
+			public Dictionary<string, GameCoupon> Coupons = new Dictionary<string, GameCoupon>();
+			public int NextMailSeq = 1, NextRequestId = 1;
+			public Dictionary<string, string> FacebookTokens = new Dictionary<string, string>();	// access token -> user id
+			public Dictionary<string, FacebookUser> FacebookUsers = new Dictionary<string, FacebookUser>();	// id -> user
+			public List<FacebookAppRequest> AppRequests = new List<FacebookAppRequest>();
+			public long NextFacebookId = 100000000000001;
 		}
 
 		private void Load()
 		{
-			if (stateFile == null || !File.Exists(stateFile)) {
+			if (stateFile == null || !File.Exists(stateFile) || File.ReadAllText(stateFile).Trim() == "") {
 				return;
 			}
 			var state = JsonSerializer.Deserialize<State>(File.ReadAllText(stateFile), STATE_JSON);
@@ -192,12 +195,16 @@ namespace GameServer
 			mailboxes = state.Mailboxes;
 			notices = state.Notices;
 			coupons = state.Coupons;
-			nextMailSeq = state.NextMailSeq;
 			facebookTokens = state.FacebookTokens;
 			facebookUsers = state.FacebookUsers;
 			appRequests = state.AppRequests;
 			nextFacebookId = state.NextFacebookId;
 			nextRequestId = state.NextRequestId;
+			// Keys name what a person may leave out inside; new mails follow the ones written.
+			foreach (var pair in players) pair.Value.AuthKey = pair.Key;
+			foreach (var pair in coupons) pair.Value.Number = pair.Key;
+			foreach (var pair in facebookUsers) pair.Value.Id = pair.Key;
+			nextMailSeq = Math.Max(state.NextMailSeq, mailboxes.Values.SelectMany(x => x).Select(x => x.Seq + 1).DefaultIfEmpty(1).Max());
 		}
 
 		private void Save()

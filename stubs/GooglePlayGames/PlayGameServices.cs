@@ -3,8 +3,10 @@
 // - init: the licence check always fails (licenseCheckFailedEvent).
 // - authenticate / attemptSilentAuthentication: sign-in succeeds as the one local player.
 // - signOut, unlock/reveal achievement, submitScore: done in memory (failing when not signed in).
-// - Game requests: a test queues an incoming request with QueueIncomingGameRequest; once signed
-//   in, all queued ones are reported in one GameRequestEvent as
+// - Game requests: incoming requests from other players are those a person wrote in playgames.json
+//   in the data folder ({"IncomingRequests":[{"RequestId":"gift-1","RequestType":1}]}), taken at
+//   sign-in and kept there until accepted, and those a test queues with QueueIncomingGameRequest;
+//   once signed in, all waiting ones are reported in one GameRequestEvent as
 //   {"Result":"Succeed","RequestType":"3","Data":[{"RequestId":"..","RequestType":"1"},..]}
 //   (outer RequestType 3 = all kinds, inner = the request's kind, 1 gift / 2 wish), and
 //   AcceptGameRequests(id) answers AcceptGameRequestSuccessedEvent(id) for a reported request.
@@ -52,6 +54,10 @@ public static class PlayGameServices
 	private static void SignIn()
 	{
 		signedIn = true;
+		foreach (StoredRequest r in ReadStored().IncomingRequests) {
+			if (!reportedRequests.Contains(r.RequestId) && !incomingRequests.Any(x => x.Key == r.RequestId))
+				incomingRequests.Add(new KeyValuePair<string, int>(r.RequestId, r.RequestType));
+		}
 		GPGManager.RaiseAuthenticationSucceeded(LocalPlayerId);
 		if (incomingRequests.Count > 0)
 			GPGManager.Post(ReportGameRequests);
@@ -156,11 +162,27 @@ public static class PlayGameServices
 	{
 		Log("AcceptGameRequests " + requestId);
 		GPGManager.Post(() => {
-			if (reportedRequests.Remove(requestId))
+			if (reportedRequests.Remove(requestId)) {
+				Stored stored = ReadStored();
+				if (stored.IncomingRequests.RemoveAll(r => r.RequestId == requestId) > 0)
+					File.WriteAllText(StoredPath, JsonSerializer.Serialize(stored, new JsonSerializerOptions { WriteIndented = true }));
 				GPGManager.RaiseAcceptGameRequestSuccessed(requestId);
+			}
 			else
 				Debug.Log("GPG: no pending game request " + requestId);
 		});
+	}
+
+	// The requests waiting for this player, in the data folder (none when the file is missing or empty).
+	private class StoredRequest { public string RequestId { get; set; } public int RequestType { get; set; } }
+	private class Stored { public List<StoredRequest> IncomingRequests { get; set; } = new List<StoredRequest>(); }
+
+	private static string StoredPath { get { return Path.Combine(Application.persistentDataPath, "playgames.json"); } }
+
+	private static Stored ReadStored()
+	{
+		string text = File.Exists(StoredPath) ? File.ReadAllText(StoredPath) : string.Empty;
+		return text.Trim() == string.Empty ? new Stored() : JsonSerializer.Deserialize<Stored>(text);
 	}
 
 	private static void Log(string text)

@@ -8,8 +8,10 @@
 // charging answer "cancelled by the user"; only a test's own call sets a purchase paid
 // (stubPurchasePaid). The game server address ("GS") comes from the setting HSP_GS_ADDRESS.
 // When the start names a state file (stubKeepState), what the platform keeps between requests (games,
-// members, this device's accounts, rankings and scores, relations, deliveries, custom data) is loaded
-// from it and saved to it with every reply; the login session is not kept.
+// members, this device's accounts, rankings and scores, relations, deliveries, custom data, the cross
+// promotion, the products) is loaded from it and saved to it with every reply, as plain JSON a person
+// may edit; the login session is not kept. This device's Facebook account is one access token; its
+// Facebook id is the one Facebook's Graph (WWW, graph.facebook.com) answers for that token.
 // This part holds the state, the reply sending, the core (login, mapping, ...), the configuration
 // and the game list; PlatformMembers.cs and PlatformServices.cs hold the rest.
 using System;
@@ -48,6 +50,7 @@ public partial class HSPUnityPluginController
 	const int RESULT_NOT_FOUND = 0x10003;
 	const int RESULT_NOT_ENOUGH_COIN = 0x10004;
 	const int RESULT_NOT_GUEST = 0x10005;
+	const int RESULT_IDP_FAILED = 0x10006;
 
 	class Member
 	{
@@ -87,6 +90,7 @@ public partial class HSPUnityPluginController
 	static long sDeviceMemberNo;			// member this device logs in as, 0 = none yet
 	static HSPCore.HSPLoginType sDeviceLoginType;
 	static long sDeviceGuestMemberNo;		// this device's guest member, 0 = none yet
+	static string sDeviceFacebookToken;		// access token of this device's Facebook account, null = none yet
 	static Member sMember;					// logged-in member, null when logged out
 	static HSPCore.HSPLoginType sLoginType = HSPCore.HSPLoginType.UNKNOWN;
 	static string sTicket = string.Empty;
@@ -105,6 +109,7 @@ public partial class HSPUnityPluginController
 		sGames.Clear();
 		sMembers.Clear();
 		sDeviceMemberNo = sDeviceGuestMemberNo = 0;
+		sDeviceFacebookToken = null;
 		SignOut();
 		sSuspended = false;
 		sFacebookLoggedIn = false;
@@ -114,57 +119,91 @@ public partial class HSPUnityPluginController
 		sRelations.Clear();
 		sDeliveries.Clear();
 		sCustomData.Clear();
+		sPromotion = null;
+		sPromotionRewards.Clear();
+		sProducts.Clear();
 		sPushEnabled = true;
 		stubPurchasePaid = false;
+		sStateFile = null;
 	}
 
 	#region State file
 	static string sStateFile;
-	static readonly JsonSerializerOptions sStateJson = new JsonSerializerOptions { IncludeFields = true, ReferenceHandler = ReferenceHandler.Preserve };
+	// Plain JSON a person can edit: a part left out (or an empty file) is what a new platform has.
+	static readonly JsonSerializerOptions sStateJson = new JsonSerializerOptions { IncludeFields = true, WriteIndented = true,
+		ReadCommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true, Converters = { new JsonStringEnumConverter() } };
+
+	/// <summary>A member's best score in a ranking (game number and factor) with its extra data.</summary>
+	class ScoreRow { public int gameNo, factor; public long memberNo; public double score; public string extraData = string.Empty; }
 
 	class State
 	{
-		public Dictionary<int, GameInfo> games;
-		public Dictionary<long, Member> members;
-		public long nextMemberNo, deviceMemberNo, deviceGuestMemberNo;
+		public Dictionary<int, GameInfo> games = new Dictionary<int, GameInfo>();
+		public Dictionary<long, Member> members = new Dictionary<long, Member>();
+		public long nextMemberNo = 4100000001L, deviceMemberNo, deviceGuestMemberNo;
 		public HSPCore.HSPLoginType deviceLoginType;
+		public string deviceFacebookToken;
 		public int serial;
-		public List<Ranking> rankings;
-		public List<KeyValuePair<Ranking, Dictionary<long, ScoreEntry>>> scores;
-		public List<Relation> relations;
-		public List<DeliveryItem> deliveries;
-		public Dictionary<string, long> customData;
-		public bool pushEnabled;
+		public List<Ranking> rankings = new List<Ranking>();
+		public List<ScoreRow> scores = new List<ScoreRow>();
+		public List<Relation> relations = new List<Relation>();
+		public List<DeliveryItem> deliveries = new List<DeliveryItem>();
+		public Dictionary<string, long> customData = new Dictionary<string, long>();
+		public PromotionInfo promotion;
+		public List<long> promotionRewards = new List<long>();
+		public List<ProductInfo> products = new List<ProductInfo>();
+		public bool pushEnabled = true;
 	}
 
 	/// <summary>For the start: the platform keeps its state in this file, and takes up what it holds now.</summary>
 	public static void stubKeepState(string file)
 	{
 		sStateFile = file;
-		if (!File.Exists(file)) return;
+		if (!File.Exists(file) || File.ReadAllText(file).Trim() == string.Empty) return;
 		State s = JsonSerializer.Deserialize<State>(File.ReadAllText(file), sStateJson);
 		sGames = s.games;
 		sMembers = s.members;
-		sNextMemberNo = s.nextMemberNo;
 		sDeviceMemberNo = s.deviceMemberNo;
 		sDeviceGuestMemberNo = s.deviceGuestMemberNo;
 		sDeviceLoginType = s.deviceLoginType;
+		sDeviceFacebookToken = s.deviceFacebookToken;
 		sSerial = s.serial;
 		sRankings = s.rankings;
-		sScores = new Dictionary<Ranking, Dictionary<long, ScoreEntry>>(s.scores);
+		sScores = new Dictionary<Ranking, Dictionary<long, ScoreEntry>>();
+		foreach (ScoreRow row in s.scores) {
+			Ranking r = RankingFor(row.gameNo, row.factor);
+			if (!sScores.ContainsKey(r)) sScores[r] = new Dictionary<long, ScoreEntry>();
+			sScores[r][row.memberNo] = new ScoreEntry { score = row.score, extraData = row.extraData ?? string.Empty };
+		}
 		sRelations = s.relations;
 		sDeliveries = s.deliveries;
 		sCustomData = s.customData;
+		sPromotion = s.promotion;
+		sPromotionRewards = s.promotionRewards;
+		sProducts = s.products;
 		sPushEnabled = s.pushEnabled;
+		// Keys name what a person may leave out inside; new members follow the ones written.
+		sNextMemberNo = s.nextMemberNo;
+		foreach (KeyValuePair<long, Member> pair in sMembers) {
+			pair.Value.memberNo = pair.Key;
+			sNextMemberNo = Math.Max(sNextMemberNo, pair.Key + 1);
+		}
+		foreach (KeyValuePair<int, GameInfo> pair in sGames) pair.Value.gameNo = pair.Key;
 	}
 
 	static void SaveState()
 	{
 		if (sStateFile == null) return;
 		State s = new State { games = sGames, members = sMembers, nextMemberNo = sNextMemberNo, deviceMemberNo = sDeviceMemberNo,
-			deviceGuestMemberNo = sDeviceGuestMemberNo, deviceLoginType = sDeviceLoginType, serial = sSerial, rankings = sRankings,
-			scores = new List<KeyValuePair<Ranking, Dictionary<long, ScoreEntry>>>(sScores), relations = sRelations,
-			deliveries = sDeliveries, customData = sCustomData, pushEnabled = sPushEnabled };
+			deviceGuestMemberNo = sDeviceGuestMemberNo, deviceLoginType = sDeviceLoginType, deviceFacebookToken = sDeviceFacebookToken,
+			serial = sSerial, rankings = sRankings, relations = sRelations, deliveries = sDeliveries, customData = sCustomData,
+			promotion = sPromotion, promotionRewards = sPromotionRewards, products = sProducts, pushEnabled = sPushEnabled };
+		foreach (KeyValuePair<Ranking, Dictionary<long, ScoreEntry>> ranking in sScores) {
+			foreach (KeyValuePair<long, ScoreEntry> pair in ranking.Value) {
+				s.scores.Add(new ScoreRow { gameNo = ranking.Key.gameNo, factor = ranking.Key.factor, memberNo = pair.Key,
+					score = pair.Value.score, extraData = pair.Value.extraData });
+			}
+		}
 		File.WriteAllText(sStateFile, JsonSerializer.Serialize(s, sStateJson));
 	}
 	#endregion
@@ -264,7 +303,8 @@ public partial class HSPUnityPluginController
 		m.playedGameNos.Add(sGame.gameNo);
 		sSerial++;
 		sTicket = "ticket-" + m.memberNo + "-" + sSerial;
-		sAccessToken = type == HSPCore.HSPLoginType.GUEST ? string.Empty : "token-" + m.memberNo + "-" + sSerial;
+		sAccessToken = type == HSPCore.HSPLoginType.GUEST ? string.Empty
+			: type == HSPCore.HSPLoginType.FACEBOOK ? DeviceFacebookToken() : "token-" + m.memberNo + "-" + sSerial;
 	}
 
 	static void SignOut()
@@ -275,10 +315,26 @@ public partial class HSPUnityPluginController
 		sAccessToken = string.Empty;
 	}
 
-	/// <summary>Id of this device's account at an identity provider (one account per provider name).</summary>
+	/// <summary>
+	/// Id of this device's account at an identity provider (one account per provider name). For
+	/// Facebook it is the id Facebook's Graph gives the device's access token; null if Graph does not answer.
+	/// </summary>
 	static string DeviceIdpId(string idp)
 	{
-		return idp.ToLowerInvariant() + "-device-user";
+		if (idp != "FACEBOOK") return idp.ToLowerInvariant() + "-device-user";
+		try {
+			WWW me = new WWW("https://graph.facebook.com/v1.0/me?fields=id&access_token=" + DeviceFacebookToken());
+			using (JsonDocument reply = JsonDocument.Parse(me.text)) return reply.RootElement.GetProperty("id").GetString();
+		} catch (Exception) {
+			return null;
+		}
+	}
+
+	/// <summary>The device's Facebook access token, made the first time; the same on every login.</summary>
+	static string DeviceFacebookToken()
+	{
+		if (sDeviceFacebookToken == null) sDeviceFacebookToken = "fb-" + Guid.NewGuid().ToString("N");
+		return sDeviceFacebookToken;
 	}
 
 	static Member MemberByIdp(string idp, string idpId)
@@ -353,10 +409,15 @@ public partial class HSPUnityPluginController
 			return;
 		}
 		// The provider account of this device logs in as the member mapped to it, or as a new member.
-		Member m = MemberByIdp(idp, DeviceIdpId(idp));
+		string idpId = sInitialized ? DeviceIdpId(idp) : null;
+		if (sInitialized && idpId == null) {
+			Reply("hsp_core_login_onLogin", Fields(key, false, RESULT_IDP_FAILED));
+			return;
+		}
+		Member m = MemberByIdp(idp, idpId);
 		if (m == null && sInitialized) {
 			m = NewMember();
-			m.idpIds[idp] = DeviceIdpId(idp);
+			m.idpIds[idp] = idpId;
 		}
 		LoginAs(m, LoginTypeOf(idp), key);
 	}
@@ -468,6 +529,7 @@ public partial class HSPUnityPluginController
 		if (code != RESULT_SUCCESS) return code;
 		Notify(sReceiveBeforeMappingToAccountListenerSet, l => l.OnBeforeMappingToAccount());
 		string idpId = DeviceIdpId(idp);
+		if (idpId == null) return RESULT_IDP_FAILED;
 		Member holder = MemberByIdp(idp, idpId);
 		if (holder != null && holder != sMember) {
 			if (!overwrite) return RESULT_ALREADY_MAPPED;

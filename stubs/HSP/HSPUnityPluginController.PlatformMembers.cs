@@ -187,18 +187,25 @@ public partial class HSPUnityPluginController
 	static Dictionary<Ranking, Dictionary<long, ScoreEntry>> sScores = new Dictionary<Ranking, Dictionary<long, ScoreEntry>>();
 
 	/// <summary>Every game on this platform has two rankings: factor 0 (score) and factor 1 (best score).</summary>
+	static readonly string[] RANKING_NAMES = { "Score", "Best score" };
+
 	static List<Ranking> RankingsOf(int gameNo)
 	{
-		List<Ranking> list = sRankings.FindAll(r => r.gameNo == gameNo);
-		if (list.Count == 0 && sGames.ContainsKey(gameNo)) {
-			string[] names = { "Score", "Best score" };
-			for (int factor = 0; factor < names.Length; factor++) {
-				Ranking r = new Ranking { gameNo = gameNo, factor = factor, name = names[factor], unit = "pt" };
-				sRankings.Add(r);
-				list.Add(r);
-			}
+		if (sGames.ContainsKey(gameNo)) {
+			for (int factor = 0; factor < RANKING_NAMES.Length; factor++) RankingFor(gameNo, factor);
 		}
-		return list;
+		return sRankings.FindAll(r => r.gameNo == gameNo);
+	}
+
+	/// <summary>The ranking of a game with this factor, made if it has none yet.</summary>
+	static Ranking RankingFor(int gameNo, int factor)
+	{
+		Ranking r = sRankings.Find(x => x.gameNo == gameNo && x.factor == factor);
+		if (r == null) {
+			r = new Ranking { gameNo = gameNo, factor = factor, name = factor < RANKING_NAMES.Length ? RANKING_NAMES[factor] : "Score", unit = "pt" };
+			sRankings.Add(r);
+		}
+		return r;
 	}
 
 	static Ranking RankingOf(int gameNo, int factor)
@@ -229,10 +236,12 @@ public partial class HSPUnityPluginController
 
 	/// <summary>
 	/// For tests: a member of another device with an account at an identity provider (a Facebook
-	/// friend's id, say) and a score with extra data in a ranking of the created game.
+	/// friend's id, say; null for this device's account) and a score with extra data in a ranking of
+	/// the created game.
 	/// </summary>
 	public static long stubAddMember(string idp, string idpId, int factor, double score, string extraData)
 	{
+		if (idpId == null) idpId = DeviceIdpId(idp);
 		Member m = NewMember();
 		m.idpIds[idp] = idpId;
 		Ranking r = RankingOf(sGame.gameNo, factor);

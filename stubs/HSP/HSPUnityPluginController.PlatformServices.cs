@@ -295,10 +295,26 @@ public partial class HSPUnityPluginController
 		Reply("hsp_payment_purchase_onPurchase", Fields(key, code));
 	}
 
+	/// <summary>A product registered for the game (given in the state file) with its items.</summary>
+	class ProductInfo
+	{
+		public string productId, name, information, description, price, currency, validStartDate, validEndDate;
+		public List<ProductItem> items = new List<ProductItem>();
+	}
+
+	class ProductItem { public string id, name, information, description, provideType, useType; public int quantity; }
+
+	static List<ProductInfo> sProducts = new List<ProductInfo>();
+
 	public static void hsp_payment_requestProductInfos(int key)
 	{
-		// No products are registered for the game on this platform.
-		Reply("hsp_payment_requestProductInfos_onProductInfos", Fields(key, 0, SessionCode()));
+		int code = SessionCode();
+		List<object> fields = new List<object> { key, code == RESULT_SUCCESS ? sProducts.Count : 0 };
+		if (code == RESULT_SUCCESS) {
+			foreach (ProductInfo p in sProducts) fields.Add(NewHandle(p));
+		}
+		fields.Add(code);
+		Reply("hsp_payment_requestProductInfos_onProductInfos", Fields(fields.ToArray()));
 	}
 
 	public static void hsp_payment_requestGoogleIabProductInfos(string[] productIds, int key)
@@ -307,16 +323,27 @@ public partial class HSPUnityPluginController
 		Reply("hsp_payment_requestGoogleIabProductInfos_onProductInfos", Fields(key, 0));
 	}
 
-	// No products are registered, so a product number names nothing.
-	public static IntPtr hsp_paymentProductInfo_getProductID(int productInfoNum) { return Str(string.Empty); }
-	public static IntPtr hsp_paymentProductInfo_getProductName(int productInfoNum) { return Str(string.Empty); }
-	public static IntPtr hsp_paymentProductInfo_getProductInformation(int productInfoNum) { return Str(string.Empty); }
-	public static IntPtr hsp_paymentProductInfo_getProductDescription(int productInfoNum) { return Str(string.Empty); }
-	public static IntPtr hsp_paymentProductInfo_getPrice(int productInfoNum) { return Str(string.Empty); }
-	public static IntPtr hsp_paymentProductInfo_getCurrency(int productInfoNum) { return Str(string.Empty); }
-	public static IntPtr hsp_paymentProductInfo_getValidStartDate(int productInfoNum) { return Str(string.Empty); }
-	public static IntPtr hsp_paymentProductInfo_getValidEndDate(int productInfoNum) { return Str(string.Empty); }
-	public static IntPtr hsp_paymentProductInfo_getItemInfoList(int productInfoNum) { return Str(Fields(0)); }
+	static ProductInfo Product(int num) { return Obj<ProductInfo>(num) ?? new ProductInfo(); }
+
+	public static IntPtr hsp_paymentProductInfo_getProductID(int productInfoNum) { return Str(Product(productInfoNum).productId); }
+	public static IntPtr hsp_paymentProductInfo_getProductName(int productInfoNum) { return Str(Product(productInfoNum).name); }
+	public static IntPtr hsp_paymentProductInfo_getProductInformation(int productInfoNum) { return Str(Product(productInfoNum).information); }
+	public static IntPtr hsp_paymentProductInfo_getProductDescription(int productInfoNum) { return Str(Product(productInfoNum).description); }
+	public static IntPtr hsp_paymentProductInfo_getPrice(int productInfoNum) { return Str(Product(productInfoNum).price); }
+	public static IntPtr hsp_paymentProductInfo_getCurrency(int productInfoNum) { return Str(Product(productInfoNum).currency); }
+	public static IntPtr hsp_paymentProductInfo_getValidStartDate(int productInfoNum) { return Str(Product(productInfoNum).validStartDate); }
+	public static IntPtr hsp_paymentProductInfo_getValidEndDate(int productInfoNum) { return Str(Product(productInfoNum).validEndDate); }
+
+	public static IntPtr hsp_paymentProductInfo_getItemInfoList(int productInfoNum)
+	{
+		List<ProductItem> items = Product(productInfoNum).items ?? new List<ProductItem>();
+		List<object> fields = new List<object> { items.Count };
+		foreach (ProductItem i in items) {
+			fields.AddRange(new object[] { i.id ?? string.Empty, i.name ?? string.Empty, i.information ?? string.Empty,
+				i.description ?? string.Empty, i.provideType ?? string.Empty, i.quantity, i.useType ?? string.Empty });
+		}
+		return Str(Fields(fields.ToArray()));
+	}
 
 	public static void hsp_itemDelivery_requestItemDelivery(int key)
 	{
@@ -349,8 +376,15 @@ public partial class HSPUnityPluginController
 	#endregion
 
 	#region CGP promotion, messages, util, service properties
-	// No cross promotion runs on this platform: every shape has none. Custom data is kept.
+	// The per-shape check finds no promotion items. The promotion-state check reports the cross
+	// promotion and the members' waiting rewards given in the state file. Custom data is kept.
 	static Dictionary<string, long> sCustomData = new Dictionary<string, long>();
+
+	/// <summary>A cross promotion running on the platform: the reward it offers.</summary>
+	class PromotionInfo { public string rewardCode, rewardValue; }
+
+	static PromotionInfo sPromotion;							// null: none runs
+	static List<long> sPromotionRewards = new List<long>();	// members whose promotion reward waits
 	static bool sPushEnabled = true;
 
 	public static void hsp_cgp_checkPromotion(int key)
@@ -371,17 +405,34 @@ public partial class HSPUnityPluginController
 
 	public static void hsp_cgp_checkPromotionState(int key)
 	{
+		// A waiting reward comes first; then a running promotion.
 		int code = SessionCode();
-		Reply("hsp_cgp_checkPromotionState_onCheckPromotion", Fields(key, (int)HSPCGP.HSPPromotionState.None, code));
+		HSPCGP.HSPPromotionState state = HSPCGP.HSPPromotionState.None;
+		if (code == RESULT_SUCCESS && sPromotionRewards.Contains(sMember.memberNo)) state = HSPCGP.HSPPromotionState.ExistReward;
+		else if (code == RESULT_SUCCESS && sPromotion != null) state = HSPCGP.HSPPromotionState.ExistPromotion;
+		Reply("hsp_cgp_checkPromotionState_onCheckPromotion", Fields(key, (int)state, code));
 	}
 
-	// With no promotion there is no reward to tell, no item to show, launch or complete.
-	public static IntPtr hsp_cgp_getPromotionInfo() { return Str(Fields(string.Empty, string.Empty)); }
+	public static IntPtr hsp_cgp_getPromotionInfo()
+	{
+		return Str(Fields(sPromotion != null ? sPromotion.rewardCode ?? string.Empty : string.Empty,
+			sPromotion != null ? sPromotion.rewardValue ?? string.Empty : string.Empty));
+	}
+
+	/// <summary>The member's waiting reward is used up once the game tells it was given.</summary>
+	public static void hsp_cgp_completePromotion(bool reward)
+	{
+		if (reward && LoggedIn && sPromotionRewards.Remove(sMember.memberNo)) {
+			Debug.Log("HSP platform: promotion reward given to member " + sMember.memberNo);
+			SaveState();
+		}
+	}
+
+	// No promotion item is shown, launched or completed.
 	public static IntPtr hsp_cgp_getPromotionItems(int shapeType) { return Str(Fields(0)); }
 	public static void hsp_cgp_launchPromotion() { }
 	public static void hsp_cgp_launchPromotionItem(string promotionId) { }
 	public static void hsp_cgp_launchPromotionListInWeb() { }
-	public static void hsp_cgp_completePromotion(bool reward) { }
 	public static void hsp_cgp_completePromotionItem(string promotionId) { }
 	public static void hsp_cgp_completeInstallPromotion(string promotionId) { }
 
@@ -456,6 +507,7 @@ public partial class HSPUnityPluginController
 		case RESULT_NOT_FOUND: detail = "Not found"; break;
 		case RESULT_NOT_ENOUGH_COIN: detail = "Not enough coin"; break;
 		case RESULT_NOT_GUEST: detail = "The member is not a guest"; break;
+		case RESULT_IDP_FAILED: detail = "The identity provider did not answer"; break;
 		default: detail = "Unknown error"; break;
 		}
 		return Str(detail);

@@ -371,7 +371,7 @@ public partial class HSPUnityPluginController
 			HSPUnityPlugin.GetIntValue(ref res, ref result_Code);
 			HSPResult result = new HSPResult(result_Code);
 			if(result.IsSuccess()) {
-				HSPLog.Debug("Check promotion state success");
+				HSPLog.Debug("Check promotion state success. State : " + (HSPCGP.HSPPromotionState)promotionState);
 			} else {
 				HSPLog.Debug(string.Format("Failed to check promotion state. Err code : {0:x}", result.GetCode()));
 			}

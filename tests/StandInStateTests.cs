@@ -1,0 +1,45 @@
+// Issue 11: the stand-ins' state as input. This device's Facebook account is the same Facebook user
+// on every login; a cross promotion and a reward written in the platform's state file reach the game.
+using System.IO;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+public class StandInStateTests : IClassFixture<GameServerFixture>
+{
+	readonly GameServerStub server;
+
+	public StandInStateTests(GameServerFixture fixture) { server = fixture.Server; }
+
+	[Fact]
+	public void SecondFacebookLoginKeepsTheFriends()
+	{
+		Boot.Start();
+		_LD.I.SetType_HspLType(HSPCore.HSPLoginType.FACEBOOK);
+		Boot.WaitForLobby();
+		FacebookUser me = server.FacebookLogin(HSPCore.GetInstance().GetOAuthAccessToken());
+		Assert.Equal(me.Id, _UD.I.localUserData.fb_Data.fb_ID);
+		server.AddFacebookFriend(me.Id, "fb-ann", "Ann");
+		HSPUnityPluginController.stubAddMember("FACEBOOK", "fb-ann", 1, 500, "{\"fbID\":\"fb-ann\",\"fbnick\":\"Ann\"}");
+		Boot.Relogin();
+		Assert.Equal(me.Id, _UD.I.localUserData.fb_Data.fb_ID);
+		Assert.Contains(_UD.I.appFriendUserList, u => u.fb_Data.fb_nick == "Ann" && u.hsp_bestScore == 500);
+	}
+
+	[Fact]
+	public void PromotionRewardThenPromotionFromTheStateFile()
+	{
+		Boot.Start();
+		string file = Path.Combine(StubEngine.PersistentDataPath, "hsp-platform.json");
+		File.WriteAllText(file, "{ \"promotion\": { \"rewardCode\": \"coin\", \"rewardValue\": \"100\" }, \"promotionRewards\": [ 4100000001 ] }");
+		HSPUnityPluginController.stubKeepState(file);
+		Boot.WaitForLobby();
+		// The waiting reward is told first and used up; the next login finds the promotion.
+		Assert.Contains("HSP platform: promotion reward given to member 4100000001", StubEngine.Log);
+		Assert.False(Promotion.Instance.ExistPromotion());
+		Boot.Relogin();
+		Assert.True(Promotion.Instance.ExistPromotion());
+		Assert.Equal("100", Promotion.Instance.GetPromotion().GetRewardValue());
+		Assert.DoesNotContain("promotionRewards\": [\n    4100000001", File.ReadAllText(file));
+	}
+}
