@@ -52,6 +52,13 @@ public class GPGManager : MonoBehaviour
 		instance.StartCoroutine(Later(action));
 	}
 
+	// Back in the foreground, the plugin loads the player's waiting game requests.
+	private void OnApplicationPause(bool paused)
+	{
+		if (!paused)
+			Post(PlayGameServices.LoadStoredRequests);
+	}
+
 	private static IEnumerator Later(Action action)
 	{
 		yield return null;

@@ -4,9 +4,9 @@
 // - authenticate / attemptSilentAuthentication: sign-in succeeds as the one local player.
 // - signOut, unlock/reveal achievement, submitScore: done in memory (failing when not signed in).
 // - Game requests: incoming requests from other players are those a person wrote in playgames.json
-//   in the data folder ({"IncomingRequests":[{"RequestId":"gift-1","RequestType":1}]}), taken at
-//   sign-in and kept there until accepted, and those a test queues with QueueIncomingGameRequest;
-//   once signed in, all waiting ones are reported in one GameRequestEvent as
+//   in the data folder ({"IncomingRequests":[{"RequestId":"gift-1","RequestType":1}]}), taken when
+//   the signed-in app comes back to the foreground and kept there until accepted, and those a test
+//   queues with QueueIncomingGameRequest; all waiting ones are reported in one GameRequestEvent as
 //   {"Result":"Succeed","RequestType":"3","Data":[{"RequestId":"..","RequestType":"1"},..]}
 //   (outer RequestType 3 = all kinds, inner = the request's kind, 1 gift / 2 wish), and
 //   AcceptGameRequests(id) answers AcceptGameRequestSuccessedEvent(id) for a reported request.
@@ -54,11 +54,21 @@ public static class PlayGameServices
 	private static void SignIn()
 	{
 		signedIn = true;
+		GPGManager.RaiseAuthenticationSucceeded(LocalPlayerId);
+		if (incomingRequests.Count > 0)
+			GPGManager.Post(ReportGameRequests);
+	}
+
+	// The signed-in player's waiting requests written in the data folder, loaded when the app comes
+	// back to the foreground (as when the player opens a request's notification).
+	internal static void LoadStoredRequests()
+	{
+		if (!signedIn)
+			return;
 		foreach (StoredRequest r in ReadStored().IncomingRequests) {
 			if (!reportedRequests.Contains(r.RequestId) && !incomingRequests.Any(x => x.Key == r.RequestId))
 				incomingRequests.Add(new KeyValuePair<string, int>(r.RequestId, r.RequestType));
 		}
-		GPGManager.RaiseAuthenticationSucceeded(LocalPlayerId);
 		if (incomingRequests.Count > 0)
 			GPGManager.Post(ReportGameRequests);
 	}

@@ -19,6 +19,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
+using System.Text.Encodings.Web;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using UnityEngine;
@@ -130,7 +131,7 @@ public partial class HSPUnityPluginController
 	#region State file
 	static string sStateFile;
 	// Plain JSON a person can edit: a part left out (or an empty file) is what a new platform has.
-	static readonly JsonSerializerOptions sStateJson = new JsonSerializerOptions { IncludeFields = true, WriteIndented = true,
+	static readonly JsonSerializerOptions sStateJson = new JsonSerializerOptions { IncludeFields = true, WriteIndented = true, Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping,
 		ReadCommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true, Converters = { new JsonStringEnumConverter() } };
 
 	/// <summary>A member's best score in a ranking (game number and factor) with its extra data.</summary>
