@@ -1,6 +1,8 @@
 // Issue 11: the stand-ins' state as input. This device's Facebook account is the same Facebook user
-// on every login; a cross promotion and a reward written in the platform's state file reach the game.
+// on every login; a cross promotion and a reward written in the platform's state file, and Play Games
+// gifts written in the data folder, reach the game.
 using System.IO;
+using System.Text.Json;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -40,6 +42,20 @@ public class StandInStateTests : IClassFixture<GameServerFixture>
 		Boot.Relogin();
 		Assert.True(Promotion.Instance.ExistPromotion());
 		Assert.Equal("100", Promotion.Instance.GetPromotion().GetRewardValue());
-		Assert.DoesNotContain("promotionRewards\": [\n    4100000001", File.ReadAllText(file));
+		Assert.Equal(0, JsonDocument.Parse(File.ReadAllText(file)).RootElement.GetProperty("promotionRewards").GetArrayLength());
+	}
+
+	[Fact]
+	public void PlayGamesGiftWrittenInTheDataFolderComesWhenTheAppReturns()
+	{
+		Boot.ToLobby();
+		string file = Path.Combine(StubEngine.PersistentDataPath, "playgames.json");
+		File.WriteAllText(file, "{ \"IncomingRequests\": [ { \"RequestId\": \"gift-1\", \"RequestType\": 1 } ] }");
+		StubEngine.Background(1);
+		Assert.True(StubEngine.RunUntil(() => StubEngine.Find("obj_ConfirmPopup") != null, 60));
+		string text = StubEngine.Find("label_ConfirmPopup").GetComponent<UILabel>().text;
+		Assert.Equal("[A85300]" + _IDM.I.getString("msg_youreceived") + "+1 " + _IDM.I.getString("HEART") + "![-]", text);
+		// Accepted, the gift is no longer waiting.
+		Assert.True(StubEngine.RunUntil(() => !File.ReadAllText(file).Contains("gift-1"), 10));
 	}
 }
