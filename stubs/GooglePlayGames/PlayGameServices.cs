@@ -3,8 +3,10 @@
 // - init: the licence check always fails (licenseCheckFailedEvent).
 // - authenticate / attemptSilentAuthentication: sign-in succeeds as the one local player.
 // - signOut, unlock/reveal achievement, submitScore: done in memory (failing when not signed in).
-// - Game requests: a test queues an incoming request with QueueIncomingGameRequest; once signed
-//   in, all queued ones are reported in one GameRequestEvent as
+// - Game requests: incoming requests from other players are those a person wrote in playgames.json
+//   in the data folder ({"IncomingRequests":[{"RequestId":"gift-1","RequestType":1}]}), taken when
+//   the signed-in app comes back to the foreground and kept there until accepted, and those a test
+//   queues with QueueIncomingGameRequest; all waiting ones are reported in one GameRequestEvent as
 //   {"Result":"Succeed","RequestType":"3","Data":[{"RequestId":"..","RequestType":"1"},..]}
 //   (outer RequestType 3 = all kinds, inner = the request's kind, 1 gift / 2 wish), and
 //   AcceptGameRequests(id) answers AcceptGameRequestSuccessedEvent(id) for a reported request.
@@ -53,6 +55,20 @@ public static class PlayGameServices
 	{
 		signedIn = true;
 		GPGManager.RaiseAuthenticationSucceeded(LocalPlayerId);
+		if (incomingRequests.Count > 0)
+			GPGManager.Post(ReportGameRequests);
+	}
+
+	// The signed-in player's waiting requests written in the data folder, loaded when the app comes
+	// back to the foreground (as when the player opens a request's notification).
+	internal static void LoadStoredRequests()
+	{
+		if (!signedIn)
+			return;
+		foreach (StoredRequest r in ReadStored().IncomingRequests) {
+			if (!reportedRequests.Contains(r.RequestId) && !incomingRequests.Any(x => x.Key == r.RequestId))
+				incomingRequests.Add(new KeyValuePair<string, int>(r.RequestId, r.RequestType));
+		}
 		if (incomingRequests.Count > 0)
 			GPGManager.Post(ReportGameRequests);
 	}
@@ -156,11 +172,27 @@ public static class PlayGameServices
 	{
 		Log("AcceptGameRequests " + requestId);
 		GPGManager.Post(() => {
-			if (reportedRequests.Remove(requestId))
+			if (reportedRequests.Remove(requestId)) {
+				Stored stored = ReadStored();
+				if (stored.IncomingRequests.RemoveAll(r => r.RequestId == requestId) > 0)
+					File.WriteAllText(StoredPath, JsonSerializer.Serialize(stored, new JsonSerializerOptions { WriteIndented = true }));
 				GPGManager.RaiseAcceptGameRequestSuccessed(requestId);
+			}
 			else
 				Debug.Log("GPG: no pending game request " + requestId);
 		});
+	}
+
+	// The requests waiting for this player, in the data folder (none when the file is missing or empty).
+	private class StoredRequest { public string RequestId { get; set; } public int RequestType { get; set; } }
+	private class Stored { public List<StoredRequest> IncomingRequests { get; set; } = new List<StoredRequest>(); }
+
+	private static string StoredPath { get { return Path.Combine(Application.persistentDataPath, "playgames.json"); } }
+
+	private static Stored ReadStored()
+	{
+		string text = File.Exists(StoredPath) ? File.ReadAllText(StoredPath) : string.Empty;
+		return text.Trim() == string.Empty ? new Stored() : JsonSerializer.Deserialize<Stored>(text);
 	}
 
 	private static void Log(string text)
