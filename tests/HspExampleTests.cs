@@ -206,6 +206,8 @@ public class HspExampleTests : IClassFixture<GameServerFixture>
 		Load();
 		LogIn();
 		HSPMessage.sReceiveMessageListenerSet.Clear();
+		// A fresh process: no promotion kept from an earlier test.
+		typeof(Promotion).GetField("_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		PushNotification.Instance.Init();
 		Promotion.Instance.Init();
 		StubEngine.RunFrames(3);
