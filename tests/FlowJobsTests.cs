@@ -328,30 +328,32 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 	}
 
 	[Fact]
-	public void Job24_MyCharacterPopupLocksUnownedAndReturnsTheLastPick()
+	public void Job24_28_OwnRowPictureChoosesMyCharacterReportedWithTheScore()
 	{
 		Boot.ToLobby();
 		_UD.I.myCharLv[5] = 1;	// c05 owned, c06 not
-		string picked = null;
-		bool exited = false;
-		Popups.Show_MyCharacterPopup(s => picked = s, () => exited = true);
+		// The picture on the player's own row (the only row of a guest) opens the popup.
+		StubEngine.Click("FriendList/Grid/000item/Photo");
 		Assert.Equal(S("sp_CHARACTER"), Sprite("sprite_characterTitle"));
 		Assert.Equal(S("SELECT"), Text("BTN_CB_MyCharacterPopupSelect"));
 		Assert.False(Active("BTN_CB_MyCharacter01/Lock"));
 		Assert.True(Active("BTN_CB_MyCharacter02/Lock"));
 		Assert.Equal(0.5f, Get<UISprite>("BTN_CB_MyCharacter02").color.r);
+		// Exit forgets the pick.
+		StubEngine.Click("BTN_CB_MyCharacter22");
+		StubEngine.Click("BTN_CB_MyCharacterPopupExit");
+		Assert.False(Active("obj_changeMyCharPopup"));
+		Assert.Equal("c000_Btn", Sprite("FriendList/Grid/000item/Char"));
+		// The last pick is selected: the row shows it, and the score report carries it to the next login.
+		StubEngine.Click("FriendList/Grid/000item/Photo");
 		StubEngine.Click("BTN_CB_MyCharacter03");
 		StubEngine.Click("BTN_CB_MyCharacter06");
 		StubEngine.Click("BTN_CB_MyCharacterPopupSelect");
-		Assert.Equal("c050", picked);
-		// Exit forgets the pick.
-		Popups.Show_MyCharacterPopup(s => picked = s, () => exited = true);
-		StubEngine.Click("BTN_CB_MyCharacter22");
-		StubEngine.Click("BTN_CB_MyCharacterPopupExit");
-		Assert.True(exited);
-		Popups.Show_MyCharacterPopup(s => picked = s, null);
-		StubEngine.Click("BTN_CB_MyCharacterPopupSelect");
-		Assert.Equal("c000", picked);
+		StubEngine.RunFrames(5);
+		Assert.Equal("c050_Btn", Sprite("FriendList/Grid/000item/Char"));
+		Boot.Relogin();
+		Assert.Equal("c050", _UD.I.localUserData.hsp_myCharName);
+		Assert.Equal("c050_Btn", Sprite("FriendList/Grid/000item/Char"));
 	}
 
 	[Fact]
@@ -376,7 +378,7 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 	[Fact]
 	public void Job28_RankingRowsShowRankNameScoreAndGiftState()
 	{
-		BootWithFacebookFriends();
+		long ann = BootWithFacebookFriends();
 		// The lobby's friend list (RobbyRankLogic → FriendScroll): Ann, Ben, then the player.
 		Assert.Equal(new[] { "!1", "!2", "!3" }, new[] { Text("FriendList/Grid/000item/Rank"), Text("FriendList/Grid/001item/Rank"), Text("FriendList/Grid/002item/Rank") });
 		Assert.Equal(new[] { "Ann", "Ben", "Me" }, new[] { Text("FriendList/Grid/000item/Name"), Text("FriendList/Grid/001item/Name"), Text("FriendList/Grid/002item/Name") });
@@ -387,12 +389,24 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 		Assert.Matches("^02:0[0-9]$", Text("FriendList/Grid/000item/Gift/Wait/Time"));
 		Assert.False(Active("FriendList/Grid/000item/Gift/Send"));
 		Assert.True(Active("FriendList/Grid/001item/Gift/Reject"));
-		// The world list ranks without "!", and a click on a photo hands over that player.
-		User profile = null;
-		Get<InfiniteListPopulator>("WorldList").Init(_UD.I.worldRankUserCount, (slot, i) => slot.Set_WorldSlotData(i, u => profile = u));
+		// Ann's heart shows when the wait is over; sending it (10 friend points) starts the wait again.
+		// Ben's row and the player's own send nothing.
+		StubEngine.Click("FriendList/Grid/001item");
+		StubEngine.Click("FriendList/Grid/002item");
+		Assert.True(StubEngine.RunUntil(() => Active("FriendList/Grid/000item/Gift/Send"), 30 * 130));
+		StubEngine.Click("FriendList/Grid/000item/Gift/Send");
+		Assert.True(StubEngine.RunUntil(() => Active("FriendList/Grid/000item/Gift/Wait"), 60));
+		Assert.Matches("^(60:00|59:5[0-9])$", Text("FriendList/Grid/000item/Gift/Wait/Time"));
+		Assert.InRange(_GD.I.GetCurrTs() - _LD.I.GetInt_SendHeartRestTs(ann.ToString()), 0, 2);
+		Assert.Equal(10, server.PlayerByKey(GameMaster.Instance.authKey).Point);
+		// The world tab ranks without "!"; the friend tab comes back.
+		StubEngine.Click("Tab_World");
+		Assert.False(Active("FriendList"));
 		Assert.Equal(new[] { "1", "2" }, new[] { Text("WorldList/Grid/000item/Rank"), Text("WorldList/Grid/001item/Rank") });
-		StubEngine.Click("WorldList/Grid/001item/Photo");
-		Assert.Equal("Ben", (string)profile.gs_nickName);
+		Assert.Equal("Ben", Text("WorldList/Grid/001item/Name"));
+		StubEngine.Click("Tab_Friend");
+		Assert.False(Active("WorldList"));
+		Assert.Equal("Ann", Text("FriendList/Grid/000item/Name"));
 	}
 
 	[Fact]
@@ -421,11 +435,15 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 	public void Job30_HeartRequestAndInviteRows()
 	{
 		BootWithFacebookFriends();
-		int asked = -1;
-		Get<InfiniteListPopulator>("HeartList").Init(_UD.I.requestHeartFriends.Count, (slot, i) => slot.Set_RequestHeartData(i, (index, s) => asked = index));
+		// The lobby's button lists the friends who may be asked; asking Ben takes him off for a day.
+		StubEngine.Click("Btn_RequestHeart");
 		Assert.Equal(new[] { "Ann", "Ben" }, new[] { Text("HeartList/Grid/000item/Name"), Text("HeartList/Grid/001item/Name") });
+		string ben = _UD.I.requestHeartFriends[1].hsp_userSNO.ToString();
 		StubEngine.Click("HeartList/Grid/001item");
-		Assert.Equal(1, asked);
+		Assert.True(StubEngine.RunUntil(() => !Active("HeartList/Grid/001item"), 60));
+		Assert.Contains(StubEngine.Log, l => l.Contains("request Cmd : request_heart"));
+		Assert.InRange(_GD.I.GetCurrTs() - _LD.I.GetInt_RequestHeartRestTs(ben), 0, 2);
+		Assert.Equal("Ann", Text("HeartList/Grid/000item/Name"));
 
 		// A friend whose Facebook profile did not arrive keeps an empty row.
 		_UD.I.friendUserList.Add(new FBUser { fb_ID = "fb-eve", fb_nick = "Eve" });

@@ -63,6 +63,16 @@ public class GameMaster : MonoBehaviour
 		NetGateway.Instance.callBragScore(gainPoint, delegate(TorretiaNetManager net) {});
 	}
 
+	public void RequestSendHeart(string toSnsUid, string fromSnsUid, int gainPoint, TorretiaNetManager.Callback cb)
+	{
+		NetGateway.Instance.callSendHeart(toSnsUid, fromSnsUid, gainPoint, cb);
+	}
+
+	public void RequestRequestHeart(string toSnsUid, string fromSnsUid, int gainPoint, TorretiaNetManager.Callback cb)
+	{
+		NetGateway.Instance.callRequestHeart(toSnsUid, fromSnsUid, gainPoint, cb);
+	}
+
 	public void RequestReward(int type, int reasonType, string itemId, int val, TorretiaNetManager.Callback cb)
 	{
 		NetGateway.Instance.callReward((short)type, (short)reasonType, itemId, val, cb);

@@ -72,6 +72,7 @@ namespace UnityEngine
 		}
 
 		public int GetChildCount() { return children.Count; }
+		public Transform Find(string name) { return children.Find(c => c.name == name); }
 
 		public void Rotate(Vector3 eulerAngles) { localRot = Quaternion.Mul(localRot, Quaternion.Euler(eulerAngles)); }
 
