@@ -409,6 +409,35 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 		Assert.Equal("Ann", Text("FriendList/Grid/000item/Name"));
 	}
 
+	// The lobby entered after a run whose new best score is score (as GameManager leaves the result).
+	static void LobbyAfterRun(int score)
+	{
+		_UD.I.localUserData.hsp_bestScore = score;
+		_GD.I.result_gameScore = score;
+		_GD.I.result_isBestScore = true;
+		_GD.I.result_fromMainGame = true;
+		StubEngine.LoadScene(ShopScene.Name);
+		StubEngine.RunFrames(2);
+	}
+
+	[Fact]
+	public void Job28_ARunPassingAFriendShowsTheReverseWhoseBoastBrags()
+	{
+		BootWithFacebookFriends();
+		// 250 passes nobody (Ben has 300).
+		LobbyAfterRun(250);
+		Assert.False(Active("ReversePanel"));
+		// 400 passes Ben: the player takes his rank 2, and the friend list follows.
+		LobbyAfterRun(400);
+		Assert.Equal(new[] { "2", "400", "Me" }, new[] { Text("ReversePanel/MyRank"), Text("ReversePanel/MyScore"), Text("ReversePanel/MyName") });
+		Assert.Equal(new[] { "3", "300", "Ben" }, new[] { Text("ReversePanel/UpperRank"), Text("ReversePanel/UpperScore"), Text("ReversePanel/UpperName") });
+		Assert.Equal(new[] { "Ann", "Me", "Ben" }, new[] { Text("FriendList/Grid/000item/Name"), Text("FriendList/Grid/001item/Name"), Text("FriendList/Grid/002item/Name") });
+		Assert.Equal("!2", Text("FriendList/Grid/001item/Rank"));
+		StubEngine.Click("BoastBtn");
+		Assert.False(Active("BoastPopup"));
+		Assert.True(StubEngine.RunUntil(() => server.PlayerByKey(GameMaster.Instance.authKey).Point == 10, 30));
+	}
+
 	[Fact]
 	public void Job29_MailRowsByType()
 	{

@@ -1,5 +1,5 @@
 // Issue 6 (rest): the lobby's social and account jobs (shared/jobs.md 58's error path, 18, 19, 9, 10,
-// 11, 28's brag, 14) through the scene set-ups of start/ (boot -> Login -> Shop) with the game-server
+// 11, 14) through the scene set-ups of start/ (boot -> Login -> Shop) with the game-server
 // and Facebook Graph stand-in on 127.0.0.1. Entries with no caller in the tree are called directly.
 using System;
 using System.Linq;
@@ -46,15 +46,10 @@ public class SocialJobsTests : IClassFixture<GameServerFixture>
 	}
 
 	[Fact]
-	public void Job58_28_LobbyCommandsBragAndAShortBalanceShowsTheServerError()
+	public void Job58_AShortBalanceShowsTheServerError()
 	{
 		Boot.ToLobby();
 		GamePlayer player = Player();
-		ReverseView reverse = new ReverseView { boastPopupGo = new GameObject("BoastPopup") };
-		reverse.SendReverseMessage();
-		Assert.False(reverse.boastPopupGo.activeSelf);
-		Assert.True(StubEngine.RunUntil(() => player.Point == 10, 30));
-
 		// 5 jewels short: -7000 shown by the lobby's confirm popup, whose OK quits; the caller still hears.
 		TorretiaNetManager net = null;
 		NetGateway.Instance.callBuyCoin(300, 5, "cs1", n => net = n);

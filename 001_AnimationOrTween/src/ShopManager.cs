@@ -26,11 +26,13 @@ public class ShopManager : MonoBehaviour
 	public Texture texture_DefaultBanner;
 
 	public ResultView resultView;
+	public ReverseView reverseView;		// 친구를 앞지른 판의 결과
 
 	// 게임서버 오류는 로비의 확인 팝업으로 보여준다 (OK -> 넘겨받은 동작)
 	void Awake()
 	{
 		_GD.I.GS_ErrorCB = new System.Action<string, int, System.Action>((error, code, confirmCB) => PopupManager.Instance.Show_ConfirmPopup(error, confirmCB));
+		reverseView.Init();
 	}
 
 	// 인게임에서 돌아왔으면 결과를 보여주고 코인을 받는다. 점수는 게임서버(write_score)와 최고점이면 HSP 랭킹에 올린다.
@@ -64,6 +66,7 @@ public class ShopManager : MonoBehaviour
 		{
 			PluginManager.Instance.HSPRanking_ReportScore_Auto(score);
 		}
+		reverseView.InitFacebookReverse(this);
 	}
 
 	void Update()
