@@ -509,20 +509,25 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 	}
 
 	[Fact]
-	public void Job33_SoundOptionsMuteMusicAndEffects()
+	public void Job33_SettingButtonsMuteMusicAndEffectsAtOnceAndKeepIt()
 	{
 		Boot.ToLobby();
 		Assert.True(_LD.I.GetBool_BGMSetting() && _LD.I.GetBool_SoundSetting());
-		_LD.I.SetBool_BGMSetting(false);
 		BgmManager.Instance.BgmPlay(0, 1f);
 		BgmManager.Instance.UI_Btn();
 		AudioSource[] channels = BgmManager.Instance.GetComponentsInChildren<AudioSource>();
+		// The lobby's option button opens the settings; music off mutes the music playing, not the effects.
+		StubEngine.Click("Btn_Option");
+		StubEngine.Click("BgmBtn");
 		Assert.True(channels[(int)TotalAudioSource.BGM].mute);
 		Assert.False(channels[(int)TotalAudioSource.UI_BTN].mute);
-		_LD.I.SetBool_SoundSetting(false);
-		BgmManager.Instance.UI_Btn();
+		StubEngine.Click("SoundBtn");
 		Assert.True(channels[(int)TotalAudioSource.UI_BTN].mute);
+		// Kept for the next start; music on again plays.
 		Assert.False(ObscuredPrefs.GetBool("_OPTION_SOUND_", true));
+		StubEngine.Click("BgmBtn");
+		Assert.False(channels[(int)TotalAudioSource.BGM].mute);
+		Assert.True(ObscuredPrefs.GetBool("_OPTION_BGM_", false));
 	}
 
 	[Fact]

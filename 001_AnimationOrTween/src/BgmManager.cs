@@ -77,12 +77,26 @@ public class BgmManager : MonoBehaviour
 	void Play(TotalAudioSource channel, AudioClip clip, bool loop, float volume)
 	{
 		AudioSource source = sources[(int)channel];
-		bool isMusic = (channel == TotalAudioSource.BGM || channel == TotalAudioSource.TIMEOFF || channel == TotalAudioSource.SEASON_BGM);
-		source.mute = isMusic ? !_LD.I.GetBool_BGMSetting() : !_LD.I.GetBool_SoundSetting();
+		Mute(channel);
 		source.clip = clip;
 		source.loop = loop;
 		source.volume = volume;
 		source.Play();
+	}
+
+	void Mute(TotalAudioSource channel)
+	{
+		bool isMusic = (channel == TotalAudioSource.BGM || channel == TotalAudioSource.TIMEOFF || channel == TotalAudioSource.SEASON_BGM);
+		sources[(int)channel].mute = isMusic ? !_LD.I.GetBool_BGMSetting() : !_LD.I.GetBool_SoundSetting();
+	}
+
+	// 설정이 바뀌면 지금 나는 소리도 따른다.
+	public void Apply_Setting()
+	{
+		for (int i = 0; i < sources.Length; i++)
+		{
+			Mute((TotalAudioSource)i);
+		}
 	}
 
 	void Stop(TotalAudioSource channel)

@@ -27,12 +27,15 @@ public class ShopManager : MonoBehaviour
 
 	public ResultView resultView;
 	public ReverseView reverseView;		// 친구를 앞지른 판의 결과
+	public GameObject settingPanelGo;	// 설정 패널 (SettingUI는 직렬화되지 않아 여기서 찾아 채운다)
+	SettingUI settingUI = new SettingUI();
 
 	// 게임서버 오류는 로비의 확인 팝업으로 보여준다 (OK -> 넘겨받은 동작)
 	void Awake()
 	{
 		_GD.I.GS_ErrorCB = new System.Action<string, int, System.Action>((error, code, confirmCB) => PopupManager.Instance.Show_ConfirmPopup(error, confirmCB));
 		reverseView.Init();
+		Init_SettingUI();
 	}
 
 	// 인게임에서 돌아왔으면 결과를 보여주고 코인을 받는다. 점수는 게임서버(write_score)와 최고점이면 HSP 랭킹에 올린다.
@@ -67,6 +70,23 @@ public class ShopManager : MonoBehaviour
 			PluginManager.Instance.HSPRanking_ReportScore_Auto(score);
 		}
 		reverseView.InitFacebookReverse(this);
+	}
+
+	// 배경음, 효과음 켜고 끄기: 저장하고(_LD) 지금 나는 소리에도 바로 적용
+	void Init_SettingUI()
+	{
+		settingUI.onBgmBtn = settingPanelGo.transform.Find("BgmBtn").GetComponent<UIButton>();
+		settingUI.onSoundBtn = settingPanelGo.transform.Find("SoundBtn").GetComponent<UIButton>();
+		settingUI.onBgmBtn.onClick.Add(new EventDelegate(delegate() {
+			_LD.I.SetBool_BGMSetting(!_LD.I.GetBool_BGMSetting());
+			BgmManager.Instance.Apply_Setting();
+			Debug.Log("BGM : " + _LD.I.GetBool_BGMSetting());
+		}));
+		settingUI.onSoundBtn.onClick.Add(new EventDelegate(delegate() {
+			_LD.I.SetBool_SoundSetting(!_LD.I.GetBool_SoundSetting());
+			BgmManager.Instance.Apply_Setting();
+			Debug.Log("SOUND : " + _LD.I.GetBool_SoundSetting());
+		}));
 	}
 
 	void Update()
