@@ -339,7 +339,7 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 		Assert.False(Active("BTN_CB_MyCharacter01/Lock"));
 		Assert.True(Active("BTN_CB_MyCharacter02/Lock"));
 		Assert.Equal(0.5f, Get<UISprite>("BTN_CB_MyCharacter02").color.r);
-		// Exit forgets the pick.
+		// Exit chooses nothing.
 		StubEngine.Click("BTN_CB_MyCharacter22");
 		StubEngine.Click("BTN_CB_MyCharacterPopupExit");
 		Assert.False(Active("obj_changeMyCharPopup"));
