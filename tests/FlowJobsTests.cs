@@ -334,30 +334,32 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 	}
 
 	[Fact]
-	public void Job24_MyCharacterPopupLocksUnownedAndReturnsTheLastPick()
+	public void Job24_28_OwnRowPictureChoosesMyCharacterReportedWithTheScore()
 	{
 		Boot.ToLobby();
 		_UD.I.myCharLv[5] = 1;	// c05 owned, c06 not
-		string picked = null;
-		bool exited = false;
-		Popups.Show_MyCharacterPopup(s => picked = s, () => exited = true);
+		// The picture on the player's own row (the only row of a guest) opens the popup.
+		StubEngine.Click("FriendList/Grid/000item/Photo");
 		Assert.Equal(S("sp_CHARACTER"), Sprite("sprite_characterTitle"));
 		Assert.Equal(S("SELECT"), Text("BTN_CB_MyCharacterPopupSelect"));
 		Assert.False(Active("BTN_CB_MyCharacter01/Lock"));
 		Assert.True(Active("BTN_CB_MyCharacter02/Lock"));
 		Assert.Equal(0.5f, Get<UISprite>("BTN_CB_MyCharacter02").color.r);
+		// Exit chooses nothing.
+		StubEngine.Click("BTN_CB_MyCharacter22");
+		StubEngine.Click("BTN_CB_MyCharacterPopupExit");
+		Assert.False(Active("obj_changeMyCharPopup"));
+		Assert.Equal("c000_Btn", Sprite("FriendList/Grid/000item/Char"));
+		// The last pick is selected: the row shows it, and the score report carries it to the next login.
+		StubEngine.Click("FriendList/Grid/000item/Photo");
 		StubEngine.Click("BTN_CB_MyCharacter03");
 		StubEngine.Click("BTN_CB_MyCharacter06");
 		StubEngine.Click("BTN_CB_MyCharacterPopupSelect");
-		Assert.Equal("c050", picked);
-		// Exit forgets the pick.
-		Popups.Show_MyCharacterPopup(s => picked = s, () => exited = true);
-		StubEngine.Click("BTN_CB_MyCharacter22");
-		StubEngine.Click("BTN_CB_MyCharacterPopupExit");
-		Assert.True(exited);
-		Popups.Show_MyCharacterPopup(s => picked = s, null);
-		StubEngine.Click("BTN_CB_MyCharacterPopupSelect");
-		Assert.Equal("c000", picked);
+		StubEngine.RunFrames(5);
+		Assert.Equal("c050_Btn", Sprite("FriendList/Grid/000item/Char"));
+		Boot.Relogin();
+		Assert.Equal("c050", _UD.I.localUserData.hsp_myCharName);
+		Assert.Equal("c050_Btn", Sprite("FriendList/Grid/000item/Char"));
 	}
 
 	[Fact]
@@ -383,7 +385,7 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 	[Fact]
 	public void Job28_RankingRowsShowRankNameScoreAndGiftState()
 	{
-		BootWithFacebookFriends();
+		long ann = BootWithFacebookFriends();
 		// The lobby's friend list (RobbyRankLogic → FriendScroll): Ann, Ben, then the player.
 		Assert.Equal(new[] { "!1", "!2", "!3" }, new[] { Text("FriendList/Grid/000item/Rank"), Text("FriendList/Grid/001item/Rank"), Text("FriendList/Grid/002item/Rank") });
 		Assert.Equal(new[] { "Ann", "Ben", "Me" }, new[] { Text("FriendList/Grid/000item/Name"), Text("FriendList/Grid/001item/Name"), Text("FriendList/Grid/002item/Name") });
@@ -394,12 +396,53 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 		Assert.Matches("^02:0[0-9]$", Text("FriendList/Grid/000item/Gift/Wait/Time"));
 		Assert.False(Active("FriendList/Grid/000item/Gift/Send"));
 		Assert.True(Active("FriendList/Grid/001item/Gift/Reject"));
-		// The world list ranks without "!", and a click on a photo hands over that player.
-		User profile = null;
-		Get<InfiniteListPopulator>("WorldList").Init(_UD.I.worldRankUserCount, (slot, i) => slot.Set_WorldSlotData(i, u => profile = u));
+		// Ann's heart shows when the wait is over; sending it (10 friend points) starts the wait again.
+		// Ben's row and the player's own send nothing.
+		StubEngine.Click("FriendList/Grid/001item");
+		StubEngine.Click("FriendList/Grid/002item");
+		Assert.True(StubEngine.RunUntil(() => Active("FriendList/Grid/000item/Gift/Send"), 30 * 130));
+		StubEngine.Click("FriendList/Grid/000item/Gift/Send");
+		Assert.True(StubEngine.RunUntil(() => Active("FriendList/Grid/000item/Gift/Wait"), 60));
+		Assert.Matches("^(60:00|59:5[0-9])$", Text("FriendList/Grid/000item/Gift/Wait/Time"));
+		Assert.InRange(_GD.I.GetCurrTs() - _LD.I.GetInt_SendHeartRestTs(ann.ToString()), 0, 2);
+		Assert.Equal(10, server.PlayerByKey(GameMaster.Instance.authKey).Point);
+		// The world tab ranks without "!"; the friend tab comes back.
+		StubEngine.Click("Tab_World");
+		Assert.False(Active("FriendList"));
 		Assert.Equal(new[] { "1", "2" }, new[] { Text("WorldList/Grid/000item/Rank"), Text("WorldList/Grid/001item/Rank") });
-		StubEngine.Click("WorldList/Grid/001item/Photo");
-		Assert.Equal("Ben", (string)profile.gs_nickName);
+		Assert.Equal("Ben", Text("WorldList/Grid/001item/Name"));
+		StubEngine.Click("Tab_Friend");
+		Assert.False(Active("WorldList"));
+		Assert.Equal("Ann", Text("FriendList/Grid/000item/Name"));
+	}
+
+	// The lobby entered after a run whose new best score is score (as GameManager leaves the result).
+	static void LobbyAfterRun(int score)
+	{
+		_UD.I.localUserData.hsp_bestScore = score;
+		_GD.I.result_gameScore = score;
+		_GD.I.result_isBestScore = true;
+		_GD.I.result_fromMainGame = true;
+		StubEngine.LoadScene(ShopScene.Name);
+		StubEngine.RunFrames(2);
+	}
+
+	[Fact]
+	public void Job28_ARunPassingAFriendShowsTheReverseWhoseBoastBrags()
+	{
+		BootWithFacebookFriends();
+		// 250 passes nobody (Ben has 300).
+		LobbyAfterRun(250);
+		Assert.False(Active("ReversePanel"));
+		// 400 passes Ben: the player takes his rank 2, and the friend list follows.
+		LobbyAfterRun(400);
+		Assert.Equal(new[] { "2", "400", "Me" }, new[] { Text("ReversePanel/MyRank"), Text("ReversePanel/MyScore"), Text("ReversePanel/MyName") });
+		Assert.Equal(new[] { "3", "300", "Ben" }, new[] { Text("ReversePanel/UpperRank"), Text("ReversePanel/UpperScore"), Text("ReversePanel/UpperName") });
+		Assert.Equal(new[] { "Ann", "Me", "Ben" }, new[] { Text("FriendList/Grid/000item/Name"), Text("FriendList/Grid/001item/Name"), Text("FriendList/Grid/002item/Name") });
+		Assert.Equal("!2", Text("FriendList/Grid/001item/Rank"));
+		StubEngine.Click("BoastBtn");
+		Assert.False(Active("BoastPopup"));
+		Assert.True(StubEngine.RunUntil(() => server.PlayerByKey(GameMaster.Instance.authKey).Point == 10, 30));
 	}
 
 	[Fact]
@@ -428,11 +471,15 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 	public void Job30_HeartRequestAndInviteRows()
 	{
 		BootWithFacebookFriends();
-		int asked = -1;
-		Get<InfiniteListPopulator>("HeartList").Init(_UD.I.requestHeartFriends.Count, (slot, i) => slot.Set_RequestHeartData(i, (index, s) => asked = index));
+		// The lobby's button lists the friends who may be asked; asking Ben takes him off for a day.
+		StubEngine.Click("Btn_RequestHeart");
 		Assert.Equal(new[] { "Ann", "Ben" }, new[] { Text("HeartList/Grid/000item/Name"), Text("HeartList/Grid/001item/Name") });
+		string ben = _UD.I.requestHeartFriends[1].hsp_userSNO.ToString();
 		StubEngine.Click("HeartList/Grid/001item");
-		Assert.Equal(1, asked);
+		Assert.True(StubEngine.RunUntil(() => !Active("HeartList/Grid/001item"), 60));
+		Assert.Contains(StubEngine.Log, l => l.Contains("request Cmd : request_heart"));
+		Assert.InRange(_GD.I.GetCurrTs() - _LD.I.GetInt_RequestHeartRestTs(ben), 0, 2);
+		Assert.Equal("Ann", Text("HeartList/Grid/000item/Name"));
 
 		// A friend whose Facebook profile did not arrive keeps an empty row.
 		_UD.I.friendUserList.Add(new FBUser { fb_ID = "fb-eve", fb_nick = "Eve" });
@@ -469,20 +516,25 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 	}
 
 	[Fact]
-	public void Job33_SoundOptionsMuteMusicAndEffects()
+	public void Job33_SettingButtonsMuteMusicAndEffectsAtOnceAndKeepIt()
 	{
 		Boot.ToLobby();
 		Assert.True(_LD.I.GetBool_BGMSetting() && _LD.I.GetBool_SoundSetting());
-		_LD.I.SetBool_BGMSetting(false);
 		BgmManager.Instance.BgmPlay(0, 1f);
 		BgmManager.Instance.UI_Btn();
 		AudioSource[] channels = BgmManager.Instance.GetComponentsInChildren<AudioSource>();
+		// The lobby's option button opens the settings; music off mutes the music playing, not the effects.
+		StubEngine.Click("Btn_Option");
+		StubEngine.Click("BgmBtn");
 		Assert.True(channels[(int)TotalAudioSource.BGM].mute);
 		Assert.False(channels[(int)TotalAudioSource.UI_BTN].mute);
-		_LD.I.SetBool_SoundSetting(false);
-		BgmManager.Instance.UI_Btn();
+		StubEngine.Click("SoundBtn");
 		Assert.True(channels[(int)TotalAudioSource.UI_BTN].mute);
+		// Kept for the next start; music on again plays.
 		Assert.False(ObscuredPrefs.GetBool("_OPTION_SOUND_", true));
+		StubEngine.Click("BgmBtn");
+		Assert.False(channels[(int)TotalAudioSource.BGM].mute);
+		Assert.True(ObscuredPrefs.GetBool("_OPTION_BGM_", false));
 	}
 
 	[Fact]
