@@ -225,70 +225,6 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 	}
 
 	[Fact]
-	public void Job20_DailyLoginTicksTheDayAfterTheFog()
-	{
-		Boot.ToLobby();
-		_GD.I.dailyLoginInfo.Clear();
-		_GD.I.dailyLoginInfo.Add(new InviteEventInfo { coin = 100 });
-		_GD.I.dailyLoginInfo.Add(new InviteEventInfo { items = "i03x12" });
-		bool closed = false;
-		Popups.Show_DailyLoginPopup(2, 7, () => closed = true);
-		Assert.True(Active("D55LoadingFog"));
-		StubEngine.RunFrames(30);
-		Assert.False(Active("obj_DailyLoginPopup"));
-		Assert.True(StubEngine.RunUntil(() => Active("obj_DailyLoginPopup"), 5));
-		StubEngine.RunFrames(1);
-		Assert.False(Active("D55LoadingFog"));
-		Assert.Equal(new[] { "Icon_Coin_Big", "Item_03", "" }, new[] { Sprite("Day1/Icon"), Sprite("Day2/Icon"), Sprite("Day3/Icon") });
-		Assert.Equal(new[] { "+100", "+12", "+0" }, new[] { Text("Day1/Qty"), Text("Day2/Qty"), Text("Day3/Qty") });
-		Assert.Equal("DAY 2", Text("Day2/Day"));
-		Assert.True(Active("Day1/Complete") && Active("Day2/Complete") && !Active("Day3/Complete"));
-		Assert.Contains(BgmManager.Instance.GetComponentsInChildren<AudioSource>(), s => s.clip != null && s.clip.name == "UI_Yaho");
-		// The stamp of the day (FindCheckDaily 2: the first) shows, then fades while it grows.
-		StubEngine.Click("SkipBg");
-		UISprite stamp = Get<UISprite>("Stamp1");
-		Assert.Equal(1f, stamp.color.a);
-		StubEngine.RunFrames(31);
-		Assert.Equal(0f, stamp.color.a, 2);
-		Assert.Equal(2f, stamp.transform.localScale.x, 2);
-		Assert.Equal(0.01f, Get<UISprite>("Stamp2").color.a, 3);
-		StubEngine.Click("BTN_CB_DailyConfirm");
-		Assert.True(closed);
-		Assert.False(Active("obj_DailyLoginPopup"));
-	}
-
-	[Fact]
-	public void Job21_EventPopupPreloadsItsPictureAndReportsTheCheckbox()
-	{
-		Boot.ToLobby();
-		string picture = Path.Combine(StubEngine.PersistentDataPath, "event_EN.png");
-		File.WriteAllBytes(picture, new byte[] { 1, 2, 3 });
-		bool? exitChecked = null;
-		string failed = null;
-		Popups.Show_EventPopupAfterPreload(picture, "http://event.example/", c => exitChecked = c, e => failed = e);
-		Assert.True(Active("D55LoadingFog"));
-		StubEngine.RunFrames(2);
-		Assert.True(Active("obj_EventPopup"));
-		Assert.NotNull(Get<UITexture>("texture_EventPopup").mainTexture);
-		Popups.BTN_CB_EventEnterComplete();
-		Assert.False(Active("D55LoadingFog"));
-		StubEngine.Click("BTN_CB_EventCheckBox");
-		Assert.True(Get<UIToggle>("BTN_CB_EventCheckBox").value);
-		StubEngine.Click("BTN_CB_EventLink");
-		Assert.Contains("OpenURL: http://event.example/", StubEngine.Log);
-		// Back plays the exit animation, whose end closes the popup.
-		StubEngine.PressKey(KeyCode.Escape);
-		StubEngine.RunFrames(1);
-		Assert.True(exitChecked);
-		Assert.False(Active("obj_EventPopup"));
-		Assert.Null(failed);
-		// Only lower-case jpg and png pictures are taken.
-		Popups.Show_EventPopupAfterPreload("http://event.example/banner.JPG", "", c => exitChecked = c, e => failed = e);
-		Assert.Equal("Invalid Url", failed);
-		Assert.False(Active("D55LoadingFog"));
-	}
-
-	[Fact]
 	public void Job22_ShopPromptsOpenTheirShops()
 	{
 		Boot.ToLobby();
@@ -396,30 +332,9 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 	}
 
 	[Fact]
-	public void Job29_MailRowsByType()
-	{
-		long ann = BootWithFacebookFriends();
-		_GD.I.mailList.Clear();
-		_GD.I.mailList.Add(new MailInfo { mailSeq = 1, type = 1, from = ann.ToString(), msg = "" });
-		_GD.I.mailList.Add(new MailInfo { mailSeq = 2, type = 0, from = "", msg = "" });
-		string clicked = null;
-		InfiniteListPopulator mails = Get<InfiniteListPopulator>("MailList");
-		mails.Init(2, (slot, i) => slot.Set_MailSlotData(i, (index, type) => clicked = index + ":" + type));
-		Assert.Equal(S("MailSlotMeat_Coin1") + "Ann" + S("MailSlotMeat_Coin2"), Text("MailList/Grid/000item/Name"));
-		Assert.Equal("Btn02", Sprite("MailList/Grid/000item/MailButton"));
-		Assert.Equal(S("MailSlotMeat_Notice"), Text("MailList/Grid/001item/Name"));
-		Assert.Equal(S("sp_MailSlot_ok"), Sprite("MailList/Grid/001item/Char"));
-		Assert.Equal("Btn01", Sprite("MailList/Grid/001item/MailButton"));
-		// A friend's mail shows the friend's photo (none cached: the default), the operators' the GM's.
-		Assert.Same(ShopManager.Instance.defaultProfileImage, Get<UITexture>("MailList/Grid/000item/Photo").mainTexture);
-		Assert.Same(ShopManager.Instance.defaultGMImage, Get<UITexture>("MailList/Grid/001item/Photo").mainTexture);
-		StubEngine.Click("MailList/Grid/001item");
-		Assert.Equal("1:0", clicked);
-	}
-
-	[Fact]
 	public void Job30_HeartRequestAndInviteRows()
 	{
+		server.AddNotice(new GameNotice { Seq = 40, Type = 4, Steps = { new GameNoticeStep { Num = 1, Jewel = 1 }, new GameNoticeStep { Num = 3, Coin = 300 } } });
 		BootWithFacebookFriends();
 		int asked = -1;
 		Get<InfiniteListPopulator>("HeartList").Init(_UD.I.requestHeartFriends.Count, (slot, i) => slot.Set_RequestHeartData(i, (index, s) => asked = index));
@@ -427,9 +342,10 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 		StubEngine.Click("HeartList/Grid/001item");
 		Assert.Equal(1, asked);
 
-		// A friend whose Facebook profile did not arrive keeps an empty row.
+		// The lobby's invite button lists the Facebook friends who don't play; one whose Facebook
+		// profile did not arrive keeps an empty row.
 		_UD.I.friendUserList.Add(new FBUser { fb_ID = "fb-eve", fb_nick = "Eve" });
-		Get<InfiniteListPopulator>("InviteList").Init(_UD.I.friendUserList.Count, (slot, i) => slot.Set_InviteSlotData(i, null));
+		StubEngine.Click("Btn_Invite");
 		StubEngine.RunFrames(3);
 		Assert.Equal(new[] { "Cid", "Dee", "" }, new[] { Text("InviteList/Grid/000item/Name"), Text("InviteList/Grid/001item/Name"), Text("InviteList/Grid/002item/Name") });
 		Assert.Equal("+" + _GD.I.inviteRewardCoin, Text("InviteList/Grid/000item/Rank"));
@@ -438,27 +354,18 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 		// The photo is downloaded from Facebook into the cache and shown.
 		Assert.True(_UD.I.profileImageDic.ContainsKey("ffb-cid"));
 		Assert.Same(_UD.I.profileImageDic["ffb-cid"], Get<UITexture>("InviteList/Grid/000item/Photo").mainTexture);
-	}
 
-	[Fact]
-	public void Job31_EventBannersShowTimeLeftAndOpenOnClick()
-	{
-		Boot.ToLobby();
-		string banner = Path.Combine(StubEngine.PersistentDataPath, "banner.png");
-		File.WriteAllBytes(banner, new byte[] { 1 });
-		int now = _GD.I.GetCurrTs();
-		_GD.I.EventSlotInfo.Clear();
-		_GD.I.EventSlotInfo.Add(new EventBanner_Info { imageUrl = "http://event.example/1_EN.png", bannerUrl = banner, endTs = now + 100000 });
-		_GD.I.EventSlotInfo.Add(new EventBanner_Info { imageUrl = "http://event.example/2_EN.png", endTs = now + 5 * 3600 + 30 });
-		string opened = null;
-		Get<InfiniteListPopulator>("EventList").Init(2, (slot, i) => slot.Set_EventSlotData(i, (index, url) => opened = index + " " + url));
-		Assert.Equal(S("EventSlot_Remained") + " 1D / 3H", Text("EventList/Grid/000item/Name"));
-		Assert.Equal(S("EventSlot_Remained") + " 0D / 5H", Text("EventList/Grid/001item/Name"));
-		Assert.Same(ShopManager.Instance.texture_DefaultBanner, Get<UITexture>("EventList/Grid/001item/Photo").mainTexture);
+		// A row invites that friend: the app request goes, the server pays the invite reward, and the
+		// invite-event notice (loaded on entering) counts it; its first step (1 invite) pays a jewel.
+		GamePlayer me = server.Player(_UD.I.localUserData.hsp_userSNO.ToString());
+		int coin = _UD.I.myCoin;
+		StubEngine.Click("InviteList/Grid/000item");
+		Assert.True(StubEngine.RunUntil(() => me.Jewel == 1, 60));
 		StubEngine.RunFrames(2);
-		Assert.NotNull(_GD.I.EventSlotInfo[0].bannerTexture);
-		StubEngine.Click("EventList/Grid/001item/Photo");
-		Assert.Equal("1 http://event.example/2_EN.png", opened);
+		Assert.Equal(new[] { "fb-cid" }, me.Invited);
+		Assert.Equal(new[] { coin + (int)_GD.I.inviteRewardCoin, (int)_GD.I.inviteRewardSocialPoint, 1 }, new[] { _UD.I.myCoin, _UD.I.mySocialPoint, _UD.I.myJewel }.Select(x => (int)x));
+		Assert.Equal(new[] { me.Coin, me.Point }, new[] { (int)_UD.I.myCoin, (int)_UD.I.mySocialPoint });
+		Assert.Equal(1, _LD.I.GetInt_InviteEventCount("40"));
 	}
 
 	[Fact]

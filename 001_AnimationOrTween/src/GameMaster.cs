@@ -73,6 +73,41 @@ public class GameMaster : MonoBehaviour
 		NetGateway.Instance.callReward2((short)reasonType, data, extra, cb);
 	}
 
+	public void RequestNoticeList(TorretiaNetManager.Callback cb)
+	{
+		NetGateway.Instance.callNoticeList(cb);
+	}
+
+	public void RequestEventReward(int noticeSeq, int step, string extra, TorretiaNetManager.Callback cb)
+	{
+		NetGateway.Instance.callEventReward(noticeSeq, step, extra, cb);
+	}
+
+	public void RequestMailList(long lastMailSeq, TorretiaNetManager.Callback cb)
+	{
+		NetGateway.Instance.callMailList(lastMailSeq, cb);
+	}
+
+	public void RequestAcceptMail(int mailSeq, TorretiaNetManager.Callback cb)
+	{
+		NetGateway.Instance.callAcceptMail(mailSeq, cb);
+	}
+
+	public void RequestAcceptHeart(long mailSeq, int gainPoint, TorretiaNetManager.Callback cb)
+	{
+		NetGateway.Instance.callAcceptHeart(mailSeq, gainPoint, cb);
+	}
+
+	public void RequestSendHeartReply(string toSnsUid, string fromSnsUid, int gainPoint, TorretiaNetManager.Callback cb)
+	{
+		NetGateway.Instance.callSendHeartReply(toSnsUid, fromSnsUid, gainPoint, cb);
+	}
+
+	public void RequestInvite(int gainPoint, int gainCoin, string friendSns, TorretiaNetManager.Callback cb)
+	{
+		NetGateway.Instance.callInvite(gainPoint, gainCoin, friendSns, cb);
+	}
+
 	/// <summary>
 	/// Downloads an event banner's picture into _GD.I.EventSlotInfo[index]: its bannerTexture, or
 	/// its imageTexture when isBanner is false. A failed download leaves the texture unset.

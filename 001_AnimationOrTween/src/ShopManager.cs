@@ -1,4 +1,5 @@
 using UnityEngine;
+using LitJson;
 
 /// <summary>
 /// The lobby ("Shop" scene): its blocking fogs, default pictures and the Android back button,
@@ -27,6 +28,15 @@ public class ShopManager : MonoBehaviour
 
 	public ResultView resultView;
 
+	public InfiniteListPopulator mailList;		// 우편함
+	public InfiniteListPopulator eventList;		// 이벤트 배너
+
+	// 공지(notice_list)의 notice_type
+	const int NOTICE_BANNER = 1;
+	const int NOTICE_LOGIN_EVENT = 2;
+	const int NOTICE_DAILY_LOGIN = 3;
+	const int NOTICE_INVITE_EVENT = 4;
+
 	// 게임서버 오류는 로비의 확인 팝업으로 보여준다 (OK -> 넘겨받은 동작)
 	void Awake()
 	{
@@ -36,6 +46,7 @@ public class ShopManager : MonoBehaviour
 	// 인게임에서 돌아왔으면 결과를 보여주고 코인을 받는다. 점수는 게임서버(write_score)와 최고점이면 HSP 랭킹에 올린다.
 	void Start()
 	{
+		Load_NoticeList();
 		if(!_GD.I.result_fromMainGame)
 			return;
 		_GD.I.result_fromMainGame = false;
@@ -72,6 +83,227 @@ public class ShopManager : MonoBehaviour
 		{
 			PopupManager.Instance.Play_BackButtonEvent();
 		}
+	}
+
+	// 로비 입장: 공지를 종류별로 _GD 목록에 받고, 배너를 보여주고, 출석 보상과 로그인 이벤트 팝업을 띄운다.
+	void Load_NoticeList()
+	{
+		GameMaster.Instance.RequestNoticeList(delegate(TorretiaNetManager net) {
+			if(!net.isSuccess)
+				return;
+			_GD.I.EventSlotInfo.Clear();
+			_GD.I.loginEventMailInfo.Clear();
+			_GD.I.dailyLoginMailInfo.Clear();
+			_GD.I.inviteEventMailInfo.Clear();
+			JsonData list = net.result["list"];
+			for(int i = 0; i < list.Count; i++)
+			{
+				NoticeInfo notice = new NoticeInfo();
+				notice.notice_seq = int.Parse(list[i]["notice_seq"].ToString());
+				notice.notice_type = int.Parse(list[i]["notice_type"].ToString());
+				notice.status = int.Parse(list[i]["status"].ToString());
+				notice.msg_complete = list[i]["msg_complete"].ToString();
+				notice.msg_inbox = list[i]["msg_inbox"].ToString();
+				notice.msg_gain = list[i]["msg_gain"].ToString();
+				notice.img_url = list[i]["img_url"].ToString();
+				notice.link = list[i]["link"].ToString();
+				notice.start_ts = list[i]["start_ts"].ToString();
+				notice.end_ts = list[i]["end_ts"].ToString();
+				notice.step = int.Parse(list[i]["step"].ToString());
+				notice.jsonData = list[i]["steps"].ToJson();
+
+				switch(notice.notice_type)
+				{
+				case NOTICE_BANNER:
+					EventBanner_Info banner = new EventBanner_Info();
+					banner.seq_number = notice.notice_seq;
+					banner.imageUrl = notice.img_url;
+					banner.bannerUrl = notice.img_url;
+					banner.linkUrl = notice.link;
+					banner.endTs = int.Parse(notice.end_ts);
+					_GD.I.EventSlotInfo.Add(banner);
+					break;
+				case NOTICE_LOGIN_EVENT:
+					_GD.I.loginEventMailInfo.Add(notice);
+					break;
+				// 출석과 초대 이벤트는 단계별 보상을 갖는다 (마지막 공지의 것)
+				case NOTICE_DAILY_LOGIN:
+					_GD.I.dailyLoginMailInfo.Add(notice);
+					Set_EventSteps(_GD.I.dailyLoginInfo, list[i]["steps"]);
+					break;
+				case NOTICE_INVITE_EVENT:
+					_GD.I.inviteEventMailInfo.Add(notice);
+					Set_EventSteps(_GD.I.inviteEventInfo, list[i]["steps"]);
+					break;
+				}
+			}
+			eventList.Init(_GD.I.EventSlotInfo.Count, (slot, index) => slot.Set_EventSlotData(index, Click_EventBanner));
+			Check_DailyLogin();
+		});
+	}
+
+	void Set_EventSteps(System.Collections.Generic.List<InviteEventInfo> steps, JsonData data)
+	{
+		steps.Clear();
+		for(int i = 0; i < data.Count; i++)
+		{
+			InviteEventInfo step = new InviteEventInfo();
+			step.num = int.Parse(data[i]["num"].ToString());
+			step.jewel = int.Parse(data[i]["jewel"].ToString());
+			step.coin = int.Parse(data[i]["coin"].ToString());
+			step.heart = int.Parse(data[i]["heart"].ToString());
+			step.point = int.Parse(data[i]["point"].ToString());
+			step.items = data[i]["items"].ToString();
+			steps.Add(step);
+		}
+	}
+
+	void Click_EventBanner(int index, string url)
+	{
+		PopupManager.Instance.Show_EventPopupAfterPreload(url, _GD.I.EventSlotInfo[index].linkUrl, null, null);
+	}
+
+	// 오늘 첫 입장이면 출석 팝업을 다음 날짜까지 채워 보여주고, 확인하면 그 날의 보상을 받는다.
+	void Check_DailyLogin()
+	{
+		int today = _GD.I.GetCurrTime().Day;
+		if(_GD.I.dailyLoginMailInfo.Count == 0 || _LD.I.GetBool_DailyLoginReward(today))
+		{
+			Show_LoginEvent(0);
+			return;
+		}
+		int seq = _GD.I.dailyLoginMailInfo[_GD.I.dailyLoginMailInfo.Count - 1].notice_seq;
+		int step = _LD.I.GetInt_DailyLastLoginDay(seq) + 1;
+		if(step > _GD.I.dailyLoginInfo.Count)
+		{
+			Show_LoginEvent(0);
+			return;
+		}
+		PopupManager.Instance.Show_DailyLoginPopup(step, _GD.I.dailyLoginInfo.Count, delegate() {
+			GameMaster.Instance.RequestEventReward(seq, step, string.Empty, delegate(TorretiaNetManager net) {
+				if(!net.isSuccess)
+					return;
+				_LD.I.SetInt_DailyLastLoginDay(step, seq);
+				for(int day = 1; day <= 31; day++)
+				{
+					_LD.I.SetBool_DailyLoginReward(day, day == today);
+				}
+				Add_EventReward(_GD.I.dailyLoginInfo[step - 1]);
+				Show_LoginEvent(0);
+			});
+		});
+	}
+
+	// 로그인 이벤트 공지를 차례로 한 번씩 띄운다. 체크박스로 닫으면 그 날부터 3일은 띄우지 않는다.
+	void Show_LoginEvent(int index)
+	{
+		if(!_GD.I.isFirstLogin || index >= _GD.I.loginEventMailInfo.Count)
+		{
+			_GD.I.isFirstLogin = false;
+			return;
+		}
+		NoticeInfo notice = _GD.I.loginEventMailInfo[index];
+		if(_LD.I.Checkbool_NoticeReject(notice.notice_seq))
+		{
+			int days = _GD.I.GetCurrTime().Day - _LD.I.GetInt_NoticeReject(notice.notice_seq);
+			if(days >= 0 && days < 3)
+			{
+				Show_LoginEvent(index + 1);
+				return;
+			}
+			_LD.I.DeleteInt_NoticeReject(notice.notice_seq);
+		}
+		PopupManager.Instance.Show_EventPopupAfterPreload(notice.img_url, notice.link, delegate(bool isChecked) {
+			if(isChecked)
+			{
+				_LD.I.SetInt_NoticeReject(notice.notice_seq, _GD.I.GetCurrTime().Day);
+			}
+			Show_LoginEvent(index + 1);
+		}, delegate(string error) {
+			Show_LoginEvent(index + 1);
+		});
+	}
+
+	// 우편함 버튼: 서버의 우편을 _GD.I.mailList 에 받아 보여준다.
+	public void Open_MailBox()
+	{
+		GameMaster.Instance.RequestMailList(0, delegate(TorretiaNetManager net) {
+			if(!net.isSuccess)
+				return;
+			_GD.I.mailList.Clear();
+			JsonData list = net.result["list"];
+			for(int i = 0; i < list.Count; i++)
+			{
+				MailInfo mail = new MailInfo();
+				mail.mailSeq = int.Parse(list[i]["mail_seq"].ToString());
+				mail.type = int.Parse(list[i]["type"].ToString());
+				mail.from = list[i]["from"].ToString();
+				mail.nickname = list[i]["nickname"].ToString();
+				mail.msg = list[i]["msg"].ToString();
+				mail.itemId = list[i]["item_id"].ToString();
+				mail.val = int.Parse(list[i]["val"].ToString());
+				_GD.I.mailList.Add(mail);
+			}
+			Refresh_MailList();
+		});
+	}
+
+	void Refresh_MailList()
+	{
+		mailList.Init(_GD.I.mailList.Count, (slot, index) => slot.Set_MailSlotData(index, Click_Mail));
+	}
+
+	// 우편 받기: 하트는 accept_heart, 하트 요청은 하트로 답하고(send_heart_reply), 그 외는 accept_mail.
+	void Click_Mail(int index, int type)
+	{
+		MailInfo mail = _GD.I.mailList[index];
+		TorretiaNetManager.Callback accepted = delegate(TorretiaNetManager net) {
+			if(!net.isSuccess)
+				return;
+			_GD.I.mailList.Remove(mail);
+			Refresh_MailList();
+			Add_Reward(mail.itemId, mail.val);
+			if(mail.itemId.StartsWith("i"))
+			{
+				PopupManager.Instance.Show_GetItemPopup(_GD.I.gachaNameItemList[int.Parse(mail.itemId.Substring(1, 2))], "+" + mail.val, null);
+			}
+		};
+		if(type == 2 || type == 12)
+			GameMaster.Instance.RequestAcceptHeart(mail.mailSeq, 0, accepted);
+		else if(type == 5)
+			GameMaster.Instance.RequestSendHeartReply(mail.from, _UD.I.localUserData.hsp_userSNO.ToString(), 0, accepted);
+		else
+			GameMaster.Instance.RequestAcceptMail(mail.mailSeq, accepted);
+	}
+
+	// 서버가 더한 만큼 잔액에 더한다: "jewel", "coin", "heart", "point" 또는 아이템 id ("i03")
+	public void Add_Reward(string itemId, int val)
+	{
+		switch(itemId)
+		{
+		case "jewel": _UD.I.myJewel += val; break;
+		case "coin": PanelController_Main.Instance.Add_Coin(val); break;
+		case "heart": PanelController_Main.Instance.Add_Heart(val); break;
+		case "point": _UD.I.mySocialPoint += val; break;
+		default:
+			for(int i = 0; i < _GD.I.itemIndex.Length; i++)
+			{
+				if((string)_GD.I.itemIndex[i] == itemId)
+					_UD.I.myItem[i] += val;
+			}
+			break;
+		}
+	}
+
+	// 이벤트 단계의 보상, 아이템은 "i03x12" (3번 아이템 12개)
+	public void Add_EventReward(InviteEventInfo reward)
+	{
+		Add_Reward("jewel", reward.jewel);
+		Add_Reward("coin", reward.coin);
+		Add_Reward("heart", reward.heart);
+		Add_Reward("point", reward.point);
+		if(reward.items.StartsWith("i"))
+			Add_Reward(reward.items.Substring(0, 3), int.Parse(reward.items.Substring(4)));
 	}
 
 	// 국가 코드(예: "KR") -> 국기 스프라이트, 국가 없음은 "WW"(전세계)

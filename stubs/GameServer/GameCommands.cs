@@ -38,6 +38,12 @@ namespace GameServer
 			}
 		}
 
+		/// <summary>Adds a notice, as the operators would.</summary>
+		public void AddNotice(GameNotice notice)
+		{
+			lock (sync) { notices.Add(notice); }
+		}
+
 		// ---- commands ----
 
 		private int RunCommand(string cmd, Dictionary<string, string> p, JsonObject reply)
@@ -146,8 +152,10 @@ namespace GameServer
 					player.Point += Int(p, "gain_point");
 					AddMail(Str(p, "to_sns_uid"), GameMail.GOODS, player.SnsUid, player.Nickname, "", "jewel", Int(p, "qty"));
 					return R_OK;
-				case "send_heart":
 				case "send_heart_reply":
+					MailboxOf(player.SnsUid).RemoveAll(x => x.Type == GameMail.HEART_REQUEST && x.From == Str(p, "to_sns_uid"));
+					goto case "send_heart";
+				case "send_heart":
 					player.Point += Int(p, "gain_point");
 					AddMail(Str(p, "to_sns_uid"), GameMail.HEART, player.SnsUid, player.Nickname, "", "heart", 1);
 					return R_OK;
@@ -286,7 +294,16 @@ namespace GameServer
 				return R_DATA_MISMATCH;
 			}
 			player.EventSteps[noticeSeq] = step;
-			if (notice.RewardItemId != "") {
+			if (step >= 1 && step <= notice.Steps.Count) {
+				GameNoticeStep reward = notice.Steps[step - 1];
+				Credit(player, "jewel", reward.Jewel);
+				Credit(player, "coin", reward.Coin);
+				Credit(player, "heart", reward.Heart);
+				Credit(player, "point", reward.Point);
+				if (reward.Items.StartsWith("i")) {
+					Credit(player, reward.Items.Substring(0, 3), int.Parse(reward.Items.Substring(4)));
+				}
+			} else if (notice.RewardItemId != "") {
 				Credit(player, notice.RewardItemId, notice.RewardVal);
 			}
 			return R_OK;
@@ -302,12 +319,15 @@ namespace GameServer
 			return box;
 		}
 
-		private GameMail AddMail(string to, int type, string from, string nickname, string msg, string itemId, int val)
+		/// <summary>Puts a mail into the mailbox of the player to (a member number), as a friend or the operators would.</summary>
+		public GameMail AddMail(string to, int type, string from, string nickname, string msg, string itemId, int val)
 		{
-			var mail = new GameMail { Seq = nextMailSeq++, Type = type, From = from, Nickname = nickname,
-				Msg = msg, ItemId = itemId, Val = val, Ts = Now() };
-			MailboxOf(to).Add(mail);
-			return mail;
+			lock (sync) {
+				var mail = new GameMail { Seq = nextMailSeq++, Type = type, From = from, Nickname = nickname,
+					Msg = msg, ItemId = itemId, Val = val, Ts = Now() };
+				MailboxOf(to).Add(mail);
+				return mail;
+			}
 		}
 
 		private static JsonObject MailJson(GameMail mail)
@@ -326,7 +346,10 @@ namespace GameServer
 				["notice_seq"] = notice.Seq, ["notice_type"] = notice.Type, ["status"] = notice.Status,
 				["msg_complete"] = notice.MsgComplete, ["msg_inbox"] = notice.MsgInbox, ["msg_gain"] = notice.MsgGain,
 				["img_url"] = notice.ImgUrl, ["link"] = notice.Link, ["start_ts"] = notice.StartTs,
-				["end_ts"] = notice.EndTs, ["step"] = step
+				["end_ts"] = notice.EndTs, ["step"] = step,
+				["steps"] = new JsonArray(notice.Steps.Select(x => (JsonNode)new JsonObject {
+					["num"] = x.Num, ["jewel"] = x.Jewel, ["coin"] = x.Coin, ["heart"] = x.Heart, ["point"] = x.Point, ["items"] = x.Items
+				}).ToArray())
 			};
 		}
 

@@ -1,5 +1,5 @@
 // Stand-in for the game server's stored data (server not in the tree): one player's account as
-// the commands of NetGateway change it, a mail in a player's mailbox, a notice with its reward,
+// the commands of NetGateway change it, a mail in a player's mailbox, a notice with its reward(s),
 // and a coupon. Kept in memory (and in the server's state file when it has one).
 using System.Collections.Generic;
 
@@ -70,6 +70,19 @@ namespace GameServer
 		public string EndTs = "";
 		public string RewardItemId = "";	// "jewel", "coin", "heart", "point" or an item id
 		public int RewardVal;
+		// A daily login's days or an invite event's steps (num = invites), each its own reward; step n
+		// of event_reward takes Steps[n-1] instead of RewardItemId.
+		public List<GameNoticeStep> Steps = new List<GameNoticeStep>();
+	}
+
+	public class GameNoticeStep
+	{
+		public int Num;
+		public int Jewel;
+		public int Coin;
+		public int Heart;
+		public int Point;
+		public string Items = "";	// "i03x12": 12 of item i03
 	}
 
 	public class GameCoupon
