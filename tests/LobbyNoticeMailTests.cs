@@ -14,12 +14,7 @@ public class LobbyNoticeMailTests : IDisposable
 {
 	readonly GameServerStub server = GameServerStub.Start();
 
-	public LobbyNoticeMailTests()
-	{
-		GameServerStub.SetEnvironment(server.Port);
-		// A new start of the game: the login-event notices have not been shown in this run yet.
-		_GD.I.isFirstLogin = true;
-	}
+	public LobbyNoticeMailTests() { GameServerStub.SetEnvironment(server.Port); }
 
 	public void Dispose() { server.Stop(); }
 
@@ -81,11 +76,13 @@ public class LobbyNoticeMailTests : IDisposable
 	[Fact]
 	public void Job21_LoginEventPopupsShowOnceAndTheCheckboxRejectsThem()
 	{
-		Boot.Start();
+		Boot.ToLobby();
 		server.AddNotice(new GameNotice { Seq = 2, Type = 2, ImgUrl = Picture("event_EN.png"), Link = "http://event.example/" });
 		// Only lower-case jpg and png pictures are taken: this one fails and the lobby goes on.
 		server.AddNotice(new GameNotice { Seq = 5, Type = 2, ImgUrl = "http://event.example/banner.JPG" });
-		Boot.WaitForLobby();
+		// The game's first lobby entry of this start (_GD lives on through the tests of the process).
+		_GD.I.isFirstLogin = true;
+		Boot.Relogin();
 		Assert.True(StubEngine.RunUntil(() => Active("obj_EventPopup"), 30));
 		Assert.True(Active("D55LoadingFog"));
 		Assert.NotNull(Get<UITexture>("texture_EventPopup").mainTexture);

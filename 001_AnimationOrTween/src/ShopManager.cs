@@ -3,7 +3,8 @@ using LitJson;
 
 /// <summary>
 /// The lobby ("Shop" scene): its blocking fogs, default pictures and the Android back button,
-/// which is handed to the open popup's back handler while onActiveBackButton is set.
+/// which is handed to the open popup's back handler while onActiveBackButton is set; the notices
+/// loaded on entering (banners, login events, daily login, invite events) and the mailbox.
 /// </summary>
 public class ShopManager : MonoBehaviour
 {
@@ -44,11 +45,14 @@ public class ShopManager : MonoBehaviour
 	}
 
 	// 인게임에서 돌아왔으면 결과를 보여주고 코인을 받는다. 점수는 게임서버(write_score)와 최고점이면 HSP 랭킹에 올린다.
+	// 그 다음 공지를 받는다.
 	void Start()
 	{
-		Load_NoticeList();
 		if(!_GD.I.result_fromMainGame)
+		{
+			Load_NoticeList();
 			return;
+		}
 		_GD.I.result_fromMainGame = false;
 
 		int score = _GD.I.result_gameScore + _GD.I.result_costumeScore + _GD.I.result_levelScore;
@@ -75,6 +79,7 @@ public class ShopManager : MonoBehaviour
 		{
 			PluginManager.Instance.HSPRanking_ReportScore_Auto(score);
 		}
+		Load_NoticeList();
 	}
 
 	void Update()
@@ -101,22 +106,14 @@ public class ShopManager : MonoBehaviour
 				NoticeInfo notice = new NoticeInfo();
 				notice.notice_seq = int.Parse(list[i]["notice_seq"].ToString());
 				notice.notice_type = int.Parse(list[i]["notice_type"].ToString());
-				notice.status = int.Parse(list[i]["status"].ToString());
-				notice.msg_complete = list[i]["msg_complete"].ToString();
-				notice.msg_inbox = list[i]["msg_inbox"].ToString();
-				notice.msg_gain = list[i]["msg_gain"].ToString();
 				notice.img_url = list[i]["img_url"].ToString();
 				notice.link = list[i]["link"].ToString();
-				notice.start_ts = list[i]["start_ts"].ToString();
 				notice.end_ts = list[i]["end_ts"].ToString();
-				notice.step = int.Parse(list[i]["step"].ToString());
-				notice.jsonData = list[i]["steps"].ToJson();
 
 				switch(notice.notice_type)
 				{
 				case NOTICE_BANNER:
 					EventBanner_Info banner = new EventBanner_Info();
-					banner.seq_number = notice.notice_seq;
 					banner.imageUrl = notice.img_url;
 					banner.bannerUrl = notice.img_url;
 					banner.linkUrl = notice.link;
@@ -184,6 +181,7 @@ public class ShopManager : MonoBehaviour
 				if(!net.isSuccess)
 					return;
 				_LD.I.SetInt_DailyLastLoginDay(step, seq);
+				// 오늘만 받은 날로 남긴다 (다음 달 같은 날은 새 날)
 				for(int day = 1; day <= 31; day++)
 				{
 					_LD.I.SetBool_DailyLoginReward(day, day == today);
