@@ -38,6 +38,12 @@ namespace GameServer
 			}
 		}
 
+		/// <summary>Adds a notice, as the operators would.</summary>
+		public void AddNotice(GameNotice notice)
+		{
+			lock (sync) { notices.Add(notice); }
+		}
+
 		// ---- commands ----
 
 		private int RunCommand(string cmd, Dictionary<string, string> p, JsonObject reply)
@@ -149,8 +155,10 @@ namespace GameServer
 					player.Point += Int(p, "gain_point");
 					AddMail(Str(p, "to_sns_uid"), GameMail.GOODS, player.SnsUid, player.Nickname, "", "jewel", Int(p, "qty"));
 					return R_OK;
-				case "send_heart":
 				case "send_heart_reply":
+					MailboxOf(player.SnsUid).RemoveAll(x => x.Type == GameMail.HEART_REQUEST && x.From == Str(p, "to_sns_uid"));
+					goto case "send_heart";
+				case "send_heart":
 					player.Point += Int(p, "gain_point");
 					AddMail(Str(p, "to_sns_uid"), GameMail.HEART, player.SnsUid, player.Nickname, "", "heart", 1);
 					return R_OK;
@@ -320,12 +328,15 @@ namespace GameServer
 			return box;
 		}
 
-		private GameMail AddMail(string to, int type, string from, string nickname, string msg, string itemId, int val)
+		/// <summary>Puts a mail into the mailbox of the player to (a member number), as a friend or the operators would.</summary>
+		public GameMail AddMail(string to, int type, string from, string nickname, string msg, string itemId, int val)
 		{
-			var mail = new GameMail { Seq = nextMailSeq++, Type = type, From = from, Nickname = nickname,
-				Msg = msg, ItemId = itemId, Val = val, Ts = Now() };
-			MailboxOf(to).Add(mail);
-			return mail;
+			lock (sync) {
+				var mail = new GameMail { Seq = nextMailSeq++, Type = type, From = from, Nickname = nickname,
+					Msg = msg, ItemId = itemId, Val = val, Ts = Now() };
+				MailboxOf(to).Add(mail);
+				return mail;
+			}
 		}
 
 		private static JsonObject MailJson(GameMail mail)
