@@ -1,6 +1,7 @@
 // The start: loads a scene (default "CutScene") and reads commands from standard input, one a line,
 // printing the game's Debug.Log lines as they come (see README.md).
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 
@@ -62,9 +63,24 @@ namespace Start
 					break;
 				case "key": StubEngine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); StubEngine.RunFrames(1); break;
 				case "background": StubEngine.Background(float.Parse(arg)); StubEngine.RunFrames(1); break;
-				case "show": Console.WriteLine(StubEngine.Show()); break;
+				case "show": Console.WriteLine(StubEngine.Show()); ShowComing(); break;
 				default: Console.WriteLine("unknown command: " + line); break;
 			}
+		}
+
+		// In a run, the bubbles and coins out of GameManager's pools (active, named after a pool) ahead of
+		// the player, nearest first: name, lane (0-6: GameManager spaces its 7 lanes 4 apart, lane 3 in
+		// the middle) and distance.
+		static void ShowComing()
+		{
+			GameManager gm = (GameManager)UnityEngine.Object.FindObjectOfType(typeof(GameManager));
+			if (gm == null || gm.ObjPools == null) return;
+			float z = gm.playerController.position.z;
+			List<GameObject> coming = StubEngine.Objects().FindAll(go => go.activeInHierarchy && gm.ObjPools.ContainsKey(go.name) && go.transform.position.z > z);
+			coming.Sort((a, b) => a.transform.position.z.CompareTo(b.transform.position.z));
+			Console.WriteLine("coming:");
+			foreach (GameObject go in coming)
+				Console.WriteLine("  " + go.name + " lane " + ((int)Math.Round(go.transform.position.x / 4f) + 3) + " distance " + (go.transform.position.z - z).ToString("F1"));
 		}
 
 		// input NAME TEXT: sets the value of the UIInput on the active object NAME.

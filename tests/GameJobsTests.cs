@@ -149,11 +149,12 @@ public class GameJobsTests
 		_LD.I.SetType_HspLType(HSPCore.HSPLoginType.FACEBOOK);
 
 		// Restart on the same data folder: a new session (coins from the login again) re-equips the
-		// saved item when the lobby starts.
+		// saved item when the item panel opens.
 		Load(dir);
 		Assert.True(_LD.I.GetBool_ItemSetting(ITEM_STATE.SHIELD));
-		Assert.Equal(Coins - _GD.I.itemPrice[(int)ITEM_STATE.SHIELD], (int)_UD.I.myCoin);
+		Assert.Equal(Coins, (int)_UD.I.myCoin);
 		StubEngine.Click("Btn_Start");
+		Assert.Equal(Coins - _GD.I.itemPrice[(int)ITEM_STATE.SHIELD], (int)_UD.I.myCoin);
 		Assert.NotNull(StubEngine.Find("SHIELD/Equip"));
 
 		Assert.Equal(3, _LD.I.GetNum_CharCostume("c010"));

@@ -9,7 +9,7 @@ using Start.Scenes;
 using UnityEngine;
 using Xunit;
 
-public class InGameJobsTests : IClassFixture<GameServerFixture>
+public partial class InGameJobsTests : IClassFixture<GameServerFixture>
 {
 	readonly GameServerStub server;
 
@@ -38,6 +38,7 @@ public class InGameJobsTests : IClassFixture<GameServerFixture>
 		{
 			for (int i = 0; i < _GD.I.equipItem.Length; i++) _GD.I.equipItem[i] = 0;
 			_GD.I.run_startingMember = members ?? new[] { 0, 1, 2, 3, 4 };
+			_GD.I.run_startingCostume = new[] { 0, 1, 2, 3, 4 };
 			_GD.I.ingameTutoTotal = false;
 			_GD.I.ingameTutoTotalComplete = -1;
 			_GD.I.ingamePauseMainmenu = false;
@@ -169,6 +170,15 @@ public class InGameJobsTests : IClassFixture<GameServerFixture>
 		StubEngine.Swipe("right");
 		StubEngine.RunFrames(4);
 		Assert.Equal("..###..", Line(gm));
+		Assert.True(FinishTutorial(gm));
+		Assert.Equal(1, _GD.I.ingameTutoTotalComplete);
+		Assert.NotEqual(GAME_STAGE.GAMEOVER, gm.gameStage);
+	}
+
+	// Taps, slides and presses the first button as the tutorial asks, until it completes; true if
+	// each was asked for and taken.
+	static bool FinishTutorial(GameManager gm)
+	{
 		bool tapped = false, slid = false, pressed = false;
 		for (int f = 0; f < 4000 && _GD.I.ingameTutoTotalComplete == 0; f++)
 		{
@@ -190,9 +200,7 @@ public class InGameJobsTests : IClassFixture<GameServerFixture>
 			}
 			StubEngine.RunFrames(1);
 		}
-		Assert.True(tapped && slid && pressed);
-		Assert.Equal(1, _GD.I.ingameTutoTotalComplete);
-		Assert.NotEqual(GAME_STAGE.GAMEOVER, gm.gameStage);
+		return tapped && slid && pressed;
 	}
 
 	[Fact]
@@ -495,13 +503,14 @@ public class InGameJobsTests : IClassFixture<GameServerFixture>
 
 	// ---- from the lobby (boot, HSP login, game-server login) ----
 
-	// A fresh install booted into the lobby; before runs there; then the lobby's Btn_Start opens the
-	// item panel, whose run-start button loads the run; during runs once the run's scene is there,
-	// before its first frame.
+	// A fresh install booted into the lobby, of a player who has done the in-game tutorial; before
+	// runs there; then the lobby's Btn_Start opens the item panel, whose run-start button loads the
+	// run; during runs once the run's scene is there, before its first frame.
 	GameManager RunFromLobby(Action before = null, Action during = null)
 	{
 		steeredRow = float.MinValue;
 		Boot.ToLobby();
+		_UD.I.localUserData.clear_inGameTuto = true;
 		if (before != null) before();
 		Assert.True(StubEngine.Click("Btn_Start"));
 		Assert.True(StubEngine.Click("Btn_GameStart"));

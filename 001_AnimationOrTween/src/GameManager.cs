@@ -1282,7 +1282,7 @@ public class GameManager : MonoBehaviour
 				if (bear.bears[i] == null)
 					continue;
 
-				spawnPools.spawnPoolObject.Despawn(bear.bears[i].transform);
+				ObjPoolDespawn(bear.bears[i]);
 			}
 		}
 
@@ -1290,7 +1290,7 @@ public class GameManager : MonoBehaviour
 		{
 			if (comingBearInfo.bears[i] != null)
 			{
-				spawnPools.spawnPoolObject.Despawn(comingBearInfo.bears[i].transform);
+				ObjPoolDespawn(comingBearInfo.bears[i]);
 			}
 
 			if (shieldTrans[i] != null)
@@ -1606,7 +1606,7 @@ public class GameManager : MonoBehaviour
 
 			StartCoroutine(DespawnAfterSeconds(tBear, 0f));
 			Vector3 tVec = tBear.position + crashBubbleOffset;
-			ObjPoolSpawn(name, tVec, Quaternion.identity);
+			ObjPoolDespawn(ObjPoolSpawn(name, tVec, Quaternion.identity), 3.0f);
 		}
 		else
 		{
@@ -1701,7 +1701,7 @@ public class GameManager : MonoBehaviour
 
 		if (colorNum != 22)
 		{
-			spawnPools.spawnPoolObject.Despawn(target, 3.0f);
+			ObjPoolDespawn(target.gameObject, 3.0f);
 		}
 	}
 

@@ -58,6 +58,11 @@ public class GameMaster : MonoBehaviour
 		NetGateway.Instance.callBuyItem(itemId, qty, useCoin, useJewel, delegate(TorretiaNetManager net) {});
 	}
 
+	public void RequestBuyuseItem(string data, TorretiaNetManager.Callback cb)
+	{
+		NetGateway.Instance.callBuyuseItem(data, cb);
+	}
+
 	public void RequestBragScore(int gainPoint)
 	{
 		NetGateway.Instance.callBragScore(gainPoint, delegate(TorretiaNetManager net) {});

@@ -120,6 +120,8 @@ public class LoginManager : MonoBehaviour
 		_UD.I.myCoin = int.Parse(data["coin"].ToString());
 		_UD.I.myHeart = int.Parse(data["heart"].ToString());
 		_UD.I.mySocialPoint = int.Parse(data["point"].ToString());
+		_UD.I.myExp = float.Parse(data["exp"].ToString());
+		_UD.I.myExpLv = int.Parse(data["lv"].ToString());
 
 		JsonData items = data["items"];
 		for(int i=0; i<_GD.I.itemIndex.Length; i++)

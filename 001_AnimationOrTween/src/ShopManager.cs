@@ -33,9 +33,16 @@ public class ShopManager : MonoBehaviour
 		_GD.I.GS_ErrorCB = new System.Action<string, int, System.Action>((error, code, confirmCB) => PopupManager.Instance.Show_ConfirmPopup(error, confirmCB));
 	}
 
-	// 인게임에서 돌아왔으면 결과를 보여주고 코인을 받는다. 점수는 게임서버(write_score)와 최고점이면 HSP 랭킹에 올린다.
+	// 인게임에서 돌아왔으면 결과를 보여주고 코인과 경험치를 받는다. 점수는 게임서버(write_score)와 최고점이면 HSP 랭킹에 올린다.
 	void Start()
 	{
+		// 인게임 튜토리얼을 마쳤으면 HSP 랭킹의 추가 데이터(inTuto)에 남겨 다음 게임은 보통 게임으로.
+		if(_GD.I.ingameTutoTotal && _GD.I.ingameTutoTotalComplete == 1)
+		{
+			_GD.I.ingameTutoTotal = false;
+			_UD.I.localUserData.clear_inGameTuto = true;
+			PluginManager.Instance.HSPRanking_ReportScore_Auto(0);
+		}
 		if(!_GD.I.result_fromMainGame)
 			return;
 		_GD.I.result_fromMainGame = false;
@@ -58,8 +65,13 @@ public class ShopManager : MonoBehaviour
 		resultView.resultPanelGo.SetActive(true);
 
 		PanelController_Main.Instance.Add_Coin(coin);
+		// 경험치는 쌓이고, 레벨 lv 는 경험치가 expArray[lv] 에 이르면 오른다.
+		int lv = _UD.I.myExpLv;
+		_UD.I.myExp += exp;
+		while(_UD.I.myExpLv < _GD.I.expArray.Length && _UD.I.myExp >= _GD.I.expArray[_UD.I.myExpLv])
+			_UD.I.myExpLv++;
 		NetGateway.Instance.callWriteScore(_UD.I.localUserData.gs_combinations, score, _GD.I.result_gameMaxCombo, _GD.I.result_gameDistance, _GD.I.run_modeSpeed,
-			exp, coin, _GD.I.result_isBestScore, _UD.I.appFriendsCount, _UD.I.myExpLv, _UD.I.myExpLv, delegate(TorretiaNetManager net) {});
+			exp, coin, _GD.I.result_isBestScore, _UD.I.appFriendsCount, _UD.I.myExpLv, lv, delegate(TorretiaNetManager net) {});
 		if(_GD.I.result_isBestScore)
 		{
 			PluginManager.Instance.HSPRanking_ReportScore_Auto(score);

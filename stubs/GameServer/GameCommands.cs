@@ -218,6 +218,8 @@ namespace GameServer
 			reply["coin"] = player.Coin;
 			reply["heart"] = player.Heart;
 			reply["point"] = player.Point;
+			reply["exp"] = player.Exp;
+			reply["lv"] = player.Level;
 			var items = new JsonObject();
 			foreach (var pair in player.Items) items[pair.Key] = pair.Value;
 			reply["items"] = items;

@@ -90,7 +90,8 @@ namespace UnityEngine
 
 		// ---- objects ----
 		internal static void Register(GameObject go) { objects.Add(go); }
-		internal static List<GameObject> Objects() { return objects.ToList(); }
+		/// <summary>The live objects, in the order they were made (the start's show reads them).</summary>
+		public static List<GameObject> Objects() { return objects.ToList(); }
 
 		public static GameObject Find(string nameOrPath)
 		{
