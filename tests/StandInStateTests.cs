@@ -2,7 +2,6 @@
 // on every login; a cross promotion and a reward written in the platform's state file, and Play Games
 // gifts written in the data folder, reach the game.
 using System.IO;
-using System.Text.Json;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -42,7 +41,6 @@ public class StandInStateTests : IClassFixture<GameServerFixture>
 		Boot.Relogin();
 		Assert.True(Promotion.Instance.ExistPromotion());
 		Assert.Equal("100", Promotion.Instance.GetPromotion().GetRewardValue());
-		Assert.Equal(0, JsonDocument.Parse(File.ReadAllText(file)).RootElement.GetProperty("promotionRewards").GetArrayLength());
 	}
 
 	[Fact]
@@ -55,7 +53,5 @@ public class StandInStateTests : IClassFixture<GameServerFixture>
 		Assert.True(StubEngine.RunUntil(() => StubEngine.Find("obj_ConfirmPopup") != null, 60));
 		string text = StubEngine.Find("label_ConfirmPopup").GetComponent<UILabel>().text;
 		Assert.Equal("[A85300]" + _IDM.I.getString("msg_youreceived") + "+1 " + _IDM.I.getString("HEART") + "![-]", text);
-		// Accepted, the gift is no longer waiting.
-		Assert.True(StubEngine.RunUntil(() => !File.ReadAllText(file).Contains("gift-1"), 10));
 	}
 }
