@@ -70,6 +70,13 @@ public class LobbyShopTests : IClassFixture<GameServerFixture>
 		Assert.True(Shows("obj_GetCharacterPopup"));
 		Assert.Equal("Gogo", Text("label_GetCharacterPopup"));
 		Assert.Equal(new[] { 500, 2 }, new[] { (int)_UD.I.myCoin, (int)_UD.I.myJewel });
-		Assert.Equal(new[] { "c05", "c22" }, me.Characters.Keys.OrderBy(k => k));
+		StubEngine.Click("BTN_CB_GetCharacterPopup");
+		// The characters bought are the player's after a restart, and not bought again.
+		Boot.Relogin();
+		Assert.Equal(1, (int)_UD.I.myCharLv[5]);
+		StubEngine.Click("CharSlot5");
+		StubEngine.Click("Btn_BuyChar");
+		Assert.False(Shows("obj_GetCharacterPopup"));
+		Assert.Equal("500", Text("label_Coin"));
 	}
 }

@@ -85,12 +85,15 @@ public partial class InGameJobsTests
 	}
 
 	[Fact]
-	public void ItemsBoughtWithCoinsArePaidOnTheServerAndOnlyWhenThePanelOpens()
+	public void EquippedItemsArePaidOrUsedOnTheServerAndOnlyWhenThePanelOpens()
 	{
 		steeredRow = float.MinValue;
 		Boot.ToLobby();
 		_UD.I.localUserData.clear_inGameTuto = true;
 		_UD.I.myCoin = Me.Coin = 1000;
+		// A fever plus of the player's own, equipped from before, is used up on the server too.
+		_UD.I.myItem[(int)ITEM_STATE.FEVER_PLUS] = Me.Items["i01"] = 1;
+		_LD.I.SetBool_ItemSetting(ITEM_STATE.FEVER_PLUS, true);
 		int paid = 1000 - _GD.I.itemPrice[(int)ITEM_STATE.SHIELD];
 		// Closing the panel without a run gives the coins back and keeps the setting; opening it pays again.
 		StubEngine.Click("Btn_Start");
@@ -112,6 +115,7 @@ public partial class InGameJobsTests
 		Boot.Relogin();
 		Assert.Equal(paid + coins, (int)_UD.I.myCoin);
 		Assert.Equal(paid + coins, Me.Coin);
+		Assert.Equal(0, (int)_UD.I.myItem[(int)ITEM_STATE.FEVER_PLUS]);
 	}
 
 	[Fact]

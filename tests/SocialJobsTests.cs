@@ -106,11 +106,13 @@ public class SocialJobsTests : IClassFixture<GameServerFixture>
 		Assert.Equal(500, Player().Coin);
 		Assert.Equal(new[] { "FIRST_LOGIN_FB 1 KR", "LOGIN_FB 1 KR" }, AdX());
 
-		// Connecting again: the first-login event goes only once.
+		// Connecting again: the platform refuses (the member is mapped already), with no second reward.
 		StubEngine.Click("Btn_FBConnect");
 		StubEngine.Click("BTN_CB_Connect");
-		WaitForRelogin();
-		Assert.Equal(new[] { "FIRST_LOGIN_FB 1 KR", "LOGIN_FB 1 KR", "LOGIN_FB 1 KR" }, AdX());
+		Assert.True(StubEngine.RunUntil(() => Active("obj_ConfirmPopup"), 30));
+		Assert.Contains(S("msg_HSPMappingError"), Text("label_ConfirmPopup"));
+		Assert.Equal(500, Player().Coin);
+		Assert.Equal(new[] { "FIRST_LOGIN_FB 1 KR", "LOGIN_FB 1 KR" }, AdX());
 	}
 
 	// This device's Facebook account already belongs to another member: the data-select popup.

@@ -73,6 +73,11 @@ public class GameMaster : MonoBehaviour
 		NetGateway.Instance.callBuyItem(itemId, qty, useCoin, useJewel, delegate(TorretiaNetManager net) {});
 	}
 
+	public void RequestUseItem(string itemId, int useQty, TorretiaNetManager.Callback cb)
+	{
+		NetGateway.Instance.callUseItem(itemId, useQty, cb);
+	}
+
 	public void RequestBuyuseItem(string data, TorretiaNetManager.Callback cb)
 	{
 		NetGateway.Instance.callBuyuseItem(data, cb);

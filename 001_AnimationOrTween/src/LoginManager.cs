@@ -130,5 +130,14 @@ public class LoginManager : MonoBehaviour
 			if(items.ContainsKey(id))
 				_UD.I.myItem[i] = int.Parse(items[id].ToString());
 		}
+
+		// 산 캐릭터("c05")와 그 레벨
+		JsonData characters = data["characters"];
+		for(int i=0; i<_GD.I.C_Info.Count; i++)
+		{
+			string id = _GD.I.C_Info[i].sprite;
+			if(characters.ContainsKey(id))
+				_UD.I.myCharLv[i] = int.Parse(characters[id].ToString());
+		}
 	}
 }

@@ -38,6 +38,9 @@ public class PanelController_CharShop : MonoBehaviour
 	{
 		BgmManager.Instance.UI_Btn();
 		int index = currSelectChar;
+		// 이미 가진 캐릭터는 다시 사지 않는다
+		if(_GD.I.Check_HaveCharByType((CHAR_LIST)index))
+			return;
 		Char_Info info = _GD.I.C_Info[index];
 		bool isCoin = (int)info.price_Unit == 0;
 		if(isCoin && (int)_UD.I.myCoin < (int)info.price)

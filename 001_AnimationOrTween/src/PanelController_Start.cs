@@ -73,14 +73,21 @@ public class PanelController_Start : MonoBehaviour
 		_GD.I.ingamePauseMainmenu = false;
 		_GD.I.result_fromMainGame = true;
 
-		// 코인으로 장착한 아이템은 게임서버에서 사서 바로 쓰고(buyuse_item), 서버가 받으면 시작한다.
+		// 코인으로 장착한 아이템은 게임서버에서 사서 바로 쓰고(buyuse_item), 가진 아이템은 쓰고(use_item),
+		// 서버가 받으면 시작한다.
 		JsonData buys = new JsonData();
 		buys.SetJsonType(JsonType.Array);
 		foreach (ItemSlotInfo slot in obj_StartPanel.GetComponentsInChildren<ItemSlotInfo>())
 		{
 			int i = (int)slot.thisItem;
-			if(!slot.isCoinEquip || !_LD.I.GetBool_ItemSetting(slot.thisItem))
+			if(!_LD.I.GetBool_ItemSetting(slot.thisItem))
 				continue;
+			if(!slot.isCoinEquip)
+			{
+				if(!slot.Get_FreeItem())
+					GameMaster.Instance.RequestUseItem((string)_GD.I.itemIndex[i], 1, delegate(TorretiaNetManager net) {});
+				continue;
+			}
 			JsonData buy = new JsonData();
 			buy["item_id"] = (string)_GD.I.itemIndex[i];
 			buy["qty"] = 1;

@@ -235,6 +235,9 @@ namespace GameServer
 			var items = new JsonObject();
 			foreach (var pair in player.Items) items[pair.Key] = pair.Value;
 			reply["items"] = items;
+			var characters = new JsonObject();
+			foreach (var pair in player.Characters) characters[pair.Key] = pair.Value;
+			reply["characters"] = characters;
 		}
 
 		private bool Pay(GamePlayer player, int coin, int jewel)

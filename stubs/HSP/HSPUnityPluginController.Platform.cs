@@ -52,6 +52,7 @@ public partial class HSPUnityPluginController
 	const int RESULT_NOT_ENOUGH_COIN = 0x10004;
 	const int RESULT_NOT_GUEST = 0x10005;
 	const int RESULT_IDP_FAILED = 0x10006;
+	const int RESULT_MAPPED_ALREADY = 0x10007;
 
 	class Member
 	{
@@ -532,7 +533,8 @@ public partial class HSPUnityPluginController
 		string idpId = DeviceIdpId(idp);
 		if (idpId == null) return RESULT_IDP_FAILED;
 		Member holder = MemberByIdp(idp, idpId);
-		if (holder != null && holder != sMember) {
+		if (holder == sMember) return RESULT_MAPPED_ALREADY;
+		if (holder != null) {
 			if (!overwrite) return RESULT_ALREADY_MAPPED;
 			holder.idpIds.Remove(idp);
 			prevMemberNo = holder.memberNo;

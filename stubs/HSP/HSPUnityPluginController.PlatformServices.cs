@@ -508,6 +508,7 @@ public partial class HSPUnityPluginController
 		case RESULT_NOT_ENOUGH_COIN: detail = "Not enough coin"; break;
 		case RESULT_NOT_GUEST: detail = "The member is not a guest"; break;
 		case RESULT_IDP_FAILED: detail = "The identity provider did not answer"; break;
+		case RESULT_MAPPED_ALREADY: detail = "The member is mapped to that account already"; break;
 		default: detail = "Unknown error"; break;
 		}
 		return Str(detail);
