@@ -84,6 +84,8 @@ public class SocialJobsTests : IClassFixture<GameServerFixture>
 		Assert.False(Active("obj_AccountPopup"));
 		Assert.Equal(new[] { "KR", "밥 Bob 7" }, new[] { Player().Flag, Player().Nickname });
 		Assert.Equal(new[] { "KR", "밥 Bob 7" }, new[] { (string)_UD.I.myFlag, (string)_UD.I.myNickName });
+		StubEngine.RunFrames(1);
+		Assert.Equal(new[] { "밥 Bob 7", "Flag_KR" }, new[] { Text("FriendList/Grid/000item/Name"), StubEngine.Find("FriendList/Grid/000item/Flag").GetComponent<UISprite>().spriteName });
 		// The next login finds the nickname: no account popup.
 		Boot.Relogin();
 		Assert.Equal("밥 Bob 7", (string)_UD.I.myNickName);

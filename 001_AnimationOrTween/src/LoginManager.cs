@@ -93,9 +93,9 @@ public class LoginManager : MonoBehaviour
 		Application.LoadLevel("Shop");
 		yield return null;
 
-		// A player without a nickname sets up the account in the lobby.
+		// A player without a nickname sets up the account in the lobby; the ranking then shows the new name and flag.
 		if(isNewPlayer)
-			PopupManager.Instance.Show_SetAccountPopup(null);
+			PopupManager.Instance.Show_SetAccountPopup(((FriendScroll)FindObjectOfType(typeof(FriendScroll))).SetInit);
 		Destroy(gameObject);
 	}
 
