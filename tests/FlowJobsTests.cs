@@ -233,8 +233,8 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 		Assert.Equal(1, yes);
 		Assert.True(Active("obj_HeartPanel"));
 		Assert.Equal(new[] { "5", "1" }, new[] { Text("obj_HeartPanel/Row0/Qty"), Text("obj_HeartPanel/Row0/Price") });
-		// A new player has no coins, friend points or gems: a coin draw or a coin-priced character
-		// opens the coin-shop prompt, a friend-point draw the no-friend-point prompt, the gem-priced
+		// A new player has no coins, friend points or gems: a coin draw, a coin-priced character or a
+		// level-up opens the coin-shop prompt, a friend-point draw the no-friend-point prompt, the gem-priced
 		// character (GOGO) the gem-shop prompt, and nothing goes to the server.
 		StubEngine.Click("Btn_Gacha");
 		StubEngine.Click("Btn_DrawCoin");
@@ -247,6 +247,10 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 		StubEngine.Click("BTN_CB_NoSocialNo");
 		StubEngine.Click("CharSlot5");
 		StubEngine.Click("Btn_BuyChar");
+		Assert.True(Active("obj_NoCoin"));
+		StubEngine.Click("BTN_CB_GoCoinShopNo");
+		StubEngine.Click("CharSlot0");
+		StubEngine.Click("Btn_LevelUp");
 		Assert.True(Active("obj_NoCoin"));
 		StubEngine.Click("BTN_CB_GoCoinShopNo");
 		StubEngine.Click("CharSlot22");

@@ -63,6 +63,8 @@ public class LobbyShopTests : IClassFixture<GameServerFixture>
 		Assert.Equal(new[] { "c050", "Pinky" }, new[] { Sprite("sprite_GetCharacterPopup"), Text("label_GetCharacterPopup") });
 		Assert.Equal("500", Text("label_Coin"));
 		Assert.Equal(1, (int)_UD.I.myCharLv[5]);
+		Assert.Equal("1", Text("CharSlot5/Lv/LvLabel"));
+		Assert.Null(StubEngine.Find("CharSlot5/Lock"));
 		StubEngine.Click("BTN_CB_GetCharacterPopup");
 		// GOGO costs 10 gems.
 		StubEngine.Click("CharSlot22");

@@ -67,6 +67,70 @@ public partial class InGameJobsTests
 		finally { ResetOffers(); }
 	}
 
+	// The character shop's buttons, each waited for until the game server has answered.
+	static void Click(string name, string cmd = null)
+	{
+		int sent = StubEngine.Log.Count(l => l.Contains("request Cmd : " + cmd + ","));
+		Assert.True(StubEngine.Click(name));
+		if (cmd != null)
+			Assert.True(StubEngine.RunUntil(() => StubEngine.Log.Count(l => l.Contains("request Cmd : " + cmd + ",")) > sent, 60));
+		StubEngine.RunFrames(30);
+	}
+
+	[Fact]
+	public void TheRunStartsWithTheLineUpChosenInTheCharacterShop()
+	{
+		// Sammie into the first starting slot: Happy, who was there, takes Sammie's place.
+		GameManager gm = RunFromLobby(() =>
+		{
+			Click("CharSlot3");
+			Click("ReadySlot0");
+			Assert.Equal("c030", StubEngine.Find("ReadySlot0/Char").GetComponent<UISprite>().spriteName);
+			Assert.True(Shown("CharSlot3/Ready") && Shown("CharSlot0/Ready"));
+		});
+		Assert.Equal(new[] { 3, 1, 2, 0, 4 }, _GD.I.run_startingMember);
+		Assert.Equal("c030_Btn", StubEngine.Find("Btn0/Sprite").GetComponent<UISprite>().spriteName);
+	}
+
+	[Fact]
+	public void ALevelUpIsPaidOnTheServerAndRaisesTheRunsSkillStacks()
+	{
+		// Happy from level 1 to 2 for lvUp_Price[1] (200) coins: skill_Count[2] is 2.
+		GameManager gm = RunFromLobby(() =>
+		{
+			_UD.I.myCoin = Me.Coin = 1000;
+			Click("CharSlot0");
+			Click("Btn_LevelUp", "levelup_character");
+			Assert.Equal("2", Text("CharSlot0/Lv/LvLabel"));
+			Assert.Equal(2, Me.Characters["c00"]);
+			Assert.Equal("800", Text("label_Coin"));
+		});
+		Assert.Equal(new[] { 2, 1, 1, 1, 1 }, gm.ingameUiManager.btnStackNum);
+	}
+
+	[Fact]
+	public void ACostumeBoughtThenWornIsWornInTheNextRun()
+	{
+		// Pullie's costume 3 (300 coins, +3 skill stacks): bought, then, after a restart, worn.
+		GameManager gm = RunFromLobby(() =>
+		{
+			_UD.I.myCoin = Me.Coin = 1000;
+			Click("CharSlot1");
+			Click("Costume3", "buy_costume");
+			Assert.True(Shown("Costume3/Owned") && !Shown("Costume3/Worn"));
+			Assert.Equal(700, Me.Coin);
+			Boot.Relogin();
+			_UD.I.localUserData.clear_inGameTuto = true;
+			Click("CharSlot1");
+			Click("Costume3", "change_costume");
+			Assert.True(Shown("Costume3/Worn"));
+			Assert.Equal("c013", StubEngine.Find("CharSlot1/Char").GetComponent<UISprite>().spriteName);
+			Assert.Equal(700, Me.Coin);
+		});
+		Assert.Equal(new[] { 0, 3, 0, 0, 0 }, _GD.I.run_startingCostume);
+		Assert.Equal(new[] { 1, 4, 1, 1, 1 }, gm.ingameUiManager.btnStackNum);
+	}
+
 	[Fact]
 	public void TheRunTakesTheSavedStartingMembersAndCostumes()
 	{

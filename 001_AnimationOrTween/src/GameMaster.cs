@@ -57,6 +57,21 @@ public class GameMaster : MonoBehaviour
 		NetGateway.Instance.callBuyCharacter(characterId, useCoin, useJewel, cb);
 	}
 
+	public void RequestLevelupCharacter(string characterId, int lv, int useCoin, int useJewel, TorretiaNetManager.Callback cb)
+	{
+		NetGateway.Instance.callLevelupCharacter(characterId, lv, useCoin, useJewel, cb);
+	}
+
+	public void RequestBuyCostume(string costumeId, int useCoin, int useJewel, TorretiaNetManager.Callback cb)
+	{
+		NetGateway.Instance.callBuyCostume(costumeId, useCoin, useJewel, cb);
+	}
+
+	public void RequestChangeCostume(string characterId, string costumeId, TorretiaNetManager.Callback cb)
+	{
+		NetGateway.Instance.callChangeCostume(characterId, costumeId, cb);
+	}
+
 	public void RequestBuyFriendshipGacha(int usePoint, TorretiaNetManager.Callback cb)
 	{
 		NetGateway.Instance.callBuyFriendshipGacha(usePoint, cb);

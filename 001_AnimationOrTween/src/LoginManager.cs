@@ -139,5 +139,17 @@ public class LoginManager : MonoBehaviour
 			if(characters.ContainsKey(id))
 				_UD.I.myCharLv[i] = int.Parse(characters[id].ToString());
 		}
+
+		// 산 코스튬("c013": 캐릭터 c01 의 코스튬 3)
+		JsonData costumes = data["costumes"];
+		for(int n=0; n<costumes.Count; n++)
+		{
+			string id = costumes[n].ToString();
+			for(int i=0; i<_GD.I.C_Info.Count; i++)
+			{
+				if(id.Length == 4 && id.StartsWith(_GD.I.C_Info[i].sprite))
+					_UD.I.myCostume[i, int.Parse(id.Substring(3))] = 1;
+			}
+		}
 	}
 }

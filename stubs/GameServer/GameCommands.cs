@@ -116,6 +116,7 @@ namespace GameServer
 				case "buy_costume":
 					if (!Pay(player, Int(p, "use_coin"), Int(p, "use_jewel"))) return R_DATA_MISMATCH;
 					player.Costumes.Add(Str(p, "costume_id"));
+					WritePlayer(player, reply);
 					return R_OK;
 				case "buy_item":
 					if (!Pay(player, Int(p, "use_coin"), Int(p, "use_jewel"))) return R_DATA_MISMATCH;
@@ -145,9 +146,11 @@ namespace GameServer
 					if (!player.Characters.ContainsKey(Str(p, "character_id"))) return R_DATA_MISMATCH;
 					if (!Pay(player, Int(p, "use_coin"), Int(p, "use_jewel"))) return R_DATA_MISMATCH;
 					player.Characters[Str(p, "character_id")] = Int(p, "lv");
+					WritePlayer(player, reply);
 					return R_OK;
 				case "change_costume":
-					if (!player.Costumes.Contains(Str(p, "costume_id"))) return R_DATA_MISMATCH;
+					// A character's own costume 0 comes with it.
+					if (!player.Costumes.Contains(Str(p, "costume_id")) && Str(p, "costume_id") != Str(p, "character_id") + "0") return R_DATA_MISMATCH;
 					player.WornCostume[Str(p, "character_id")] = Str(p, "costume_id");
 					return R_OK;
 				case "send_jewel":
@@ -208,6 +211,8 @@ namespace GameServer
 			if (player == null) {
 				player = new GamePlayer { AuthKey = Guid.NewGuid().ToString("N") };
 				players[player.AuthKey] = player;
+				// A new account holds the default line-up (c00 to c04) at level 1.
+				for (int i = 0; i < 5; i++) player.Characters["c0" + i] = 1;
 			} else if (player.SnsUid != snsUid && mailboxes.ContainsKey(player.SnsUid)) {
 				mailboxes[snsUid] = mailboxes[player.SnsUid];
 				mailboxes.Remove(player.SnsUid);
@@ -238,6 +243,7 @@ namespace GameServer
 			var characters = new JsonObject();
 			foreach (var pair in player.Characters) characters[pair.Key] = pair.Value;
 			reply["characters"] = characters;
+			reply["costumes"] = new JsonArray(player.Costumes.Select(x => (JsonNode)x).ToArray());
 		}
 
 		private bool Pay(GamePlayer player, int coin, int jewel)
