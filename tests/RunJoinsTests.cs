@@ -23,7 +23,12 @@ public partial class InGameJobsTests
 	public void ANewPlayersFirstRunIsTheTutorialAndFinishingItIsSaved()
 	{
 		Boot.ToLobby();
+		// A line-up changed before (Pinky for Tiki) leaves the tutorial's own characters: its bubbles.
+		_UD.I.myCharLv[(int)CHAR_LIST.PINKY] = 1;
+		Click("CharSlot5");
+		Click("ReadySlot2");
 		GameManager gm = StartRun();
+		Assert.Equal(new[] { 0, 1, 2, 3, 4 }, _GD.I.run_startingMember);
 		Assert.True(Shown("TutoPanel/TutoDesc"));
 		Assert.Equal("20", Text("TimeLabel"));
 		Assert.True(FinishTutorial(gm));

@@ -58,16 +58,17 @@ public class PanelController_Start : MonoBehaviour
 	// 않은 플레이어는 튜토리얼부터. 끝나면 GameManager 가 Shop 으로 돌아와 결과를 보여준다.
 	public void Start_Game()
 	{
+		_GD.I.ingameTutoTotal = !_UD.I.localUserData.clear_inGameTuto;
+		// 튜토리얼은 기본 캐릭터(0~4)와 기본 코스튬으로 달린다 (IngameUiManager 가 그렇게 그린다)
 		for(int i = 0; i < _GD.I.run_startingMember.Length; i++)
 		{
-			_GD.I.run_startingMember[i] = _LD.I.GetNum_Starting(i);
-			_GD.I.run_startingCostume[i] = _LD.I.GetNum_CharCostume(_GD.I.C_Info[_GD.I.run_startingMember[i]].sprite);
+			_GD.I.run_startingMember[i] = _GD.I.ingameTutoTotal ? i : _LD.I.GetNum_Starting(i);
+			_GD.I.run_startingCostume[i] = _GD.I.ingameTutoTotal ? 0 : _LD.I.GetNum_CharCostume(_GD.I.C_Info[_GD.I.run_startingMember[i]].sprite);
 		}
 		for(int i = 0; i < _GD.I.equipItem.Length; i++)
 		{
 			_GD.I.equipItem[i] = _LD.I.GetBool_ItemSetting((ITEM_STATE)i) ? 1 : 0;
 		}
-		_GD.I.ingameTutoTotal = !_UD.I.localUserData.clear_inGameTuto;
 		if(_GD.I.ingameTutoTotal)
 			_GD.I.ingameTutoTotalComplete = 0;
 		_GD.I.ingamePauseMainmenu = false;
