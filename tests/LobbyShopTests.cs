@@ -79,4 +79,33 @@ public class LobbyShopTests : IClassFixture<GameServerFixture>
 		Assert.False(Shows("obj_GetCharacterPopup"));
 		Assert.Equal("500", Text("label_Coin"));
 	}
+
+	[Fact]
+	public void CoinShopRowBuysItsCoinsForGemsOnTheServer()
+	{
+		Boot.ToLobby();
+		GamePlayer me = Me();
+		me.Coin = 200;
+		me.Jewel = 4;
+		_UD.I.myCoin = 0;
+		_UD.I.myJewel = 3;
+		// Too few coins for PINKY: the coin-shop prompt, whose Yes opens the coin shop.
+		StubEngine.Click("CharSlot5");
+		StubEngine.Click("Btn_BuyChar");
+		Assert.True(Shows("obj_NoCoin"));
+		StubEngine.Click("BTN_CB_GoCoinShopYes");
+		Assert.Equal(new[] { "3000", "3" }, new[] { Text("obj_CoinPanel/Row1/Qty"), Text("obj_CoinPanel/Row1/Price") });
+		// 3000 coins for 3 gems: the balances are the server's after the purchase.
+		StubEngine.Click("obj_CoinPanel/Row1");
+		Assert.True(StubEngine.RunUntil(() => Text("label_Coin") == 3200.ToString("n0"), 60));
+		Assert.Equal(new[] { 3200, 1 }, new[] { (int)_UD.I.myCoin, (int)_UD.I.myJewel });
+		Assert.Equal(new[] { 3200, 1 }, new[] { me.Coin, me.Jewel });
+		// 10000 coins for 10 gems, with 1: the gem-shop prompt, and nothing sent.
+		int sent = StubEngine.Log.Count;
+		StubEngine.Click("obj_CoinPanel/Row2");
+		Assert.True(Shows("obj_NoJewel"));
+		StubEngine.RunFrames(30);
+		Assert.DoesNotContain(StubEngine.Log.Skip(sent), l => l.Contains("request Cmd : buy_coin"));
+		Assert.Equal(3200, me.Coin);
+	}
 }

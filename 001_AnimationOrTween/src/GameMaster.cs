@@ -52,6 +52,11 @@ public class GameMaster : MonoBehaviour
 		NetGateway.Instance.callBuyJewel(jewel, itemId, cb);
 	}
 
+	public void RequestBuyCoin(int coin, int useJewel, string itemId, TorretiaNetManager.Callback cb)
+	{
+		NetGateway.Instance.callBuyCoin(coin, useJewel, itemId, cb);
+	}
+
 	public void RequestBuyCharacter(string characterId, int useCoin, int useJewel, TorretiaNetManager.Callback cb)
 	{
 		NetGateway.Instance.callBuyCharacter(characterId, useCoin, useJewel, cb);

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The coin shop: each row's coins and its price in jewels.
+/// The coin shop: each row's coins and its price in jewels; a row is bought for its jewels.
 /// </summary>
 public class PanelController_CoinShop : MonoBehaviour
 {
@@ -28,5 +28,24 @@ public class PanelController_CoinShop : MonoBehaviour
 			label_Qty[i].text = _GD.I.coinBuyQty[i].ToString();
 			label_Price[i].text = _GD.I.coinBuyUseJewel[i].ToString();
 		}
+	}
+
+	// 고른 묶음의 코인을 보석으로 산다. 보석이 모자라면 보석 상점으로
+	public void BTN_CB_BuyCoin(int index)
+	{
+		BgmManager.Instance.UI_Btn();
+		if((int)_UD.I.myJewel < (int)_GD.I.coinBuyUseJewel[index])
+		{
+			PopupManager.Instance.Show_GoJewelPopup(null, null);
+			return;
+		}
+		GameMaster.Instance.RequestBuyCoin(_GD.I.coinBuyQty[index], _GD.I.coinBuyUseJewel[index], index.ToString(), delegate(TorretiaNetManager net) {
+			if(!net.isSuccess)
+				return;
+			// 잔액은 서버 응답을 따른다
+			_UD.I.myCoin = int.Parse(net.result["coin"].ToString());
+			_UD.I.myJewel = int.Parse(net.result["jewel"].ToString());
+			PanelController_Main.Instance.Add_Coin(0);
+		});
 	}
 }

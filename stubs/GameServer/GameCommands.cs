@@ -101,6 +101,7 @@ namespace GameServer
 				case "buy_coin":
 					if (!Pay(player, 0, Int(p, "use_jewel"))) return R_DATA_MISMATCH;
 					player.Coin += Int(p, "coin");
+					WritePlayer(player, reply);
 					return R_OK;
 				case "buy_heart":
 					if (!Pay(player, Int(p, "use_coin"), Int(p, "use_jewel"))) return R_DATA_MISMATCH;
