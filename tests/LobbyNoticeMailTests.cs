@@ -86,8 +86,8 @@ public class LobbyNoticeMailTests : IDisposable
 		Assert.True(StubEngine.RunUntil(() => Active("obj_EventPopup"), 30));
 		Assert.True(Active("D55LoadingFog"));
 		Assert.NotNull(Get<UITexture>("texture_EventPopup").mainTexture);
-		Popups.BTN_CB_EventEnterComplete();	// the popup's opening animation ends
-		Assert.False(Active("D55LoadingFog"));
+		// The popup's opening ends and lifts the fog.
+		Assert.True(StubEngine.RunUntil(() => !Active("D55LoadingFog"), 30));
 		StubEngine.Click("BTN_CB_EventCheckBox");
 		Assert.True(Get<UIToggle>("BTN_CB_EventCheckBox").value);
 		StubEngine.Click("BTN_CB_EventLink");
@@ -108,8 +108,6 @@ public class LobbyNoticeMailTests : IDisposable
 		StubEngine.RunFrames(30);
 		Assert.False(Active("obj_EventPopup"));
 	}
-
-	static PopupManager Popups { get { return PopupManager.Instance; } }
 
 	[Fact]
 	public void Job31_EventBannersShowTimeLeftAndOpenOnClick()
