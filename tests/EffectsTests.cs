@@ -1,4 +1,4 @@
-// Issue 2: the effect behaviours that work with the engine alone, in the "Effects" scene.
+// The effect behaviours that work with the engine alone, in the "Effects" scene.
 using Start.Scenes;
 using UnityEngine;
 using Xunit;

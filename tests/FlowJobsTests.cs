@@ -1,4 +1,4 @@
-// Issue 7: the boot → Login → Shop flow and the lobby's jobs (shared/jobs.md numbers), through the
+// The boot → Login → Shop flow and the lobby's popups, rankings, gifts and settings, through the
 // scene set-ups of start/ with the game-server stand-in on 127.0.0.1. Popups whose caller is missing
 // are opened through PopupManager's own public entries; clicks go through StubEngine.Click.
 using System;

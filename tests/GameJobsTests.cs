@@ -1,5 +1,5 @@
-// Issue 5: the game's own classes as the lobby uses them, in the "LobbyPanels" scene (the "Shop"
-// lobby entered without a login): jobs 15, 26, 27, 32 and 61-63.
+// The game's own classes as the lobby uses them, in the "LobbyPanels" scene (the "Shop" lobby entered
+// without a login): strings and balance table, panels, item and character slots, saves, session clock.
 using System;
 using System.IO;
 using Start.Scenes;

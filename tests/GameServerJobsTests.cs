@@ -1,4 +1,4 @@
-// Job 58: a game-server command through NetGateway (hash, cipher, reply check, server clock) against
+// A game-server command through NetGateway (hash, cipher, reply check, server clock) against
 // the game-server stand-in, in the flow the start program runs (boot -> Login joins -> Shop).
 using System;
 using GameServer;

@@ -1,6 +1,6 @@
-// Issue 4: the HSP SDK sample screens (jobs 64-71) in the "HSPExample" scene, through the SDK's
-// C# layer (002_part and the classes in stubs/HSP) and the platform stand-in. Buttons are pressed
-// as the start does; results are read from the screen's result text.
+// The HSP SDK sample screens (login, profiles, amigos, rankings, payment, member data, push, promotion)
+// in the "HSPExample" scene, through the SDK's C# layer (002_part and the classes in stubs/HSP) and the
+// platform stand-in. Buttons are pressed as the start does; results are read from the result text.
 using System.Collections.Generic;
 using System.Reflection;
 using Start.Scenes;

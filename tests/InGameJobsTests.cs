@@ -1,5 +1,5 @@
-// Issue 8: the in-game run (jobs 36-57) through GameManager in the "InGame" scene, loaded straight from
-// the start and, for the jobs that need the platform and the game server, from the lobby.
+// The in-game run (tutorial, lines, skills, items, pause, time up) through GameManager in the "InGame"
+// scene, loaded straight from the start and, for the parts that need the servers, from the lobby.
 using System;
 using System.Collections.Generic;
 using System.Reflection;

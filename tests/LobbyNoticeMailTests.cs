@@ -1,7 +1,7 @@
-// Issue 12 jobs 5-7: the mailbox (shared/jobs.md 29, 23), notices with their login-event popups and
-// event banners (21, 31) and the daily login (20), reached as the player reaches them: by entering the
-// lobby (ShopManager loads the notices) and by the lobby's mail button. Each test has its own
-// game-server stand-in, since the notices it is given pop up on every later entry.
+// The mailbox, the notices with their login-event popups and event banners, and the daily login,
+// reached as the player reaches them: by entering the lobby (ShopManager loads the notices) and by the
+// lobby's mail button. Each test has its own game-server stand-in, since the notices it is given pop up
+// on every later entry.
 using System;
 using System.IO;
 using System.Linq;

@@ -1,6 +1,6 @@
-// Issue 12, jobs 9 and 10: the lucky draw and the character shop, from the lobby's buttons (Shop
-// scene set-up) through the game server's buy commands to the reward popups. The balances given
-// to the client here differ from the server's, so the ones after a purchase show whose they are.
+// The lucky draw, the character shop and the coin shop, from the lobby's buttons (Shop scene
+// set-up) through the game server's buy commands to the reward popups and the coin label. The balances
+// given to the client here differ from the server's, so the ones after a purchase show whose they are.
 using System.Linq;
 using GameServer;
 using UnityEngine;

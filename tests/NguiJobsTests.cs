@@ -1,5 +1,5 @@
-// Issue 3 (first half): the game's NGUI widget scripts through the NGUI, tk2d and inventory
-// replacements, in the "Widgets" scene (jobs 3, 32, 35, 57, 72).
+// The game's NGUI widget scripts through the NGUI, tk2d and inventory replacements, in the "Widgets"
+// scene: root height, menu and popup widgets, hearts and coin fall, skill cooldown, equipped items.
 using System.Linq;
 using Start.Scenes;
 using UnityEngine;

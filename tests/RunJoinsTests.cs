@@ -1,4 +1,4 @@
-// Issue 13: the joins between the lobby and the run, through the lobby's buttons and GameManager as
+// The joins between the lobby and the run, through the lobby's buttons and GameManager as
 // the scene set-ups join them: the in-game tutorial on a new player's first run, exp and level kept by
 // the game server, the saved starting members and costumes, items bought with coins paid on the
 // server, and the run's bubbles given back to GameManager's pools.

@@ -1,6 +1,6 @@
-// Issue 6 (rest): the lobby's social and account jobs (shared/jobs.md 58's error path, 18, 19, 9, 10,
-// 11, 14) through the scene set-ups of start/ (boot -> Login -> Shop) with the game-server
-// and Facebook Graph stand-in on 127.0.0.1. Entries with no caller in the tree are called directly.
+// The lobby's social and account parts (server error, account set-up, Facebook connect, friends and
+// invites, Play Games hearts) through the scene set-ups of start/ (boot -> Login -> Shop) with the
+// game-server and Facebook Graph stand-in on 127.0.0.1. Entries with no caller are called directly.
 using System;
 using System.Linq;
 using GameServer;

@@ -1,4 +1,4 @@
-// Issue 11: the stand-ins' state as input. This device's Facebook account is the same Facebook user
+// The stand-ins' state as input. This device's Facebook account is the same Facebook user
 // on every login; a cross promotion and a reward written in the platform's state file, and Play Games
 // gifts written in the data folder, reach the game.
 using System.IO;
