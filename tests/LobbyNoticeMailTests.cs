@@ -1,7 +1,7 @@
-// Issue 12 jobs 5-7: the mailbox (shared/jobs.md 29, 23), notices with their login-event popups and
-// event banners (21, 31) and the daily login (20), reached as the player reaches them: by entering the
-// lobby (ShopManager loads the notices) and by the lobby's mail button. Each test has its own
-// game-server stand-in, since the notices it is given pop up on every later entry.
+// The mailbox, the notices with their login-event popups and event banners, and the daily login,
+// reached as the player reaches them: by entering the lobby (ShopManager loads the notices) and by the
+// lobby's mail button. Each test has its own game-server stand-in, since the notices it is given pop up
+// on every later entry.
 using System;
 using System.IO;
 using System.Linq;
@@ -86,8 +86,8 @@ public class LobbyNoticeMailTests : IDisposable
 		Assert.True(StubEngine.RunUntil(() => Active("obj_EventPopup"), 30));
 		Assert.True(Active("D55LoadingFog"));
 		Assert.NotNull(Get<UITexture>("texture_EventPopup").mainTexture);
-		Popups.BTN_CB_EventEnterComplete();	// the popup's opening animation ends
-		Assert.False(Active("D55LoadingFog"));
+		// The popup's opening ends and lifts the fog.
+		Assert.True(StubEngine.RunUntil(() => !Active("D55LoadingFog"), 30));
 		StubEngine.Click("BTN_CB_EventCheckBox");
 		Assert.True(Get<UIToggle>("BTN_CB_EventCheckBox").value);
 		StubEngine.Click("BTN_CB_EventLink");
@@ -108,8 +108,6 @@ public class LobbyNoticeMailTests : IDisposable
 		StubEngine.RunFrames(30);
 		Assert.False(Active("obj_EventPopup"));
 	}
-
-	static PopupManager Popups { get { return PopupManager.Instance; } }
 
 	[Fact]
 	public void Job31_EventBannersShowTimeLeftAndOpenOnClick()

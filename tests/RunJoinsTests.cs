@@ -1,7 +1,7 @@
-// Issue 13: the joins between the lobby and the run, through the lobby's buttons and GameManager as
+// The joins between the lobby and the run, through the lobby's buttons and GameManager as
 // the scene set-ups join them: the in-game tutorial on a new player's first run, exp and level kept by
-// the game server, the saved starting members and costumes, items bought with coins paid on the
-// server, and the run's bubbles given back to GameManager's pools.
+// the game server, the starting members, levels and costumes saved or chosen in the character shop,
+// items bought with coins paid on the server, and the run's bubbles given back to GameManager's pools.
 using System.Linq;
 using Start.Scenes;
 using UnityEngine;
