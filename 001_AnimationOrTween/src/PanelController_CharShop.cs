@@ -116,14 +116,6 @@ public class PanelController_CharShop : MonoBehaviour
 		return true;
 	}
 
-	// 잔액은 서버 응답을 따른다
-	void Set_Balance(TorretiaNetManager net)
-	{
-		_UD.I.myCoin = int.Parse(net.result["coin"].ToString());
-		_UD.I.myJewel = int.Parse(net.result["jewel"].ToString());
-		PanelController_Main.Instance.Add_Coin(0);
-	}
-
 	// 고른 캐릭터를 그 가격에 산다 (price_Unit 0 코인, 1 보석). 모자라면 코인/보석 상점으로
 	public void BTN_CB_BuyChar()
 	{
@@ -139,7 +131,7 @@ public class PanelController_CharShop : MonoBehaviour
 		GameMaster.Instance.RequestBuyCharacter(info.sprite, isCoin ? (int)info.price : 0, isCoin ? 0 : (int)info.price, delegate(TorretiaNetManager net) {
 			if(!net.isSuccess)
 				return;
-			Set_Balance(net);
+			PanelController_Main.Instance.Set_Balance(net);
 			_UD.I.myCharLv[index] = 1;
 			Refresh_CharSlots();
 			PopupManager.Instance.Show_GetCharacterPopup(info.sprite + "0", info.char_Name, null);
@@ -161,7 +153,7 @@ public class PanelController_CharShop : MonoBehaviour
 		GameMaster.Instance.RequestLevelupCharacter(info.sprite, lv + 1, price, 0, delegate(TorretiaNetManager net) {
 			if(!net.isSuccess)
 				return;
-			Set_Balance(net);
+			PanelController_Main.Instance.Set_Balance(net);
 			_UD.I.myCharLv[index] = int.Parse(net.result["characters"][(string)info.sprite].ToString());
 			Refresh_CharSlots();
 		});
@@ -208,7 +200,7 @@ public class PanelController_CharShop : MonoBehaviour
 		GameMaster.Instance.RequestBuyCostume(costumeId, isCoin ? price : 0, isCoin ? 0 : price, delegate(TorretiaNetManager net) {
 			if(!net.isSuccess)
 				return;
-			Set_Balance(net);
+			PanelController_Main.Instance.Set_Balance(net);
 			_UD.I.myCostume[index, costume] = 1;
 			Set_CharSlotSelect(index);
 		});

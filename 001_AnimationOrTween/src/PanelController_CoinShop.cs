@@ -42,10 +42,7 @@ public class PanelController_CoinShop : MonoBehaviour
 		GameMaster.Instance.RequestBuyCoin(_GD.I.coinBuyQty[index], _GD.I.coinBuyUseJewel[index], index.ToString(), delegate(TorretiaNetManager net) {
 			if(!net.isSuccess)
 				return;
-			// 잔액은 서버 응답을 따른다
-			_UD.I.myCoin = int.Parse(net.result["coin"].ToString());
-			_UD.I.myJewel = int.Parse(net.result["jewel"].ToString());
-			PanelController_Main.Instance.Add_Coin(0);
+			PanelController_Main.Instance.Set_Balance(net);
 		});
 	}
 }

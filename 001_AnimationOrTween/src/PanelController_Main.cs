@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The lobby's top bar: coins and hearts as the player holds them in _UD.I.
+/// The lobby's top bar: coins and hearts as the player holds them in _UD.I; the balances after a purchase follow the server.
 /// </summary>
 public class PanelController_Main : MonoBehaviour
 {
@@ -30,6 +30,14 @@ public class PanelController_Main : MonoBehaviour
 	{
 		_UD.I.myCoin += value;
 		label_Coin.text = _UD.I.myCoin.ToString("n0");
+	}
+
+	// 산 뒤의 코인과 보석은 서버 응답을 따른다
+	public void Set_Balance(TorretiaNetManager net)
+	{
+		_UD.I.myCoin = int.Parse(net.result["coin"].ToString());
+		_UD.I.myJewel = int.Parse(net.result["jewel"].ToString());
+		Add_Coin(0);
 	}
 
 	public void Add_Heart(int value)
