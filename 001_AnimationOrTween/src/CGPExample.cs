@@ -9,8 +9,8 @@ using UnityEngine;
 public class CGPExample : MonoBehaviour
 {
 	/// <summary>
-	/// Static and filled only by a successful check, so pressing Get promotion before Check
-	/// promotion indexes a null dictionary.
+	/// Static and filled only by a successful check; before it, or for a shape type it lacks, Get
+	/// promotion reports no promotion.
 	/// </summary>
 	private static Dictionary<int, int> currentPromotionStateDic;
 	private HSPCGP.HSPPromotionItem testPromotionItem = null;
@@ -110,8 +110,8 @@ public class CGPExample : MonoBehaviour
 		if (HSPGUI.Button("Get promotion ")) {
 			/* Gets current active promotion information of current shape. */
 			HSPCGP.HSPShapeType shapeType = (HSPCGP.HSPShapeType)selectedShapeType;
-			// The indexer throws when the checked map has no entry for the chosen shape type.
-			HSPCGP.HSPPromotionState promotionState = (HSPCGP.HSPPromotionState)currentPromotionStateDic[(int)shapeType];
+			int checkedState;
+			HSPCGP.HSPPromotionState promotionState = (currentPromotionStateDic != null && currentPromotionStateDic.TryGetValue((int)shapeType, out checkedState)) ? (HSPCGP.HSPPromotionState)checkedState : HSPCGP.HSPPromotionState.STATE_NO_PROMOTION;
 			textString = string.Empty;
 			
 			switch (promotionState)
@@ -122,8 +122,7 @@ public class CGPExample : MonoBehaviour
 				
 			case HSPCGP.HSPPromotionState.STATE_BANNER_AD:
 			{
-				// Always queries the base shape, whatever shape type is selected.
-				List<HSPCGP.HSPPromotionItem> promotionItems = HSPCGP.GetPromotionInfo(HSPCGP.HSPShapeType.SHAPE_TYPE_BASE);
+				List<HSPCGP.HSPPromotionItem> promotionItems = HSPCGP.GetPromotionInfo(shapeType);
 				// Only the first item is kept for launching and completing; an empty list makes
 				// this index throw.
 				testPromotionItem = promotionItems[0];
@@ -143,7 +142,7 @@ public class CGPExample : MonoBehaviour
 			// next.
 			case HSPCGP.HSPPromotionState.STATE_REWARD_PROMOTION:
 			{
-				List<HSPCGP.HSPPromotionItem> promotionItems = HSPCGP.GetPromotionInfo(HSPCGP.HSPShapeType.SHAPE_TYPE_BASE);
+				List<HSPCGP.HSPPromotionItem> promotionItems = HSPCGP.GetPromotionInfo(shapeType);
 				
 				foreach (HSPCGP.HSPPromotionItem promotionItem in promotionItems)
 				{
@@ -157,7 +156,7 @@ public class CGPExample : MonoBehaviour
 				
 			case HSPCGP.HSPPromotionState.STATE_BOTH_PROMOTION:
 			{
-				List<HSPCGP.HSPPromotionItem> promotionItems = HSPCGP.GetPromotionInfo(HSPCGP.HSPShapeType.SHAPE_TYPE_BASE);
+				List<HSPCGP.HSPPromotionItem> promotionItems = HSPCGP.GetPromotionInfo(shapeType);
 				
 				foreach (HSPCGP.HSPPromotionItem promotionItem in promotionItems)
 				{
@@ -217,13 +216,13 @@ public class CGPExample : MonoBehaviour
 
 		HSPGUI.LabelAndTextField("Custom data key", ref sendCustomDataKey);
 		HSPGUI.LabelAndTextField("Custom data value", ref sendCustomDataValue);
-		// The button is drawn first, so the empty-value checks never hide it; they only block the
-		// send.
-		if (HSPGUI.Button("Send Custom Data") && !string.IsNullOrEmpty(sendCustomDataKey) && !string.IsNullOrEmpty(sendCustomDataValue))
+		// The button is drawn first, so the empty-value and number checks never hide it; they only
+		// block the send. A value that is not a whole number within the long range, such as "abc"
+		// or "5.5", is not sent.
+		long customDataValue;
+		if (HSPGUI.Button("Send Custom Data") && !string.IsNullOrEmpty(sendCustomDataKey) && long.TryParse(sendCustomDataValue, out customDataValue))
 		{
-			// Convert.ToInt64 throws on any value that is not a whole number within the long
-			// range, such as "abc" or "5.5".
-			HSPCGP.SendCustomData(sendCustomDataKey, Convert.ToInt64(sendCustomDataValue), new CallbackSendCustomData());
+			HSPCGP.SendCustomData(sendCustomDataKey, customDataValue, new CallbackSendCustomData());
 		}
 
 		GUILayout.EndScrollView();

@@ -34,12 +34,18 @@ public class ChangeToolTip : MonoBehaviour
         {
             ac = true;
             // The integer Random.Range excludes its upper bound.
-            gameObject.GetComponent<UILabel>().text = tooltip[Random.Range(0, 11)];
-            sp_char.spriteName = charbtn[Random.Range(0, 21)];
+            gameObject.GetComponent<UILabel>().text = tooltip[Random.Range(0, tooltip.Length)];
+            sp_char.spriteName = charbtn[Random.Range(0, charbtn.Length)];
             sp_char.MakePixelPerfect();
         }
 
         if (!gameObject.activeSelf && ac)
             ac = false;
+    }
+
+    // Update does not run while inactive, so the flag is cleared here.
+    void OnDisable()
+    {
+        ac = false;
     }
 }

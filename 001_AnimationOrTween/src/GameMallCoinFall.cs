@@ -31,6 +31,11 @@ public class GameMallCoinFall : MonoBehaviour {
         transform.localPosition = new Vector3(Random.Range(-5, 5), Random.Range(1, 5), Random.Range(-12, -5));
 
     }
+	// Update does not run while the parent is inactive, so its deactivation re-rolls here.
+	void OnDisable () {
+        SnowAddOn();
+	}
+
 	// Update is called once per frame
 	void Update () {
         if (transform.parent.gameObject.activeInHierarchy == false)

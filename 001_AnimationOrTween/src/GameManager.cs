@@ -1320,7 +1320,7 @@ public class GameManager : MonoBehaviour
 			asyncNextScene.allowSceneActivation = true;
 		}
 
-		if (!onCompleteGameOverProgress)
+		if (!asyncNextScene.allowSceneActivation)
 		{
 			StartCoroutine(WaitForGameOverProgress());
 		}
@@ -1807,6 +1807,8 @@ public class GameManager : MonoBehaviour
 			if (prevColor)
 			{
 				currSelectChar = lastSelectChar = prevPassGogoColor;
+				// The costume below is that of the slot holding this character.
+				randomColor = System.Array.IndexOf(_GD.I.run_startingMember, (int)currSelectChar);
 			}
 			else
 			{
@@ -1990,6 +1992,7 @@ public class GameManager : MonoBehaviour
 			{
 				bRoof = false;
 			}
+			yield return null;
 		}
 	}
 
@@ -2751,7 +2754,7 @@ public class GameManager : MonoBehaviour
 
 				else if (tempRandomBearInterval < 100) comingOjbInterval = 40.0f;
 			}
-			else if ((int)comboStep == 10)
+			else if ((int)comboNum == 10)
 			{
 				if (tempRandomBearInterval < 10) comingOjbInterval = 70.0f;
 
@@ -4410,6 +4413,7 @@ public class GameManager : MonoBehaviour
 				{
 					temp = comingBearInfo.bears[i].transform.position;
 					tempTarget = spawnPools.spawnPoolParticle.Spawn(shotTarget, temp, Quaternion.identity);
+					spawnPools.spawnPoolParticle.Despawn(tempTarget, 2.0f);
 				}
 			}
 		}
@@ -4422,10 +4426,9 @@ public class GameManager : MonoBehaviour
 
 				temp = new Vector3(lineObjs[i].transform.position.x, lineObjs[i].transform.position.y, comingCoinPos);
 				tempTarget = spawnPools.spawnPoolParticle.Spawn(shotTarget, temp, Quaternion.identity);
+				spawnPools.spawnPoolParticle.Despawn(tempTarget, 2.0f);
 			}
 		}
-
-		spawnPools.spawnPoolParticle.Despawn(tempTarget, 2.0f);
 	}
 
 	private void SkillStartProc(int charNum, int btnNum)
@@ -5165,7 +5168,7 @@ public class GameManager : MonoBehaviour
 		if (gameStage == GAME_STAGE.GAMEOVER)
 			return;
 		isPause = !isPause;
-		TailOrNotTail(isPause);
+		TailOrNotTail(!isPause);
 
 		if (isPause)
 		{
@@ -5207,7 +5210,7 @@ public class GameManager : MonoBehaviour
 			if (!isPause)
 			{
 				isPause = true;
-				TailOrNotTail(isPause);
+				TailOrNotTail(!isPause);
 				_GD.I.inBackgroundApp = true;
 				_GD.I.backgroundTimeTick = _GD.I.GetCurrTs();
 			}

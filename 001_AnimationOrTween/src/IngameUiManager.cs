@@ -169,6 +169,8 @@ public class IngameUiManager : MonoBehaviour {
         skillBarTime[btnNum] -= Time.deltaTime;
 
         if (skillBarTime[btnNum] <= 0) {
+            // The bar ends with the one stack it takes.
+            skillBarActive = false;
             CalcuBtnStack(btnNum);
         }
     }

@@ -121,7 +121,7 @@ public class ItemSlotInfo : MonoBehaviour
 			float price = float.Parse (_GD.I.itemPrice [itemIndex].ToString ());
 			float discount = float.Parse (_GD.I.discountItem [itemIndex].ToString ());
 			float totalPrice = price * (1 - discount / 100);
-			int iPrice = int.Parse (totalPrice.ToString ().Split (new char[] { '.' })[0]);
+			int iPrice = int.Parse (totalPrice.ToString (System.Globalization.CultureInfo.InvariantCulture).Split (new char[] { '.' })[0]);
 
 			bool haveMoney = (int)_UD.I.myCoin >= iPrice ?true:false;
 			if (haveMoney) {
@@ -160,7 +160,7 @@ public class ItemSlotInfo : MonoBehaviour
 			float totalPrice = price * (1 - discount / 100);
 			// The price is recomputed with the current discount, so the refund matches what was
 			// paid only if the discount is unchanged.
-			int iPrice = int.Parse (totalPrice.ToString ().Split (new char[] { '.' })[0]);
+			int iPrice = int.Parse (totalPrice.ToString (System.Globalization.CultureInfo.InvariantCulture).Split (new char[] { '.' })[0]);
 
 			if (!isFreeItem) { 
 				PanelController_Main.Instance.Add_Coin (iPrice);

@@ -94,12 +94,17 @@ public class TorretiaNetManager
 
 		HSPServiceProperties gateServerProp = HSPCore.GetInstance().GetServiceProperties();
 		string serverAddress = gateServerProp.GetServerAddress(HSPServiceProperties.HSPServerName.GS);
-		string gameSserverAddress = "http://" + serverAddress + "/_server_/index.php";
 		
 		if((System.String.IsNullOrEmpty(serverAddress)))
 		{
 			gateServerProp.LoadServiceProperties(new PluginManager.ServicePropertiesCallback());
+			// The request waits for the reloaded address; callCommon's network timer still runs.
+			while (System.String.IsNullOrEmpty(serverAddress = gateServerProp.GetServerAddress(HSPServiceProperties.HSPServerName.GS)))
+			{
+				yield return null;
+			}
 		}
+		string gameSserverAddress = "http://" + serverAddress + "/_server_/index.php";
 
 		WWW www = new WWW(gameSserverAddress, form);
 		
@@ -119,8 +124,14 @@ public class TorretiaNetManager
 		{
 			UnityEngine.Debug.Log(www.text);
 		    string result = www.text;
-			string hash = result.Substring(0, 32);
-			string data = aes.Decrypt(result.Substring(32));
+			string hash = string.Empty;
+			string data = string.Empty;
+			// An empty or short body, or an error page, is not hash + cipher text: it fails the hash check below.
+			try {
+				hash = result.Substring(0, 32);
+				data = aes.Decrypt(result.Substring(32));
+			} catch (Exception) {
+			}
 			if (hash != netHash(data)) {
 				UnityEngine.Debug.Log("Critical Error - Hash is not match.");
 				_isDone = true;

@@ -175,9 +175,7 @@ public class PlayerMove : MonoBehaviour {
 		
 		// The integer part of vMeter becomes whole metres and the rest stays. Example: 2.7 adds 2
 		// metres and 20 score, leaving 0.7.
-		string[] vMeters = vMeter.ToString().Split('.');
-		
-		int vMeterInt = int.Parse(vMeters[0]);
+		int vMeterInt = (int)vMeter;
 		
 	 	if(vMeterInt > 0) {
 	 		score += vMeterInt * 10;

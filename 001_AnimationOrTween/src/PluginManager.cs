@@ -305,10 +305,11 @@ public class PluginManager : MonoBehaviour
 		
 		if(allCompletePhaseCB != null)
 		{
-			// The callback is invoked before it is cleared. A StartPhaseList call made inside it
-			// can therefore store a new callback that is then wiped here.
-			allCompletePhaseCB();
+			// Cleared before it is invoked, so a StartPhaseList call made inside it keeps its own
+			// new callback.
+			Action completeCB = allCompletePhaseCB;
 			allCompletePhaseCB = null;
+			completeCB();
 		}
 	}
 
@@ -1797,9 +1798,9 @@ public class PluginManager : MonoBehaviour
 		// because another request for the same key may have finished first.
 		if(!_UD.I.profileImageDic.ContainsKey(key))
 		{
-			// A failed download is retried once. Count 1 stops further attempts, so there are at
+			// A failed download is retried once. Count 2 stops further attempts, so there are at
 			// most two requests per call.
-			if(count >= 1 || string.IsNullOrEmpty(url))
+			if(count >= 2 || string.IsNullOrEmpty(url))
 				yield break;
 
 			WWW request = new WWW(url);

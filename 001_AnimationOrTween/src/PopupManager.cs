@@ -198,8 +198,8 @@ public class PopupManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The handler runs once and is then dropped. Popup handlers also call Clear_ActivePopup
-	/// themselves.
+	/// The handler is dropped and then runs once, so a popup it opens keeps its own handler. Popup
+	/// handlers also call Clear_ActivePopup themselves.
 	/// </summary>
 	public void Play_BackButtonEvent()
 	{
@@ -207,8 +207,9 @@ public class PopupManager : MonoBehaviour
 		{
 			Debug.LogError("BACK_EVENT_NOT_NULL");
 			onActivePopup = false;
-			callback_BackBTN();
+			System.Action backCB = callback_BackBTN;
 			callback_BackBTN = null;
+			backCB();
 		}
 	}
 
@@ -237,29 +238,26 @@ public class PopupManager : MonoBehaviour
 	public void BTN_CB_SelectYes()
 	{
 		BgmManager.Instance.UI_Btn();
+		obj_SelectPopup.SetActive(false);
+		Clear_ActivePopup();
 
-		// Clear_ActivePopup runs after this callback. If the callback opens another popup, that
-		// popup's back handler is removed.
+		// Cleared before this callback, so a popup that the callback opens keeps its back handler.
 		if (callback_YES != null)
 		{
 			callback_YES();
 		}
-		
-		obj_SelectPopup.SetActive(false);
-		Clear_ActivePopup();
 	}
 
 	public void BTN_CB_SelectNo()
 	{
 		BgmManager.Instance.UI_Btn();
+		obj_SelectPopup.SetActive(false);
+		Clear_ActivePopup();
 
 		if (callback_NO != null)
 		{
 			callback_NO();
 		}
-		
-		obj_SelectPopup.SetActive(false);
-		Clear_ActivePopup();
 	}
 
 	// Confirm Popup
@@ -294,14 +292,13 @@ public class PopupManager : MonoBehaviour
 	public void BTN_CB_ConfirmOK()
 	{
 		BgmManager.Instance.UI_Btn();
+		obj_ConfirmPopup.SetActive(false);
+		Clear_ActivePopup();
 
 		if (callback_CONFIRM != null)
 		{
 			callback_CONFIRM();
 		}
-		
-		obj_ConfirmPopup.SetActive(false);
-		Clear_ActivePopup();
 	}
 
 	// DailyLogin Popup
@@ -433,9 +430,13 @@ public class PopupManager : MonoBehaviour
 			}
 			else
 			{
-				// Unlike Get_DailyItemSprite, this branch has no empty check on items.
+				// A day with no reward at all shows 0, as a day past the list does.
 				string _item = _GD.I.dailyLoginInfo[day].items;				
-				if(_item.Substring(0,1) == "i")
+				if(string.IsNullOrEmpty(_item))
+				{
+					return 0;
+				}
+				else if(_item.Substring(0,1) == "i")
 				{
 					return int.Parse(_item.Substring(4));
 				}
@@ -638,14 +639,13 @@ public class PopupManager : MonoBehaviour
 	public void BTN_CB_GiftPopupOK()
 	{
 		BgmManager.Instance.UI_Btn();
+		obj_GiftPopup.SetActive(false);
+		Clear_ActivePopup();
 		
 		if(callback_GiftPopupOK != null)
 		{
 			callback_GiftPopupOK(requestItemType);
 		}
-		
-		obj_GiftPopup.SetActive(false);
-		Clear_ActivePopup();
 	}
 	
 	public void BTN_CB_GiftPopupExit()
@@ -1076,6 +1076,7 @@ public class PopupManager : MonoBehaviour
 	{
 		BgmManager.Instance.UI_Btn();
 		obj_GetItemPopup.SetActive(false);
+		Clear_ActivePopup();
 
 		if (callback_CONFIRM != null)
 		{

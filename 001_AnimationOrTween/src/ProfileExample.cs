@@ -65,15 +65,16 @@ public class ProfileExample : MonoBehaviour
 
 		HSPGUI.LabelAndTextField("Member No[1]", ref profileMemberNo1);
 		HSPGUI.LabelAndTextField("Member No[2]", ref profileMemberNo2);
-		// Empty fields are skipped, so one or two numbers can be sent; with both empty no request
-		// is made. Non-numeric text makes Convert.ToInt64 throw.
+		// Empty or non-numeric fields are skipped, so one or two numbers can be sent; with neither
+		// a number no request is made.
 		if (HSPGUI.Button("Load profile")) {
 			List<long> profileNoList = new List<long>();
-			if (!string.IsNullOrEmpty(profileMemberNo1)) {
-				profileNoList.Add(Convert.ToInt64(profileMemberNo1));
+			long profileNo;
+			if (long.TryParse(profileMemberNo1, out profileNo)) {
+				profileNoList.Add(profileNo);
 			}
-			if (!string.IsNullOrEmpty(profileMemberNo2)) {
-				profileNoList.Add(Convert.ToInt64(profileMemberNo2));
+			if (long.TryParse(profileMemberNo2, out profileNo)) {
+				profileNoList.Add(profileNo);
 			}
 			
 			if (profileNoList.Count > 0) { 
@@ -83,8 +84,9 @@ public class ProfileExample : MonoBehaviour
 
 		HSPGUI.LabelAndTextField("Member No", ref detailProfileMemberNo);
 		if (HSPGUI.Button("Load detail profile")) {
-			if (!string.IsNullOrEmpty(detailProfileMemberNo)) {
-				HSPProfile.LoadProfiles(new List<long>{Convert.ToInt64(detailProfileMemberNo)}, new CallbackProfileForDetail());
+			long detailNo;
+			if (long.TryParse(detailProfileMemberNo, out detailNo)) {
+				HSPProfile.LoadProfiles(new List<long>{detailNo}, new CallbackProfileForDetail());
 			}
 		}
 		GUILayout.Space(10);
@@ -250,9 +252,9 @@ public class ProfileExample : MonoBehaviour
 					textString += HSPExampleUtil.GetDisplayCallbackResult("Photo URL", myProfile.GetProfileImageURL(true));
 				}
 				
-				// Kept only if nothing is cached yet, and this runs even when the load failed, so
-				// a failed result's profile can be cached.
-				if (_myProfile == null) {
+				// Kept only if nothing is cached yet and the load succeeded; after a failure the
+				// next press loads again.
+				if (_myProfile == null && result.IsSuccess()) {
 					_myProfile = myProfile;
 				}
             }

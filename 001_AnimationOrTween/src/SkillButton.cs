@@ -15,11 +15,11 @@ public class SkillButton : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Usable only once the cooldown is below zero; a successful check restarts it from
-	/// coolTimeMax.
+	/// Usable once the cooldown is at or below zero (a new button starts there); a successful
+	/// check restarts it from coolTimeMax.
 	/// </summary>
 	public bool IsUseSkill() {
-		if(coolTime < 0) {
+		if(coolTime <= 0) {
 			coolTime = coolTimeMax;
 			return true;
 		} else {

@@ -130,6 +130,8 @@ public class Slot_Rank : MonoBehaviour  {
     public void Set_MailSlotData(int index, System.Action<int, int> MailCB) {
         SlotIndex = index;
         callback_MailButton = MailCB;
+        // The photo is set below, so Update must not replace it with an earlier row's user photo.
+        key_User = string.Empty;
 
         MailInfo _mail = _GD.I.mailList[index];
         type_MailSlot = _mail.type;
@@ -381,6 +383,7 @@ public class Slot_Rank : MonoBehaviour  {
     /// </summary>
     public void Set_WorldSlotData(int index, System.Action<User> ProfileCB) {
         SlotIndex = index;
+        type_MailSlot = -1;
         callback_Profile = ProfileCB;
 
         User _user = _UD.I.getFriendData(true, index);
@@ -423,6 +426,7 @@ public class Slot_Rank : MonoBehaviour  {
     // 친구초대 슬롯
     public void Set_InviteSlotData(int index, System.Action<int, Slot_Rank> InviteCB) {
         SlotIndex = index;
+        type_MailSlot = -1;
         callback_SlotButton = InviteCB;
 
         ranking.myMaxComboLabel.text = _IDM.I.getString("InviteSlot_Invite");
@@ -433,6 +437,10 @@ public class Slot_Rank : MonoBehaviour  {
 
         // 프로필을 완성하지 못했을 경우에는 데이터를 채우지 못한다.
         if(!_user.completeFacebookData) {
+            common.userNameLabel.text = string.Empty;
+            ranking.rankLabel.text = string.Empty;
+            ranking.scoreLabel.text = string.Empty;
+            common.urlPhotoTexture.mainTexture = ShopManager.Instance.defaultProfileImage;
             return;
         }
 
@@ -456,6 +464,8 @@ public class Slot_Rank : MonoBehaviour  {
     /// </summary>
     public void Set_EventSlotData(int index, System.Action<int, string> ClickCB) {
         SlotIndex = index;
+        // The banner is set below, so Update must not replace it with an earlier row's user photo.
+        key_User = string.Empty;
 
         url_EventBanner = _GD.I.EventSlotInfo[index].imageUrl;
 

@@ -84,10 +84,11 @@ public class SocialServiceExample : MonoBehaviour
         if (HSPGUI.Button("Query IDP ID using member No"))
         {
             List<long> memberNos = new List<long>();
-            if (!string.IsNullOrEmpty(memberNo))
+            long no;
+            // Text that is not a whole number within the long range is not sent.
+            if (long.TryParse(memberNo, out no))
             {
-                // Convert.ToInt64 throws on text that is not a whole number within the long range.
-                memberNos.Add(Convert.ToInt64(memberNo));
+                memberNos.Add(no);
             }
 
             if (memberNos.Count > 0)

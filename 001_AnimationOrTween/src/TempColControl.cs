@@ -29,4 +29,10 @@ public class TempColControl : MonoBehaviour
 		}
 	}
 
+	// Deactivation stops the wait, so the next activation starts it again.
+	void OnDisable ()
+	{
+		isWaiting = false;
+	}
+
 }

@@ -98,6 +98,7 @@ public class _UserData
         appFriendUserList.Clear();
         worldRankUserList.Clear();
         requestHeartFriends.Clear();
+        inviteFriends.Clear();
         profileImageDic.Clear();
     }
 

@@ -7,7 +7,7 @@ public struct tk2dUITouch {
 	/// <summary>
 	/// Lets non-touch input, such as the mouse, supply the same fields a Touch would.
 	/// </summary>
-	public tk2dUITouch(TouchPhase _phase, int _fingerId, Vector2 _position, Vector2 _deltaPosition, float _deltaTime) {
+	public tk2dUITouch(TouchPhase _phase, int _fingerId, Vector2 _position, Vector2 _deltaPosition, float _deltaTime) : this() {
 		phase = _phase;
 		fingerId = _fingerId;
 		position = _position;
@@ -15,7 +15,7 @@ public struct tk2dUITouch {
 		deltaTime = _deltaTime;
 	}
 
-	public tk2dUITouch(Touch touch) {
+	public tk2dUITouch(Touch touch) : this() {
 		phase = touch.phase;
 		fingerId = touch.fingerId;
 		position = touch.position;

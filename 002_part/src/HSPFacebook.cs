@@ -1,5 +1,6 @@
 using UnityEngine;
 
+using System.Collections;
 using System.Collections.Generic; //List 객체를 사용하기 위해
 
 using NE.Hsp;
@@ -251,12 +252,24 @@ public class HSPFacebook
 									 doAuthentication, message));
 
 		// CaptureScreenshot only requests the capture. The file is written when the current frame
-		// ends, not during this call. No file name is passed to the native call below, so the
-		// native side has to look for this same fixed name.
+		// ends, not during this call, so the native upload starts on the next frame. No file name
+		// is passed to the native call below, so the native side has to look for this same fixed
+		// name.
 		Application.CaptureScreenshot ("facebookScreenShot.png");
 
 		int key = HSPCallbackHandler.RegisterCallback (callback);
-		HSPUnityPluginController.hsp_facebook_uploadScreenShot (doAuthentication, message, key);
+		HSPUnityPlugin.instance.controller.StartCoroutine (AfterCapture (delegate() {
+			HSPUnityPluginController.hsp_facebook_uploadScreenShot (doAuthentication, message, key);
+		}));
+	}
+
+	/// <summary>
+	/// Runs the upload on the next frame, after the frame that writes the screenshot has ended.
+	/// </summary>
+	private static IEnumerator AfterCapture(System.Action upload)
+	{
+		yield return null;
+		upload();
 	}
 
 	/// <summary>
@@ -291,11 +304,13 @@ public class HSPFacebook
 		                             doAuthentication, message));
 
 		// This uses the same fixed file name as UploadScreenShot. Both flows write to one file, so
-		// a newer capture replaces the older one.
+		// a newer capture replaces the older one; the upload also waits for the next frame.
 		Application.CaptureScreenshot ("facebookScreenShot.png");
 
 		int key = HSPCallbackHandler.RegisterCallback (callback);
-		HSPUnityPluginController.hsp_facebook_uploadScreenShotByUI (doAuthentication, message, key);
+		HSPUnityPlugin.instance.controller.StartCoroutine (AfterCapture (delegate() {
+			HSPUnityPluginController.hsp_facebook_uploadScreenShotByUI (doAuthentication, message, key);
+		}));
 	}
 
 	/// <summary>
