@@ -78,9 +78,17 @@ public class EffectsTests
 		Assert.InRange(fall.ranDomTime, 3, 6);
 		Assert.Equal((float)fall.ranDomPly, fall.particleSystem.emissionRate);
 		Assert.InRange(fall.transform.localPosition.z, -12f, -6f);
-		// TempColControl hides its object half a second after it shows.
-		Assert.NotNull(StubEngine.Find("Flash"));
+		// TempColControl hides its object half a second after it shows, also when it was hidden
+		// during the wait and shown again.
+		GameObject flash = StubEngine.Find("Flash");
+		Assert.NotNull(flash);
 		StubEngine.RunFrames(15);
 		Assert.Null(StubEngine.Find("Flash"));
+		flash.SetActive(true);
+		StubEngine.RunFrames(5);
+		flash.SetActive(false);
+		flash.SetActive(true);
+		StubEngine.RunFrames(20);
+		Assert.False(flash.activeSelf);
 	}
 }

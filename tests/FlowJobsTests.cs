@@ -221,6 +221,15 @@ public class FlowJobsTests : IClassFixture<GameServerFixture>
 		StubEngine.Click("BTN_CB_ConfirmOK");
 		Assert.Equal("no,ok", said);
 		Assert.False(Popups.onActivePopup);
+		// Back on a popup whose answer opens another: the new popup answers the next back.
+		Popups.Show_SelectPopup("Leave?", null, () => Popups.Show_ConfirmPopup("Sure", () => said += ",sure"));
+		StubEngine.PressKey(KeyCode.Escape);
+		StubEngine.RunFrames(1);
+		Assert.True(Active("obj_ConfirmPopup"));
+		StubEngine.PressKey(KeyCode.Escape);
+		StubEngine.RunFrames(1);
+		Assert.Equal("no,ok,sure", said);
+		Assert.False(Active("obj_ConfirmPopup"));
 	}
 
 	[Fact]

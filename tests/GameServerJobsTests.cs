@@ -1,6 +1,10 @@
 // A game-server command through NetGateway (hash, cipher, reply check, server clock) against
 // the game-server stand-in, in the flow the start program runs (boot -> Login joins -> Shop).
 using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
 using GameServer;
 using Start.Scenes;
 using UnityEngine;
@@ -48,6 +52,70 @@ public class GameServerJobsTests : IClassFixture<GameServerFixture>
 		finally
 		{
 			server.HashKey = GameServerStub.NET_HASHKEY;
+		}
+	}
+
+	[Fact]
+	public void Job58_RequestWaitsForTheServerAddressToLoad()
+	{
+		Boot.Start();
+		Assert.True(StubEngine.RunUntil(() => StubEngine.LoadedLevel == ShopScene.Name, 600));
+		string address = Environment.GetEnvironmentVariable("HSP_GS_ADDRESS");
+		try
+		{
+			// The service properties give no address yet: the request waits for it.
+			Environment.SetEnvironmentVariable("HSP_GS_ADDRESS", null);
+			TorretiaNetManager net = null;
+			NetGateway.Instance.callChangeFlag("KR", n => net = n);
+			StubEngine.RunFrames(10);
+			Assert.Null(net);
+			Environment.SetEnvironmentVariable("HSP_GS_ADDRESS", address);
+			Assert.True(StubEngine.RunUntil(() => net != null, 60));
+			Assert.True(net.isSuccess);
+			Assert.Equal("KR", server.Player(_UD.I.localUserData.hsp_userSNO.ToString()).Flag);
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("HSP_GS_ADDRESS", address);
+		}
+	}
+
+	[Fact]
+	public void Job58_ShortErrorBodyFailsTheRequest()
+	{
+		Boot.Start();
+		Assert.True(StubEngine.RunUntil(() => StubEngine.LoadedLevel == ShopScene.Name, 600));
+		// A server in front of the game server answers with a short text instead of hash and cipher text.
+		var probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		var front = new HttpListener();
+		front.Prefixes.Add("http://127.0.0.1:" + port + "/");
+		front.Start();
+		Task.Run(async () => {
+			while (front.IsListening)
+			{
+				HttpListenerContext context = await front.GetContextAsync();
+				byte[] body = Encoding.UTF8.GetBytes("Bad Gateway");
+				context.Response.OutputStream.Write(body, 0, body.Length);
+				context.Response.Close();
+			}
+		});
+		string address = Environment.GetEnvironmentVariable("HSP_GS_ADDRESS");
+		try
+		{
+			Environment.SetEnvironmentVariable("HSP_GS_ADDRESS", "127.0.0.1:" + port);
+			TorretiaNetManager net = null;
+			NetGateway.Instance.callChangeFlag("KR", n => net = n);
+			Assert.True(StubEngine.RunUntil(() => net != null, 60));
+			Assert.False(net.isSuccess);
+			Assert.Equal(-9001, net.resultCode);
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("HSP_GS_ADDRESS", address);
+			front.Close();
 		}
 	}
 }

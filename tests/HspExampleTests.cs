@@ -189,6 +189,9 @@ public class HspExampleTests : IClassFixture<GameServerFixture>
 		Load();
 		long me = LogIn();
 		Press("CGP(Promotion)");
+		// Before a check there is no promotion to get.
+		typeof(CGPExample).GetField("currentPromotionStateDic", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		Assert.Contains("Normal promotion is none.", Press("Get promotion "));
 		Assert.Contains("[Promotion state] : STATE_NO_PROMOTION", Press("Check promotion"));
 		Assert.Contains("Normal promotion is none.", Press("Get promotion "));
 		Press("Back to main");

@@ -2,6 +2,7 @@
 // scene, loaded straight from the start and, for the parts that need the servers, from the lobby.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 using CodeStage.AntiCheat.ObscuredTypes;
 using GameServer;
@@ -389,7 +390,17 @@ public partial class InGameJobsTests : IClassFixture<GameServerFixture>
 		CurveShaderManager curve = gm.curveShaderManager;
 		Assert.Same(curve.diffuse2Shader, curve.inGameMaterials[0].shader);
 		float before = 0;
-		Assert.True(Play(gm, () => { bool at = Shown("TimePlusMark"); if (!at) before = Time(gm); return at; }, 1500));
+		// The metres count on a device whose decimal mark is a comma.
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			Assert.True(Play(gm, () => { bool at = Shown("TimePlusMark"); if (!at) before = Time(gm); return at; }, 1500));
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 		// 1000 m: timeUpArray[0] seconds more, the next map curve (right and up) eases in.
 		Assert.InRange((int)gm.playerMove.meter, 980, 1000);
 		Assert.Equal(before + 10f, Time(gm), 0);

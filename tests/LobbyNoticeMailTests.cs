@@ -36,7 +36,7 @@ public class LobbyNoticeMailTests : IDisposable
 	[Fact]
 	public void Job20_DailyLoginOnTheDaysFirstEntryTakesThatDaysReward()
 	{
-		server.AddNotice(new GameNotice { Seq = 3, Type = 3, Rewards = { new GameReward { Coin = 100 }, new GameReward { Items = "i03x12" } } });
+		server.AddNotice(new GameNotice { Seq = 3, Type = 3, Rewards = { new GameReward { Coin = 100 }, new GameReward { Items = "i03x12" }, new GameReward() } });
 		Boot.Start();
 		_LD.I.SetInt_DailyLastLoginDay(1, 3);	// day 1 taken before
 		Boot.WaitForLobby();

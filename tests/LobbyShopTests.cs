@@ -39,6 +39,7 @@ public class LobbyShopTests : IClassFixture<GameServerFixture>
 		Assert.Equal(1, (int)_UD.I.myItem[index]);
 		Assert.Equal("200", Text("label_Coin"));
 		StubEngine.Click("BTN_CB_GetItemOk");
+		Assert.False(PopupManager.Instance.onActivePopup);
 
 		StubEngine.Click("Btn_DrawSocial");
 		Assert.True(Shows("obj_GetItemPopup"));

@@ -122,6 +122,8 @@ public class NguiJobsTests
 		StubEngine.RunFrames(1);
 		SkillButton skill = Get<SkillButton>("SkillBtn");
 		Assert.False(skill.isFire());
+		// A new button is usable before its first fire.
+		Assert.True(skill.IsUseSkill());
 		skill.Fire(2f);
 		StubEngine.RunFrames(30);
 		Assert.Equal(0.5f, Get<UISlider>("SkillBtn").sliderValue, 2);
