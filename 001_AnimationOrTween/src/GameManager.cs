@@ -1807,8 +1807,8 @@ public class GameManager : MonoBehaviour
 			if (prevColor)
 			{
 				currSelectChar = lastSelectChar = prevPassGogoColor;
-				// The costume below is that of the slot holding this character.
-				randomColor = System.Array.IndexOf(_GD.I.run_startingMember, (int)currSelectChar);
+				// The costume below is that of the button slot holding this character.
+				randomColor = _GD.I.charBtnPosNum[(int)currSelectChar];
 			}
 			else
 			{
