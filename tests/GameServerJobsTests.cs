@@ -58,8 +58,7 @@ public class GameServerJobsTests : IClassFixture<GameServerFixture>
 	[Fact]
 	public void Job58_RequestWaitsForTheServerAddressToLoad()
 	{
-		Boot.Start();
-		Assert.True(StubEngine.RunUntil(() => StubEngine.LoadedLevel == ShopScene.Name, 600));
+		Boot.ToLobby();
 		string address = Environment.GetEnvironmentVariable("HSP_GS_ADDRESS");
 		try
 		{
@@ -83,8 +82,7 @@ public class GameServerJobsTests : IClassFixture<GameServerFixture>
 	[Fact]
 	public void Job58_ShortErrorBodyFailsTheRequest()
 	{
-		Boot.Start();
-		Assert.True(StubEngine.RunUntil(() => StubEngine.LoadedLevel == ShopScene.Name, 600));
+		Boot.ToLobby();
 		// A server in front of the game server answers with a short text instead of hash and cipher text.
 		var probe = new TcpListener(IPAddress.Loopback, 0);
 		probe.Start();
