@@ -1,5 +1,5 @@
 // The HSP SDK sample screens (login, profiles, amigos, rankings, payment, member data, push, promotion)
-// in the "HSPExample" scene, through the SDK's C# layer (002_part and the classes in stubs/HSP) and the
+// in the "HSPExample" scene, through the SDK's C# layer (its files in Game/ and the classes in stubs/HSP) and the
 // platform stand-in. Buttons are pressed as the start does; results are read from the result text.
 using System.Collections.Generic;
 using System.Reflection;

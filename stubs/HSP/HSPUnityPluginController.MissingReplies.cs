@@ -1,6 +1,6 @@
 // Stand-in for the missing part of the HSP SDK's reply side (not rebuilt): the reply handlers of
 // HSPUnityPluginController that the first commit lacks, written in the style of its handlers
-// (002_part/src/HSPUnityPluginController*.cs). Each reads the reply string front to back: callback
+// (Game/HSPUnityPluginController*.cs). Each reads the reply string front to back: callback
 // code first, then the fields in the order the platform wrote them, the result code last.
 using System;
 using System.Collections.Generic;

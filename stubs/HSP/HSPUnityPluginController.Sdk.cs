@@ -1,7 +1,7 @@
 // Stand-in for the missing part of the HSP SDK's reply side (not in the tree): the reply handlers
 // of HSPUnityPluginController for the requests of the stand-in classes in this folder (profiles,
 // member data, payment, item delivery, CGP, messages, util), written in the style of the handlers
-// in 002_part/src/HSPUnityPluginController.cs. Each reads the reply string front to back: callback
+// in Game/HSPUnityPluginController.cs. Each reads the reply string front to back: callback
 // code first, then the fields in the order the platform wrote them, the result code last.
 using System.Collections.Generic;
 using NE.Hsp;

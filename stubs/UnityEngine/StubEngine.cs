@@ -489,12 +489,12 @@ namespace UnityEngine
 			return null;
 		}
 
-		// The repo root: the folder holding Game.csproj, found by walking up.
+		// The repo root: the folder holding Game/Game.csproj, found by walking up.
 		internal static string RepoRoot([System.Runtime.CompilerServices.CallerFilePath] string thisFile = "")
 		{
 			foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory, Path.GetDirectoryName(thisFile) ?? "" })
 				for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent)
-					if (File.Exists(Path.Combine(d.FullName, "Game.csproj"))) return d.FullName;
+					if (File.Exists(Path.Combine(d.FullName, "Game", "Game.csproj"))) return d.FullName;
 			return Directory.GetCurrentDirectory();
 		}
 	}
