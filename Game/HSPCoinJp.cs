@@ -312,10 +312,8 @@ public class HSPCoinJp: IDisposable
 	
 	public override string ToString()
 	{
-		String toString = NE.Hsp.Util.GetSystemString(
+		return NE.Hsp.Util.GetSystemString(
 			HSPUnityPluginController.hsp_coin_jp_toString(coinNum));
-		
-		return toString;
 	}
 	
 	public interface HSPCoinCB

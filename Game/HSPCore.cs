@@ -544,9 +544,9 @@ public class HSPCore
 	{
 		// A negative handle means the native side has no service properties to offer, and null is
 		// returned.
-		int point = HSPUnityPluginController.hsp_core_getServiceProperties();
+		int handle = HSPUnityPluginController.hsp_core_getServiceProperties();
 
-		if (point < 0) {
+		if (handle < 0) {
 		    return null;
 		}
 

@@ -186,13 +186,11 @@ public class HSPDetailedProfile : IDisposable
 	public DateTime GetPunishmentEndDate (HSPPunishmentType type)
 	{
 		string strDateTime = Util.GetSystemString(HSPUnityPluginController.hsp_detailedProfile_getPunishmentEndDate(detailedProfileNum, (int)type));
-		DateTime dateTime = new DateTime();
 		// Expects exactly fourteen digits: four for the year, then two each for month, day, hour
 		// on a 24-hour clock, minute and second. ParseExact throws FormatException for any other
 		// shape, including an empty string, and ArgumentNullException for null. The null provider
 		// selects the current culture, and the result carries DateTimeKind.Unspecified.
-		dateTime = DateTime.ParseExact(strDateTime, "yyyyMMddHHmmss", null);
-		return dateTime;
+		return DateTime.ParseExact(strDateTime, "yyyyMMddHHmmss", null);
 	}
 
 	/// <summary>

@@ -394,14 +394,14 @@ public class HSPFacebook
 	/// <returns>OAuth 정보 객체</returns>
 	public static HSPOAuth20 GetOAuthInfo()
 	{
-		int point = HSPUnityPluginController.hsp_facebook_getOAuthInfo();
+		int handle = HSPUnityPluginController.hsp_facebook_getOAuthInfo();
 		
 		// Only -1 means there is no OAuth info and yields null. Any other value is wrapped as a
 		// handle in HSPOAuth20.
-		if (point == -1) {
+		if (handle == -1) {
 		    return null;
 		}
 
-		return new HSPOAuth20(point);
+		return new HSPOAuth20(handle);
 	}
 }

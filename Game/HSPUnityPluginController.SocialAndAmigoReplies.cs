@@ -133,13 +133,13 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 				
 				// The cast to RelationResultType does not check the int, so a value with no named
 				// member passes through unchanged.
-				HSPAmigoRelationResult relationInfo = new HSPAmigoRelationResult {
+				HSPAmigoRelationResult relationResult = new HSPAmigoRelationResult {
 					MemberNo = memberNo,
 					OpponentMemberNo = OpponentMemberNo,
 					Result = (RelationResultType) result
 				};
 				
-				ResultList.Add(relationInfo);
+				ResultList.Add(relationResult);
 				
 			}
 			
@@ -187,13 +187,13 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 				HSPUnityPlugin.GetLongValue(ref res, ref OpponentMemberNo);
 				HSPUnityPlugin.GetIntValue(ref res, ref result);
 				
-				HSPAmigoRelationResult relationInfo = new HSPAmigoRelationResult {
+				HSPAmigoRelationResult relationResult = new HSPAmigoRelationResult {
 					MemberNo = memberNo,
 					OpponentMemberNo = OpponentMemberNo,
 					Result = (RelationResultType) result
 				};
 				
-				ResultList.Add(relationInfo);
+				ResultList.Add(relationResult);
 				
 			}
 			
@@ -238,13 +238,13 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 				HSPUnityPlugin.GetLongValue(ref res, ref OpponentMemberNo);
 				HSPUnityPlugin.GetIntValue(ref res, ref result);
 				
-				HSPAmigoRelationResult relationInfo = new HSPAmigoRelationResult {
+				HSPAmigoRelationResult relationResult = new HSPAmigoRelationResult {
 					MemberNo = memberNo,
 					OpponentMemberNo = OpponentMemberNo,
 					Result = (RelationResultType) result
 				};
 				
-				ResultList.Add(relationInfo);
+				ResultList.Add(relationResult);
 				
 			}
 			
@@ -289,13 +289,13 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 				HSPUnityPlugin.GetLongValue(ref res, ref OpponentMemberNo);
 				HSPUnityPlugin.GetIntValue(ref res, ref result);
 				
-				HSPAmigoRelationResult relationInfo = new HSPAmigoRelationResult {
+				HSPAmigoRelationResult relationResult = new HSPAmigoRelationResult {
 					MemberNo = memberNo,
 					OpponentMemberNo = OpponentMemberNo,
 					Result = (RelationResultType) result
 				};
 				
-				ResultList.Add(relationInfo);
+				ResultList.Add(relationResult);
 				
 			}
 			
@@ -340,13 +340,13 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 				HSPUnityPlugin.GetLongValue(ref res, ref OpponentMemberNo);
 				HSPUnityPlugin.GetIntValue(ref res, ref result);
 				
-				HSPAmigoRelationResult relationInfo = new HSPAmigoRelationResult {
+				HSPAmigoRelationResult relationResult = new HSPAmigoRelationResult {
 					MemberNo = memberNo,
 					OpponentMemberNo = OpponentMemberNo,
 					Result = (RelationResultType) result
 				};
 				
-				ResultList.Add(relationInfo);
+				ResultList.Add(relationResult);
 				
 			}
 			
@@ -391,13 +391,13 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 				HSPUnityPlugin.GetLongValue(ref res, ref OpponentMemberNo);
 				HSPUnityPlugin.GetIntValue(ref res, ref result);
 				
-				HSPAmigoRelationResult relationInfo = new HSPAmigoRelationResult {
+				HSPAmigoRelationResult relationResult = new HSPAmigoRelationResult {
 					MemberNo = memberNo,
 					OpponentMemberNo = OpponentMemberNo,
 					Result = (RelationResultType) result
 				};
 				
-				ResultList.Add(relationInfo);
+				ResultList.Add(relationResult);
 				
 			}
 			
@@ -913,13 +913,13 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 				HSPUnityPlugin.GetLongValue(ref res, ref OpponentMemberNo);
 				HSPUnityPlugin.GetIntValue(ref res, ref result);
 				
-				HSPAmigoRelationResult relationInfo = new HSPAmigoRelationResult {
+				HSPAmigoRelationResult relationResult = new HSPAmigoRelationResult {
 					MemberNo = memberNo,
 					OpponentMemberNo = OpponentMemberNo,
 					Result = (RelationResultType) result
 				};
 				
-				ResultList.Add(relationInfo);
+				ResultList.Add(relationResult);
 				
 			}
 			
@@ -964,13 +964,13 @@ public partial class HSPUnityPluginController : MonoBehaviour {
 				HSPUnityPlugin.GetLongValue(ref res, ref OpponentMemberNo);
 				HSPUnityPlugin.GetIntValue(ref res, ref result);
 				
-				HSPAmigoRelationResult relationInfo = new HSPAmigoRelationResult {
+				HSPAmigoRelationResult relationResult = new HSPAmigoRelationResult {
 					MemberNo = memberNo,
 					OpponentMemberNo = OpponentMemberNo,
 					Result = (RelationResultType) result
 				};
 				
-				ResultList.Add(relationInfo);
+				ResultList.Add(relationResult);
 				
 			}
 			
