@@ -127,30 +127,30 @@ public class CoinForJPExample : MonoBehaviour
 		{
 			// Unlike the other callbacks, this one neither resets the text nor checks or disposes
 			// the result, so every call appends to whatever was shown before.
-			foreach (var userCoinHistory in useCoinHistoryList)
+			foreach (var useCoinHistory in useCoinHistoryList)
 			{
-				textString += HSPExampleUtil.GetDisplayCallbackResult("Payment sequence", userCoinHistory.GetPaySeq ());
-				textString += HSPExampleUtil.GetDisplayCallbackResult("Tr type", userCoinHistory.GetTrType ());
-				textString += HSPExampleUtil.GetDisplayCallbackResult("Payment amount", userCoinHistory.GetPayAmt ());
-				textString += HSPExampleUtil.GetDisplayCallbackResult("Coin balance", userCoinHistory.GetCoinBal ());
-				textString += HSPExampleUtil.GetDisplayCallbackResult("Charge 1 balance", userCoinHistory.GetChrg1Bal ());
-				textString += HSPExampleUtil.GetDisplayCallbackResult("Charge 2 balance", userCoinHistory.GetChrg2Bal ());
-				textString += HSPExampleUtil.GetDisplayCallbackResult("Charge 3 balance", userCoinHistory.GetChrg3Bal ());
-				textString += HSPExampleUtil.GetDisplayCallbackResult("Charge 4 balance", userCoinHistory.GetChrg4Bal ());
-				textString += HSPExampleUtil.GetDisplayCallbackResult("Pg ID", userCoinHistory.GetPgId ());
-				textString += HSPExampleUtil.GetDisplayCallbackResult("Cp ID", userCoinHistory.GetCpId ());
-				textString += HSPExampleUtil.GetDisplayCallbackResult("Memo", userCoinHistory.GetMemo ());
-				textString += HSPExampleUtil.GetDisplayCallbackResult("Manager ID", userCoinHistory.GetMgrId ());
-				textString += HSPExampleUtil.GetDisplayCallbackResult("Item ID", userCoinHistory.GetItemId ());
-				textString += HSPExampleUtil.GetDisplayCallbackResult("Title", userCoinHistory.GetTitle ());
-				textString += HSPExampleUtil.GetDisplayCallbackResult("Payment date", userCoinHistory.GetPayDate ());
-				textString += HSPExampleUtil.GetDisplayCallbackResult("Cancel?", userCoinHistory.GetCancelFg ());
-				textString += HSPExampleUtil.GetDisplayCallbackResult("Doc no for cancel", userCoinHistory.GetReqDocno ());
-				textString += HSPExampleUtil.GetDisplayCallbackResult("Data no", userCoinHistory.GetRowCnt ());
-				textString += HSPExampleUtil.GetDisplayCallbackResult("Total data count", userCoinHistory.GetTotalCnt ());
+				textString += HSPExampleUtil.GetDisplayCallbackResult("Payment sequence", useCoinHistory.GetPaySeq ());
+				textString += HSPExampleUtil.GetDisplayCallbackResult("Tr type", useCoinHistory.GetTrType ());
+				textString += HSPExampleUtil.GetDisplayCallbackResult("Payment amount", useCoinHistory.GetPayAmt ());
+				textString += HSPExampleUtil.GetDisplayCallbackResult("Coin balance", useCoinHistory.GetCoinBal ());
+				textString += HSPExampleUtil.GetDisplayCallbackResult("Charge 1 balance", useCoinHistory.GetChrg1Bal ());
+				textString += HSPExampleUtil.GetDisplayCallbackResult("Charge 2 balance", useCoinHistory.GetChrg2Bal ());
+				textString += HSPExampleUtil.GetDisplayCallbackResult("Charge 3 balance", useCoinHistory.GetChrg3Bal ());
+				textString += HSPExampleUtil.GetDisplayCallbackResult("Charge 4 balance", useCoinHistory.GetChrg4Bal ());
+				textString += HSPExampleUtil.GetDisplayCallbackResult("Pg ID", useCoinHistory.GetPgId ());
+				textString += HSPExampleUtil.GetDisplayCallbackResult("Cp ID", useCoinHistory.GetCpId ());
+				textString += HSPExampleUtil.GetDisplayCallbackResult("Memo", useCoinHistory.GetMemo ());
+				textString += HSPExampleUtil.GetDisplayCallbackResult("Manager ID", useCoinHistory.GetMgrId ());
+				textString += HSPExampleUtil.GetDisplayCallbackResult("Item ID", useCoinHistory.GetItemId ());
+				textString += HSPExampleUtil.GetDisplayCallbackResult("Title", useCoinHistory.GetTitle ());
+				textString += HSPExampleUtil.GetDisplayCallbackResult("Payment date", useCoinHistory.GetPayDate ());
+				textString += HSPExampleUtil.GetDisplayCallbackResult("Cancel?", useCoinHistory.GetCancelFg ());
+				textString += HSPExampleUtil.GetDisplayCallbackResult("Doc no for cancel", useCoinHistory.GetReqDocno ());
+				textString += HSPExampleUtil.GetDisplayCallbackResult("Data no", useCoinHistory.GetRowCnt ());
+				textString += HSPExampleUtil.GetDisplayCallbackResult("Total data count", useCoinHistory.GetTotalCnt ());
 				textString += "\n";
 
-				userCoinHistory.Dispose ();
+				useCoinHistory.Dispose ();
 			}
 		}
 	}

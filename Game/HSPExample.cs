@@ -8,7 +8,7 @@ public sealed class HSPExample : MonoBehaviour
 	/// <summary>
 	/// Static so the plugin object and init flag survive when this component is created again.
 	/// </summary>
-	private	static GameObject	obj;
+	private	static GameObject	pluginObject;
 	private static bool			isInit = false;
 	private Vector2 			scrollPosition = Vector2.zero;
 	static string 				textString = "";
@@ -16,10 +16,10 @@ public sealed class HSPExample : MonoBehaviour
 	void CreateHSPObject()
 	{
 		// The plugin controller object is made only once per process.
-		if(obj == null)
+		if(pluginObject == null)
 		{
-			obj = new GameObject("HSPUnityPlugin");
-			obj.AddComponent("HSPUnityPluginController");
+			pluginObject = new GameObject("HSPUnityPlugin");
+			pluginObject.AddComponent("HSPUnityPluginController");
 		}
 	}
 

@@ -7,9 +7,9 @@ using System.Collections.Generic;
 /// </summary>
 public class PushNotification 
 {
-	public PushNotificationEventHander _PushHandler;
+	public PushNotificationEventHandler _PushHandler;
 	public ReceiveMessageEventHandler _MessageHandler;
-	public delegate void PushNotificationEventHander (Dictionary<string, string> pushData);
+	public delegate void PushNotificationEventHandler (Dictionary<string, string> pushData);
 	public delegate void ReceiveMessageEventHandler (long senderId, string message);
 
 

@@ -71,8 +71,8 @@ public class UiViewExample : MonoBehaviour
 					}
 
 					HSPUiUri uriObject = HSPUiFactory.GetUiUri(uriString);
-					bool isLanched = HSPUiLauncher.GetInstance().Launch(uriObject);
-					if(isLanched) {
+					bool isLaunched = HSPUiLauncher.GetInstance().Launch(uriObject);
+					if(isLaunched) {
 						textString = string.Format("UI view [{0}] is launched.", uriString);
 					} else {
 						textString = string.Format("Failed to launch UI view [{0}].", uriString);
@@ -91,9 +91,9 @@ public class UiViewExample : MonoBehaviour
 						HSPUiUri uriObject = HSPUiFactory.GetUiUri("webview");
 						uriObject.SetParameter("_title", "HSP web view");
 						uriObject.SetParameter("weburl", weburl);
-						bool isLanched = HSPUiLauncher.GetInstance().Launch(uriObject);
+						bool isLaunched = HSPUiLauncher.GetInstance().Launch(uriObject);
 
-						if(isLanched) {
+						if(isLaunched) {
 							textString = string.Format("Web view is launched.\n URL : {0}", weburl);
 						} else {
 							textString = "Failed to launch web view.";
@@ -125,8 +125,8 @@ public class UiViewExample : MonoBehaviour
 
 			GUILayout.BeginVertical();
 			{
-				Rect myLayout = GUILayoutUtility.GetRect(Screen.width / 2, Screen.height);
-				GUI.TextArea(myLayout, textString);
+				Rect textAreaRect = GUILayoutUtility.GetRect(Screen.width / 2, Screen.height);
+				GUI.TextArea(textAreaRect, textString);
 			}
 			GUILayout.EndVertical();
 		}

@@ -100,22 +100,22 @@ public class CoreExample : MonoBehaviour
 		if (HSPGUI.Button("Login with OAuth provider"))
 		{
 			// APPLE is the default, so index 0 and any index out of range both log in with it.
-			HSPCore.HSPOAuthProviderType controllerType = HSPCore.HSPOAuthProviderType.APPLE;
+			HSPCore.HSPOAuthProviderType oauthProviderType = HSPCore.HSPOAuthProviderType.APPLE;
 
 			switch (selectedOAuthProviderType) {
 			case 1:
-				controllerType = HSPCore.HSPOAuthProviderType.GOOGLE;
+				oauthProviderType = HSPCore.HSPOAuthProviderType.GOOGLE;
 				break;
 			case 2:
-				controllerType = HSPCore.HSPOAuthProviderType.FACEBOOK;
+				oauthProviderType = HSPCore.HSPOAuthProviderType.FACEBOOK;
 				break;
 			case 3:
-				controllerType = HSPCore.HSPOAuthProviderType.TESTIDP;
+				oauthProviderType = HSPCore.HSPOAuthProviderType.TESTIDP;
 				break;
 			default:
 				break;
 			}
-			HSPCore.GetInstance().Login(controllerType, new CallbackLogin());
+			HSPCore.GetInstance().Login(oauthProviderType, new CallbackLogin());
 		}
 
 		if (HSPGUI.Button("Logout"))
