@@ -2349,7 +2349,7 @@ public class GameManager : MonoBehaviour
 				}
 			}
 
-			if ((int)(templineNumMax - templineNumStart) % 2 == 0)
+			if ((templineNumMax - templineNumStart) % 2 == 0)
 			{
 				tempPosOffset = new Vector3(2f, 0f, 0f);
 			}
@@ -2455,7 +2455,7 @@ public class GameManager : MonoBehaviour
 
 				newBubblePos = tempNewBubblePos;
 
-				if ((int)(templineNumMax - templineNumStart) % 2 == 0)
+				if ((templineNumMax - templineNumStart) % 2 == 0)
 				{
 					newBubblePos += tempPosOffset;
 				}
@@ -5013,12 +5013,12 @@ public class GameManager : MonoBehaviour
 			}
 		}
 
-		int btnNum = _GD.I.charBtnPosNum[(int)charNum];
-		int color = (int)charNum;
+		int btnNum = _GD.I.charBtnPosNum[charNum];
+		int color = charNum;
 
 		if ((int)lastSelectChar == color)
 		{
-			if (ingameUiManager.btnStackNum[_GD.I.charBtnPosNum[(int)charNum]] <= 0)
+			if (ingameUiManager.btnStackNum[_GD.I.charBtnPosNum[charNum]] <= 0)
 			{
 				return;
 			}
@@ -5031,8 +5031,8 @@ public class GameManager : MonoBehaviour
 			btnSkillFSM[btnNum].Fsm.Event("SKILL OFF");
 
 			GetSkillTouchGuideInfo(btnNum, false);
-			BgmManager.Instance.SkillPlay((int)color);
-			SkillStartProc((int)color, btnNum);
+			BgmManager.Instance.SkillPlay(color);
+			SkillStartProc(color, btnNum);
 			switch (lastSelectChar)
 			{
 				case CHAR_LIST.HAPPY:
@@ -5148,7 +5148,7 @@ public class GameManager : MonoBehaviour
 
 			ingameUiManager.ChangeSkillBar(color);
 
-			CheckSkillReady((int)color);
+			CheckSkillReady(color);
 
 			if (touchGuide_Test)
 			{
@@ -5799,7 +5799,7 @@ public class GameManager : MonoBehaviour
 
 			if (_GD.I.equipItem[1] > 0)
 			{
-				itemMoreFever = (int)itemUI.moreFever;
+				itemMoreFever = itemUI.moreFever;
 				itemUI.feverPlusBtn.SetActive(true);
 			}
 			else
@@ -5810,7 +5810,7 @@ public class GameManager : MonoBehaviour
 
 			if (_GD.I.equipItem[2] > 0)
 			{
-				shield = (int)itemUI.useShieldMax;
+				shield = itemUI.useShieldMax;
 				itemUI.shieldBtn.SetActive(true);
 				itemUI.shieldBtnLabel.text = shield.ToString();
 			}
