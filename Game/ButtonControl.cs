@@ -31,18 +31,18 @@ public class ButtonControl : MonoBehaviour
     /// Re-enables every button, then hides the previous panel unless it is the same one or either
     /// is named "Center".
     /// </summary>
-    public void AnimControl(Animation go,string cName)
+    public void AnimControl(Animation anim,string clipName)
     {
         EnableBtn();
-        if (currentGo != go && currentGo != null && go.name != "Center" && currentGo.name != "Center")
+        if (currentGo != anim && currentGo != null && anim.name != "Center" && currentGo.name != "Center")
         {
             ReversePanel();
         }
     
 
         // Recorded so the next call knows which panel and clip to reverse.
-        currentGo = go;
-        currentClip = cName;
+        currentGo = anim;
+        currentClip = clipName;
     }
 
     void ReversePanel()

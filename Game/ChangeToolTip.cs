@@ -8,7 +8,7 @@ public class ChangeToolTip : MonoBehaviour
     /// Set once a tip is shown. Cleared when the object is deactivated, so each reactivation picks
     /// a new tip and picture.
     /// </summary>
-    bool ac;
+    bool tipShown;
     string[] tooltip = new string[12];
 
     string[] charbtn = new string[]{
@@ -30,22 +30,22 @@ public class ChangeToolTip : MonoBehaviour
 
     void Update()
     {
-        if (gameObject.activeSelf && !ac)
+        if (gameObject.activeSelf && !tipShown)
         {
-            ac = true;
+            tipShown = true;
             // The integer Random.Range excludes its upper bound.
             gameObject.GetComponent<UILabel>().text = tooltip[Random.Range(0, tooltip.Length)];
             sp_char.spriteName = charbtn[Random.Range(0, charbtn.Length)];
             sp_char.MakePixelPerfect();
         }
 
-        if (!gameObject.activeSelf && ac)
-            ac = false;
+        if (!gameObject.activeSelf && tipShown)
+            tipShown = false;
     }
 
     // Update does not run while inactive, so the flag is cleared here.
     void OnDisable()
     {
-        ac = false;
+        tipShown = false;
     }
 }

@@ -65,16 +65,14 @@ public class ItemSlotInfo : MonoBehaviour
 
 	public void InitThisItemSlot ()
 	{
-		bool state = _LD.I.GetBool_ItemSetting (thisItem);
-		if (state) Set_Equip ();
+		if (_LD.I.GetBool_ItemSetting (thisItem)) Set_Equip ();
 		RefreshThisItemSlot ();
 	}
 
 	public void ReleaseThisItemSlot ()
 	{
-		bool state = _LD.I.GetBool_ItemSetting (thisItem);
 		// Returns the item or coins but passes save false, so the equipped flag is left as it is.
-		if (state) Set_Discard (false);
+		if (_LD.I.GetBool_ItemSetting (thisItem)) Set_Discard (false);
 		RefreshThisItemSlot ();
 	}
 
@@ -89,10 +87,10 @@ public class ItemSlotInfo : MonoBehaviour
 
 	public void RefreshThisItemSlot ()
 	{
-		int itemItemValue = _UD.I.myItem[(int)thisItem];
-		label_ItemCount.text = itemItemValue.ToString();
-		bool isItemRemainValue = itemItemValue > 0 ? true : false;
-		label_ItemCount.gameObject.SetActive(isItemRemainValue);
+		int itemCount = _UD.I.myItem[(int)thisItem];
+		label_ItemCount.text = itemCount.ToString();
+		bool hasItems = itemCount > 0 ? true : false;
+		label_ItemCount.gameObject.SetActive(hasItems);
 		bool isSaleBannelActive = _GD.I.discountItem[(int)thisItem] > 0 ? true : false;
 		obj_ItemSaleBannel.SetActive(isSaleBannelActive);
 

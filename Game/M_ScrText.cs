@@ -44,7 +44,7 @@ public class M_ScrText : MonoBehaviour
 
 	[SerializeField]
 	private GUIStyle        _style              		= new GUIStyle();
-	private int				addFrame			 		= 0;
+	private int				frameCount			 		= 0;
 	
 	private float			gapTime				 		= 0;
 	private int				listCount			 		= 0;
@@ -69,7 +69,7 @@ public class M_ScrText : MonoBehaviour
 	
 	void Update()
 	{
-		addFrame++;
+		frameCount++;
 		gapTime += Time.deltaTime;
 		
 		// Frames are counted for at least one second. For example, 58 frames in 1.02 s shows "FPS
@@ -77,9 +77,9 @@ public class M_ScrText : MonoBehaviour
 		if( gapTime >= 1 )
 		{
 			
-			TextFrame = "FPS : " + addFrame + " Server : " + TextServerUrl;
+			TextFrame = "FPS : " + frameCount + " Server : " + TextServerUrl;
 			gapTime = 0;
-			addFrame = 0;
+			frameCount = 0;
 		}
 	}
 	

@@ -22,7 +22,6 @@ public class ManageBtn : MonoBehaviour {
 		if(btnPlayAnimation != null) {
 			tempBtn.AnimControl(btnPlayAnimation.target, btnPlayAnimation.clipName);
 		}
-		UIButton btn = gameObject.GetComponent<UIButton>();
-		btn.isEnabled = false;
+		gameObject.GetComponent<UIButton>().isEnabled = false;
 	}
 }

@@ -8,7 +8,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 /// </summary>
 public class PlayerMove : MonoBehaviour {
 	float currMoveSpeed;
-	float tempDelta;
+	float speedBonus;
 	float showDelta;
 	/// <summary>
 	/// Per-fever multipliers for combo speed. Index is feverUsedNum, capped at the last entry, so
@@ -98,23 +98,23 @@ public class PlayerMove : MonoBehaviour {
 			currMoveSpeed = luluFlySpeed;
 		}
 		else {
-			tempDelta = 0;
+			speedBonus = 0;
 			
 			// Example on NORMAL: default 28, comboSpeed 2 on the first fever adds 6, three
 			// characters add 6 and Toto adds 25, giving 65.
 			int deltaindex = GameManager.Instance.feverUsedNum >= comboDelta.Length ? 
 						comboDelta.Length - 1 : GameManager.Instance.feverUsedNum;
 			
-			tempDelta += (int)GameManager.Instance.comboSpeed * comboDelta[deltaindex];
+			speedBonus += (int)GameManager.Instance.comboSpeed * comboDelta[deltaindex];
 			
 			// showDelta keeps only the combo part, before the character bonus.
-			showDelta = tempDelta;
+			showDelta = speedBonus;
 			
 			// Each character beyond the first adds deltaMoveSpeed; with one character this term is
 			// zero.
-			tempDelta += ((int)GameManager.Instance.characterCount - 1) * deltaMoveSpeed;
+			speedBonus += ((int)GameManager.Instance.characterCount - 1) * deltaMoveSpeed;
 			
-			currMoveSpeed = defaultSpeed + tempDelta + (isToto ? totoSkillSpeed : 0);
+			currMoveSpeed = defaultSpeed + speedBonus + (isToto ? totoSkillSpeed : 0);
 		}
 	}
 	

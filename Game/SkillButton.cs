@@ -3,13 +3,13 @@ using UnityEngine;
 public class SkillButton : MonoBehaviour {
 	public GameObject foreground;
 	
-	UISlider silder;
+	UISlider slider;
 	float coolTime;
 	
 	public float coolTimeMax = 0.5f;
 	// Use this for initialization
 	void Start () {
-		silder = GetComponent<UISlider>();
+		slider = GetComponent<UISlider>();
 
 		foreground.SetActive(false);
 	}
@@ -50,7 +50,7 @@ public class SkillButton : MonoBehaviour {
 			coolTime -= Time.deltaTime;
 
 			// The slider fills from 0 to 1 as the cooldown runs out: 1.5 s left of 2 s shows 0.25.
-			silder.sliderValue = 1 - (coolTime/coolTimeMax);
+			slider.sliderValue = 1 - (coolTime/coolTimeMax);
 			
 			if(coolTime < 0) {
 				foreground.SetActive(false);

@@ -14,12 +14,12 @@ public class SortHeart : MonoBehaviour {
 	/// </summary>
 	private void initHeart() {
 		for(int i=0; i<heartCount; i++) {
-			GameObject tmpObj = (GameObject)Instantiate(heart, new Vector3(0,0,0), Quaternion.identity);
-			tmpObj.transform.parent = transform;
+			GameObject heartObj = (GameObject)Instantiate(heart, new Vector3(0,0,0), Quaternion.identity);
+			heartObj.transform.parent = transform;
 			// Reset after parenting, since reparenting keeps the world scale.
-			tmpObj.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-			tmpObj.transform.localPosition = Vector3.zero;
-			tmpObj.name = (i+1) + "";
+			heartObj.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+			heartObj.transform.localPosition = Vector3.zero;
+			heartObj.name = (i+1) + "";
 		}
 		
 		GetComponent<UIGrid>().Reposition();

@@ -23,12 +23,5 @@ public class SpriteMatchTextLength : MonoBehaviour {
 		newScale.y = (labelScale.y * labelRelativeSize.y) + yOffset;
 		
 		slicedTexture.transform.localScale = newScale;
-		
-		float x = slicedTexture.gameObject.transform.localPosition.x;
-		float y = slicedTexture.gameObject.transform.localPosition.y;
-		
-		float xs = slicedTexture.gameObject.transform.localScale.x;
-		float ys = slicedTexture.gameObject.transform.localScale.y;
-		
 	}
 }
