@@ -81,7 +81,7 @@ public class LoginManager : MonoBehaviour
 		else
 			yield return StartCoroutine(RunPhases(PluginListCommon.HSPRanking_LoadGameRanking, PluginListCommon.HSPRanking_LoadMyRank, PluginListCommon.HSPRanking_LoadWorldRank));
 
-		plugin.HSPSocial_MemberSining();
+		plugin.HSPSocial_MemberSigning();
 		while(!plugin.hspSigningComplete)
 			yield return null;
 

@@ -73,7 +73,7 @@ public class PluginManager : MonoBehaviour
 	public bool hspSigningComplete		= false;
 
 	/// HSP 스코어
-	private HSPRanking.HSPRankingScope  HSP_RANK_SCORE;
+	private HSPRanking.HSPRankingScope  HSP_RANK_SCOPE;
 
 	/// HSP 랭크기간
 	private HSPRanking.HSPRankingPeriod HSP_RANK_PERIOD			= HSPRanking.HSPRankingPeriod.Default;
@@ -156,7 +156,7 @@ public class PluginManager : MonoBehaviour
 
 	public string Get_ITunesID()
 	{
-		return string.Empty;
+		return ITUNES_ID;
 	}
 
 	/// <summary>
@@ -475,17 +475,17 @@ public class PluginManager : MonoBehaviour
 			M_ScrText.Instance.AddSucess("SUCCESS_RANKING_A00");
 			// Completion comes from HSPRanking_LoadGameRanking_CB, which stores hsp_Ranking. The
 			// later rank phases fail with Ranking_NULL if this phase has not run first.
-			HSPRanking.LoadRanking( HSPCore.GetInstance().GetGameNo(), 1, new HSPRanking_LoadGameRanking_CB() );
+			HSPRanking.LoadRanking( HSPCore.GetInstance().GetGameNo(), HSP_GAME_FACTOR, new HSPRanking_LoadGameRanking_CB() );
 		}
 	}
 
 	/// <summary>
-	/// HSPSocial_MemberSining
+	/// HSPSocial_MemberSigning
 	/// Here, for update of a friend list , is used function of HSP "QueryHSPMemberNos()"
 	/// If save is completed, callback will be delivered in onHSPMemberNosReceive (HSPQueryHSPMemberNosCB)
 	/// *참고* 테스트용 에디터에서는 즉시 리턴, null 지우기
 	/// </summary>
-	public void HSPSocial_MemberSining()
+	public void HSPSocial_MemberSigning()
 	{
 		hspSigningComplete = false;
 
@@ -522,17 +522,17 @@ public class PluginManager : MonoBehaviour
 			// done.
 			if(_UD.I.friendUserList.Count <= 0)
 			{
-				HSPSocial_MemberSining_Complete();
+				HSPSocial_MemberSigning_Complete();
 				return;
 			}
 			else
 				divideLeftCount = (_UD.I.friendUserList.Count / FRIEND_MAX_LIMIT);
 
-			HSPSocial_MemberSining_Divide();
+			HSPSocial_MemberSigning_Divide();
 		}
 	}
 
-	void HSPSocial_MemberSining_Divide()
+	void HSPSocial_MemberSigning_Divide()
 	{
 		int startIndex = (divideLeftCount * FRIEND_MAX_LIMIT);
 		int count = (_UD.I.friendUserList.Count - startIndex);
@@ -554,19 +554,19 @@ public class PluginManager : MonoBehaviour
 		for(int i=startIndex; i<(startIndex+count); i++)
 			ids.Add( _UD.I.friendUserList[i].fb_ID );
 
-			HSPSocial.QueryHSPMemberNos(ids, new HSPSocial_MemberSining_CB());
+			HSPSocial.QueryHSPMemberNos(ids, new HSPSocial_MemberSigning_CB());
 	}
 
 	/// <summary>
 	/// Called after each chunk reply. Further chunks are sent one by one until index 0 is done,
 	/// then the final counts are taken.
 	/// </summary>
-	void HSPSocial_MemberSining_Complete()
+	void HSPSocial_MemberSigning_Complete()
 	{
 		if(divideLeftCount > 0)
 		{
 			--divideLeftCount;
-			HSPSocial_MemberSining_Divide();
+			HSPSocial_MemberSigning_Divide();
 		}else
 		{
 			// Friends already invited are removed from the Facebook friend list, and the invite
@@ -622,7 +622,7 @@ public class PluginManager : MonoBehaviour
 			{
 				// Requests only ranks 1..3. The callback uses just myScore for the local player's
 				// best score and extra data.
-				hsp_Ranking.QueryScoresByScope(HSP_RANK_SCORE, HSP_RANK_PERIOD, 1, 3, new HSPRanking_LoadMyRank_CB());
+				hsp_Ranking.QueryScoresByScope(HSP_RANK_SCOPE, HSP_RANK_PERIOD, 1, 3, new HSPRanking_LoadMyRank_CB());
 			}
 		}
 	}
@@ -675,9 +675,8 @@ public class PluginManager : MonoBehaviour
 			// One-based start rank. Page 0 asks from rank 1 and page 1 from rank 51. The next page
 			// is requested only from the previous page's callback, so pages load in order.
 			int startIndex	= (callListCount * ONE_CALL_LIMIT_COUNT)+1;	//for로 await 강제성으로 순차로딩을 유도한다.
-			int limitCount	= ONE_CALL_LIMIT_COUNT;
 
-			hsp_Ranking.QueryScoresByScope(HSP_RANK_SCORE, HSP_RANK_PERIOD, startIndex, limitCount, new HSPRanking_LoadWorldRank_CB());
+			hsp_Ranking.QueryScoresByScope(HSP_RANK_SCOPE, HSP_RANK_PERIOD, startIndex, ONE_CALL_LIMIT_COUNT, new HSPRanking_LoadWorldRank_CB());
 		}
 	}
 
@@ -864,9 +863,7 @@ public class PluginManager : MonoBehaviour
 			Instance.SuccessPhase("ReportScore_Default");
 		else
 		{
-			string extraData		= _UD.I.localUserData.Get_ExtraJSONFromData(); 
-
-			HSPRanking.ReportRankingScore(0, HSP_GAME_FACTOR, extraData, new HSPRanking_ReportScore_CB());
+			HSPRanking.ReportRankingScore(0, HSP_GAME_FACTOR, _UD.I.localUserData.Get_ExtraJSONFromData(), new HSPRanking_ReportScore_CB());
 		}
 	}
 
@@ -877,8 +874,7 @@ public class PluginManager : MonoBehaviour
 	{
 		if(Check_Editor_Play())
 		{
-			HSPResult result = new HSPResult(0);
-			callback(result);
+			callback(new HSPResult(0));
 		}else
 		{
 			callback_ReportCB = callback;
@@ -962,8 +958,7 @@ public class PluginManager : MonoBehaviour
 			string msg = "[PuzzleRun] " + fName + _IDM.I.getString("msg_FB_invitesPuzzleRun");
 			// fIndex indexes the current friendUserList. Member signing and Facebook_Get_Friends
 			// both rewrite that list, so the index must be taken after they finish.
-			FBUser ft = _UD.I.friendUserList[fIndex];
-			HSPFacebook.SendAppRequest(new List<string>{ft.fb_ID}, msg, new Request_CB());
+			HSPFacebook.SendAppRequest(new List<string>{_UD.I.friendUserList[fIndex].fb_ID}, msg, new Request_CB());
 		}
 	}
 
@@ -1263,13 +1258,13 @@ public class PluginManager : MonoBehaviour
 	/// <summary>
 	/// When not signed in, both callbacks are dropped without being invoked, the same as reveal.
 	/// </summary>
-	public void GPGEvent_submitScore( string leaderboartId, long score, Action<string> SuccessCB, Action<string, string> FailedCB )
+	public void GPGEvent_submitScore( string leaderboardId, long score, Action<string> SuccessCB, Action<string, string> FailedCB )
 	{
 		submitScoreSuccess = SuccessCB;
 		submitScoreFailed = FailedCB;
 
 		if(PlayGameServices.isSignedIn())
-			PlayGameServices.submitScore( leaderboartId, score );
+			PlayGameServices.submitScore( leaderboardId, score );
 		else
 		{
 			submitScoreSuccess = null;
@@ -1532,7 +1527,7 @@ public class PluginManager : MonoBehaviour
 		return PlayGameServices.getAllLeaderboardMetadata();
 	}
 	
-	List<GPGAchievementMetadata> GPGService_getAchivements()
+	List<GPGAchievementMetadata> GPGService_getAchievements()
 	{
 		return PlayGameServices.getAllAchievementMetadata();
 	}
@@ -1633,15 +1628,15 @@ public class PluginManager : MonoBehaviour
 
 		}else // 팝업이 등록되어있지 않은 경우, 프리팹으로 불러와 보여준다.
 		{
-			Action tempCallBack = delegate() {
+			Action quitCallback = delegate() {
 				Application.Quit();
 			};
 			// For codes 16385 and 4105 the fallback popup gets no quit action, so the app keeps
 			// running after OK.
 			if(code == 16385 || code == 4105)
-				tempCallBack = null ;
+				quitCallback = null ;
 
-				_GD.I.GS_ErrorCB(msg, code, tempCallBack);
+				_GD.I.GS_ErrorCB(msg, code, quitCallback);
 		}
 	}	
 	//로그인 오류처리 팝업에서 확인버튼 클릭시 
@@ -1764,18 +1759,18 @@ public class PluginManager : MonoBehaviour
 	/// <returns>The guest name.</returns>
 	public string Get_GuestName()
 	{
-		string defaultMegId 	= "GUEST ";
+		string guestPrefix 	= "GUEST ";
 
 		// Shows the last 7 digits of the member number. The number needs at least 7 digits.
 		// Example: 888996267596311117 gives "GUEST 6311117".
 		if(_UD.I.localUserData.hsp_userSNO != 0)
 		{
-			string colMegId = _UD.I.localUserData.hsp_userSNO.ToString();
-			colMegId		= colMegId.Substring(colMegId.Length-7, 7);
-			return defaultMegId + colMegId;
+			string memberNoTail = _UD.I.localUserData.hsp_userSNO.ToString();
+			memberNoTail		= memberNoTail.Substring(memberNoTail.Length-7, 7);
+			return guestPrefix + memberNoTail;
 		}else
 		{
-			return defaultMegId;
+			return guestPrefix;
 		}
 	}
 	/// <summary>
@@ -1911,8 +1906,7 @@ public class PluginManager : MonoBehaviour
 				}else
 				{
 					M_ScrText.Instance.AddSucess("SUCCESS_LOGIN_A02");
-					string n = HSPCore.GetInstance().GetMemberNo() + " / " + HSPCore.GetInstance().GetLoginType();
-					PluginManager.Instance.SuccessPhase("Login_CB_" + n );
+					PluginManager.Instance.SuccessPhase("Login_CB_" + HSPCore.GetInstance().GetMemberNo() + " / " + HSPCore.GetInstance().GetLoginType() );
 				}
 
 			}else{
@@ -1980,7 +1974,7 @@ public class PluginManager : MonoBehaviour
 		}
 	}
 	
-	class HSPSocial_MemberSining_CB : HSPSocial.HSPQueryHSPMemberNosCB
+	class HSPSocial_MemberSigning_CB : HSPSocial.HSPQueryHSPMemberNosCB
 	{
 		
 		public void onHSPMemberNosReceive(Dictionary<string, long> memberNoMap, HSPResult result)
@@ -1990,7 +1984,7 @@ public class PluginManager : MonoBehaviour
 				foreach(KeyValuePair<string, long> kv in memberNoMap) {
 					_UD.I.Set_HSPSigningFacebook(kv.Key, kv.Value);
 				}
-				PluginManager.Instance.HSPSocial_MemberSining_Complete();
+				PluginManager.Instance.HSPSocial_MemberSigning_Complete();
 				
 			}else
 			{
@@ -2009,8 +2003,7 @@ public class PluginManager : MonoBehaviour
 		{	
 			if(result.IsSuccess())
 			{
-				User me = new User();
-				me = _UD.I.localUserData;
+				User me = _UD.I.localUserData;
 				me.hsp_bestScore = (int)myScore.GetScore();
 				string extraData = myScore.GetExtraData();
 
@@ -2057,12 +2050,12 @@ public class PluginManager : MonoBehaviour
 		{
 			if(result.IsSuccess())
 			{
-				_UD.I.userWorldRank					= (int)myScore.GetGrade();
+				_UD.I.userWorldRank					= myScore.GetGrade();
 				_UD.I.localUserData.hsp_rank		= myScore.GetGrade();
 				for(int i=0; i<scores.Count; i++)
 				{			
 					User n = new User();
-					n.hsp_rank	= (int)scores[i].GetGrade();
+					n.hsp_rank	= scores[i].GetGrade();
 					n.Set_ExtraFromHsp(scores[i]);
 
 					_UD.I.worldRankUserList.Add(n);	
@@ -2116,21 +2109,21 @@ public class PluginManager : MonoBehaviour
 	{		
 		public void OnScoresReceive(HSPScore myScore, List<HSPScore> scores, HSPResult result)
 		{
-			bool f = false;
-			User nu = new User();
+			bool isSuccess = false;
+			User friendUser = new User();
 			
 			if(result.IsSuccess())
 			{
-				f = true;
+				isSuccess = true;
 				for(int i=1; i<scores.Count; i++)
 				{
 					if(scores[i].GetMemberNo() != _UD.I.localUserData.hsp_userSNO)
-						nu.Set_ExtraFromHsp( scores[i] );
+						friendUser.Set_ExtraFromHsp( scores[i] );
 				}
 				
 			}else{
 
-				f = false;
+				isSuccess = false;
 			}
 			
 			myScore.Dispose();
@@ -2140,10 +2133,10 @@ public class PluginManager : MonoBehaviour
 				scores[i].Dispose();
 			}
 			
-			// Always called back. f is false on failure, and nu then holds a blank User.
+			// Always called back. isSuccess is false on failure, and friendUser then holds a blank User.
 			if(PluginManager.Instance.callback_RefreshUser != null)
 			{
-				PluginManager.Instance.callback_RefreshUser(nu, f);
+				PluginManager.Instance.callback_RefreshUser(friendUser, isSuccess);
 				PluginManager.Instance.callback_RefreshUser = null;
 			}
 		}
