@@ -235,7 +235,7 @@ public class User {
 
         // Inverse of Set_ExtraFromHsp: bools become 0 or 1, so a round trip preserves every mapped
         // field.
-        ExtraData ret = new ExtraData {
+        return new ExtraData {
             fbID = this.fb_Data.fb_ID,
             fbnick = this.fb_Data.fb_nick,
             fbUrl = this.fb_Data.fb_Url,
@@ -251,8 +251,6 @@ public class User {
             mTuto = this.clear_ModeTuto == false ? 0 : 1,
             inTuto = this.clear_inGameTuto == false ? 0 : 1
         };
-
-        return ret;
     }
 
     public string Get_ExtraJSONFromData() {

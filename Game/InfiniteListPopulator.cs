@@ -80,17 +80,15 @@ public class InfiniteListPopulator : MonoBehaviour
 		// Must be cleared before rebinding, or the Add calls below throw on keys left from the
 		// previous Init.
 		dataTracker.Clear ();
-		int data_index = 0;
+		int slotIndex = 0;
 
 		// At most pool_Size rows from sIdx are bound. When there is less data than that, the
 		// remaining slots stay inactive.
 		for (int i = sIdx; i < maxDataCount; i++) {
-			int x = i;
-
-			if (data_index >= 0 && data_index < pool_Slot.Count) {
-				pool_Slot [data_index].gameObject.SetActive (true);
-				InitListItemWithIndex (pool_Slot [data_index], x, data_index);
-				data_index++;
+			if (slotIndex >= 0 && slotIndex < pool_Slot.Count) {
+				pool_Slot [slotIndex].gameObject.SetActive (true);
+				InitListItemWithIndex (pool_Slot [slotIndex], i, slotIndex);
+				slotIndex++;
 			} else {
 				break;
 			}

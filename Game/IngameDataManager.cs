@@ -11,7 +11,7 @@ public class IngameDataManager {
 	string AtlasPathName;
 	string ReadMePathName;
 
-	TextAsset[] textas = new TextAsset[3];
+	TextAsset[] textAssets = new TextAsset[3];
 	public string[] text = new string[2];
 	static Dictionary<string, int> hg;
 	
@@ -25,7 +25,7 @@ public class IngameDataManager {
 
 	public string atlas;
 
-	char[] charCategory = { '|', '\n' };
+	char[] separators = { '|', '\n' };
 	
 	public void DataLoad() {	
 		// Static dictionaries would throw on duplicate keys if loaded twice.
@@ -103,8 +103,7 @@ public class IngameDataManager {
 	
 	public string getBalence_type(string key) {
 		if(ingameBalence.ContainsKey(key)) {
-			string[] keyData =  ingameBalence[key].Split('|');
-			return keyData[0];
+			return ingameBalence[key].Split('|')[0];
 		}
 		Debug.LogError("Key Error : "+key);
 		return string.Empty;
@@ -112,8 +111,7 @@ public class IngameDataManager {
 	
 	public string getBalence_data(string key) {
 		if(ingameBalence.ContainsKey(key)) {
-			string[] keyData =  ingameBalence[key].Split('|');
-			return keyData[1];
+			return ingameBalence[key].Split('|')[1];
 		}
 		Debug.LogError("Key Error : "+key);
 		return string.Empty;
@@ -183,7 +181,7 @@ public class IngameDataManager {
 	
 	private string LoadTextFile(string fileName) 
 	{
-		string tempData = string.Empty, tmp = string.Empty;	
+		string content = string.Empty, line = string.Empty;	
 		string filePath= string.Empty ;
 		if(Application.platform == RuntimePlatform.Android){
 			filePath = Path.Combine(Application.streamingAssetsPath, fileName);
@@ -202,59 +200,58 @@ public class IngameDataManager {
 		}else{
 			filePath = Path.Combine(Application.streamingAssetsPath, fileName);
 		}	
-		StreamReader reader2 = new StreamReader(filePath);
-		if (reader2 == null) {
+		StreamReader fileReader = new StreamReader(filePath);
+		if (fileReader == null) {
 		} else {
-			tmp = reader2.ReadLine();
-			while(tmp != null){
+			line = fileReader.ReadLine();
+			while(line != null){
 				// Rejoins the lines with "\n" and no trailing break, which also drops any "\r"
 				// endings.
-				tempData += tmp;								
-				tmp = reader2.ReadLine();
-				if(tmp != null){					
-					tempData += "\n";
+				content += line;								
+				line = fileReader.ReadLine();
+				if(line != null){					
+					content += "\n";
 				}				
 			}
-			reader2.Close();			
+			fileReader.Close();			
 		}
-		return tempData;
+		return content;
 	}	
 	
 	private void Token() {
-		int num = 0;
+		int pass = 0;
 		
 		foreach(string str in text) {
-			string[] temp = str.Split(charCategory[1]);
+			string[] lines = str.Split(separators[1]);
 			
-			foreach(string t in temp) {	
-				if(t.StartsWith("//") || t.Equals(string.Empty) || t==null || !t.Contains("|"))
+			foreach(string line in lines) {	
+				if(line.StartsWith("//") || line.Equals(string.Empty) || line==null || !line.Contains("|"))
 					continue;			
 				
-				string[] t2 = t.Split(charCategory[0]);
+				string[] fields = line.Split(separators[0]);
 				
-				string tokenString = t2[t2.Length - 1];
 				// Only the last field gets this replacement; with more than two fields, the value
-				// stored is t2[1], which is left untouched.
-				t2[t2.Length - 1] = tokenString.Replace("_+","\n");
+				// stored is fields[1], which is left untouched.
+				fields[fields.Length - 1] = fields[fields.Length - 1].Replace("_+","\n");
 								
-				switch(num) {
+				switch(pass) {
 				case 0:
 					try{
-						ingameString.Add(t2[0], t2[1]);
+						ingameString.Add(fields[0], fields[1]);
 					}catch(System.Exception) {
-						Debug.LogError(t);
+						Debug.LogError(line);
 					}
 					break;
 				case 1:
 						// Unlike the string pass, a duplicate atlas key throws out of the load
 						// here.
-						ingameAtlas.Add(t2[0], t2[1]);
+						ingameAtlas.Add(fields[0], fields[1]);
 					break;
 				}	
 			}
 			// The pass index picks the target dictionary, so text[0] must hold the language
 			// strings and text[1] the atlas names.
-			num++;
+			pass++;
 		}
 	}
 	
@@ -262,22 +259,21 @@ public class IngameDataManager {
 		// The separator is the four literal characters backslash, r, backslash, n, not a real line
 		// break, so balance data must arrive with escaped line ends.
 		string[] separatingStrings =  {"\\r\\n"};
-		string[] tempstr = balence.Split(separatingStrings,System.StringSplitOptions.None);
-		foreach(string str in tempstr) {	
+		string[] lines = balence.Split(separatingStrings,System.StringSplitOptions.None);
+		foreach(string str in lines) {	
 			if(str.StartsWith("//") || str.Equals(string.Empty) || str==null || !str.Contains("|"))
 				continue;			
 			
-			string[] t2 = str.Split(charCategory[0]);
+			string[] fields = str.Split(separators[0]);
 			
-			string tokenString = t2[t2.Length - 1];
 			// "_+" in the last field stands for a line break, which lets one line carry multi-line
 			// text.
-			t2[t2.Length - 1] = tokenString.Replace("_+","\n");
+			fields[fields.Length - 1] = fields[fields.Length - 1].Replace("_+","\n");
 			
 			// Stores "type|value" so the typed getters can split on '|': a line "HP|int|100"
 			// becomes key "HP" with value "int|100". A line with fewer than three fields throws
 			// here, and a duplicate key throws too, since Add is not guarded.
-			ingameBalence.Add(t2[0], t2[1]+'|'+t2[2]);			
+			ingameBalence.Add(fields[0], fields[1]+'|'+fields[2]);			
 		}
 	}
 	

@@ -71,8 +71,8 @@ public class IngameUiManager : MonoBehaviour {
     /// </summary>
     private void InitBtnStackNum() {
         btnStackNum = new int[_GD.I.run_startingMember.Length];
-        // An equipItem slot 3 value above zero adds one stack to every button.
-        bool usedSpeedup = _GD.I.equipItem[3] > 0 ? true : false;
+        // An equipped SKILL_PLUS item adds one stack to every button.
+        bool usedSkillPlus = _GD.I.equipItem[(int)ITEM_STATE.SKILL_PLUS] > 0 ? true : false;
 
         for (int i = 0; i < btnStackNum.Length; i++ ) {
             if (_GD.I.ingameTutoTotal && _GD.I.ingameTutoTotalComplete == 0) {
@@ -83,7 +83,7 @@ public class IngameUiManager : MonoBehaviour {
                 int char_Lv = (int)_UD.I.myCharLv[character_Index];
                 // myCharLv must index inside the character's skill_Count, or this throws.
                 btnStackNum[i] = (int)_GD.I.C_Info[character_Index].skill_Count[char_Lv];  //make base skill stack
-                if (usedSpeedup) {
+                if (usedSkillPlus) {
                     btnStackNum[i]++;   //plus item_effect
                 }
                 int cos_Amount = 0;
@@ -151,8 +151,7 @@ public class IngameUiManager : MonoBehaviour {
     }
 
     private void SetBtnStackLabel(int btnNum) {
-        int stackNum = btnStackNum[btnNum];
-        btnStackLabel[btnNum].text = stackNum.ToString();
+        btnStackLabel[btnNum].text = btnStackNum[btnNum].ToString();
     }
 
     public void ChangeSkillBar(int charNum) {

@@ -104,9 +104,9 @@ public class TorretiaNetManager
 				yield return null;
 			}
 		}
-		string gameSserverAddress = "http://" + serverAddress + "/_server_/index.php";
+		string gameServerAddress = "http://" + serverAddress + "/_server_/index.php";
 
-		WWW www = new WWW(gameSserverAddress, form);
+		WWW www = new WWW(gameServerAddress, form);
 		
 		while (!www.isDone)
 		{
@@ -213,13 +213,13 @@ public class NetGateway : MonoBehaviour
 	private IEnumerator callCommon(string cmd, Dictionary<string, string> inputDic, TorretiaNetManager.Callback cb)
 	{
 		GameMaster.Instance.prevCallNumber++;
-		int tempCallNumber = GameMaster.Instance.prevCallNumber;
-		UnityEngine.Debug.Log("========== request Cmd : " + cmd + ", prevCallNumber : " + tempCallNumber);
+		int requestNumber = GameMaster.Instance.prevCallNumber;
+		UnityEngine.Debug.Log("========== request Cmd : " + cmd + ", prevCallNumber : " + requestNumber);
 		// 패킷의 전송 순서가 서버 측에서 받은 순서와 맞지 않는 경우 처리 위해
-		while (tempCallNumber - 1 > GameMaster.Instance.callNumber) {
+		while (requestNumber - 1 > GameMaster.Instance.callNumber) {
 			yield return null;
 		}
-		UnityEngine.Debug.Log("========== request Cmd : " + cmd + ", callNum : " + tempCallNumber);
+		UnityEngine.Debug.Log("========== request Cmd : " + cmd + ", callNum : " + requestNumber);
 		inputDic.Add("k", GameMaster.Instance.authKey);
 		inputDic.Add("s", GameMaster.Instance.sessionKey);
 		if (GameMaster.Instance.callNumber < 0) {

@@ -664,19 +664,15 @@ public class PopupManager : MonoBehaviour
 		if(show)
 		{
 			Set_ActivePopup(BTN_CB_ConnectExit);
-			// coin is read here but does not appear in the message.
-			int coin = (int)_GD.I.inviteRewardCoin;
-			int fbRewCoin = (int)_GD.I.fbLoginRewaldCoin;
-			string rewText = _IDM.I.getString("msg_FBConnectPop1") + _IDM.I.getString("msg_FBConnectPop2") + fbRewCoin + _IDM.I.getString("msg_FBConnectPop3");
-			label_facebookLogin.text = rewText;
+			int fbRewCoin = (int)_GD.I.fbLoginRewardCoin;
+			label_facebookLogin.text = _IDM.I.getString("msg_FBConnectPop1") + _IDM.I.getString("msg_FBConnectPop2") + fbRewCoin + _IDM.I.getString("msg_FBConnectPop3");
 			label_facebookLogin.bitmapFont = _IDM.I.getFont();	
 			obj_facebookLogin.SetActive(true);
 		}
 		else
 		{
 			ShopManager.Instance.d55LoadingFogGo.SetActive(true);
-			HSPCore.HSPMappingType type = HSPCore.HSPMappingType.FACEBOOK;
-			PluginManager.Instance.HSPCore_Facebook_Custom_Mapping(type, false, new FB_Mapping_CB());
+			PluginManager.Instance.HSPCore_Facebook_Custom_Mapping(HSPCore.HSPMappingType.FACEBOOK, false, new FB_Mapping_CB());
 		}
 	}
 
@@ -687,8 +683,7 @@ public class PopupManager : MonoBehaviour
 		obj_facebookLogin.SetActive(false);
 		Clear_ActivePopup();
 		ShopManager.Instance.d55LoadingFogGo.SetActive(true);		
-		HSPCore.HSPMappingType type = HSPCore.HSPMappingType.FACEBOOK;
-		PluginManager.Instance.HSPCore_Facebook_Custom_Mapping(type, false, new FB_Mapping_CB());
+		PluginManager.Instance.HSPCore_Facebook_Custom_Mapping(HSPCore.HSPMappingType.FACEBOOK, false, new FB_Mapping_CB());
 	}
 
 	public void BTN_CB_ConnectExit()
@@ -709,7 +704,7 @@ public class PopupManager : MonoBehaviour
 				string CurrentNo 	= HSPCore.GetInstance().GetMemberNo().ToString();
 				string Prev_No 	 	= prevMemberNo.ToString();		
 
-				int FBReward = (int)_GD.I.fbLoginRewaldCoin;
+				int FBReward = (int)_GD.I.fbLoginRewardCoin;
 				// The reward is requested only after mapping succeeds. The Login scene loads only
 				// if the reward call also succeeds.
 				GameMaster.Instance.RequestReward(3, 6, string.Empty, FBReward, 
@@ -725,8 +720,7 @@ public class PopupManager : MonoBehaviour
 						}
 						else
 						{
-							short errorCode = rewardResult.resultCode;
-							PopupManager.Instance.Show_ConfirmPopup(_IDM.I.getString("msg_GSError") + errorCode.ToString(), null);
+							PopupManager.Instance.Show_ConfirmPopup(_IDM.I.getString("msg_GSError") + rewardResult.resultCode.ToString(), null);
 							ShopManager.Instance.d55LoadingFogGo.SetActive(false);
 						}
 
@@ -776,9 +770,8 @@ public class PopupManager : MonoBehaviour
 		Clear_ActivePopup();
 		ShopManager.Instance.d55LoadingFogGo.SetActive(true);
 
-		HSPCore.HSPMappingType type = HSPCore.HSPMappingType.FACEBOOK;
 		// The second run passes true, unlike the first attempt, which passes false.
-		PluginManager.Instance.HSPCore_Facebook_Custom_Mapping(type, true, new FB_Mapping_CB());		
+		PluginManager.Instance.HSPCore_Facebook_Custom_Mapping(HSPCore.HSPMappingType.FACEBOOK, true, new FB_Mapping_CB());		
 	}
 
 	public void BTN_CB_SelectExistingData()
@@ -1016,7 +1009,7 @@ public class PopupManager : MonoBehaviour
 	//No SocialPoint PopUp
 	[SerializeField] GameObject obj_NoSocialPoint;
 
-	public void Show_NoSocialPopup_Dafault()
+	public void Show_NoSocialPopup_Default()
 	{
 		Show_ConfirmPopup(_IDM.I.getString("msg_Gotogetsocial"),null);
 	}
@@ -1285,9 +1278,9 @@ public class PopupManager : MonoBehaviour
 	bool isSelectNation = false;
 	string currNation = string.Empty;
 
-	public void Show_SetAccountPopup(System.Action ConfirmPopup)
+	public void Show_SetAccountPopup(System.Action ConfirmCB)
 	{
-		callback_AccountConfirmCB = ConfirmPopup;		
+		callback_AccountConfirmCB = ConfirmCB;		
 		isSelectNation = false;
 		currNation = string.Empty;	
 		// No back callback is set here, so the back button does not close this popup.
@@ -1302,8 +1295,7 @@ public class PopupManager : MonoBehaviour
 		// then no leading or only spaces. Each failure shows its own message and stops.
 		if(!isSelectNation)
 		{
-			string msg = _IDM.I.getString("NEED_SELECT_NATION_POPUP");
-			Show_ConfirmPopup(msg, null);
+			Show_ConfirmPopup(_IDM.I.getString("NEED_SELECT_NATION_POPUP"), null);
 			return;
 		}
 
@@ -1311,22 +1303,19 @@ public class PopupManager : MonoBehaviour
 
 		if(nickname.Length <= 0)
 		{
-			string msg = _IDM.I.getString("NEED_INPUT_NICKNAME");
-			Show_ConfirmPopup(msg, null);
+			Show_ConfirmPopup(_IDM.I.getString("NEED_INPUT_NICKNAME"), null);
 			return;
 		}
 
 		if(!CheckValidString(nickname))
 		{
-			string msg = _IDM.I.getString("WRONG_NICKNAME");
-			Show_ConfirmPopup(msg, null);
+			Show_ConfirmPopup(_IDM.I.getString("WRONG_NICKNAME"), null);
 			return;
 		}
 
 		if(CheckOnlySpace(nickname))
 		{
-			string msg = _IDM.I.getString("ONLY_SPACE_OR_FIRST_SPACE");
-			Show_ConfirmPopup(msg, null);
+			Show_ConfirmPopup(_IDM.I.getString("ONLY_SPACE_OR_FIRST_SPACE"), null);
 			return;
 		}
 
@@ -1395,11 +1384,11 @@ public class PopupManager : MonoBehaviour
 			// punctuation, is refused.
 			bool spacebar 	= a == 32;
 			bool number 	= 48 <= a && a <= 57;
-			bool szone 		= 97 <= a && a <= 122;
-			bool bzone 		= 65 <= a && a <= 90;
-			bool hangle 	= 44032 <= a && a <= 55203;
+			bool isLowerCase 		= 97 <= a && a <= 122;
+			bool isUpperCase 		= 65 <= a && a <= 90;
+			bool isHangul 	= 44032 <= a && a <= 55203;
 
-			if(!spacebar && !number && !szone && !bzone && !hangle)
+			if(!spacebar && !number && !isLowerCase && !isUpperCase && !isHangul)
 			{
 				return false;
 			}

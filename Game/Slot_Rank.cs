@@ -204,20 +204,19 @@ public class Slot_Rank : MonoBehaviour  {
 
         // An empty sender shows the GM image. A known sender shows its cached photo, or the
         // default profile image if none is cached.
-        Texture t = ShopManager.Instance.defaultProfileImage;
+        Texture photo = ShopManager.Instance.defaultProfileImage;
         if (_mail.from.Length > 0) {
-            bool hasProfileImage = _UD.I.profileImageDic.ContainsKey(_mail.from);
-            if (hasProfileImage) {
-                t = _UD.I.profileImageDic[_mail.from];
+            if (_UD.I.profileImageDic.ContainsKey(_mail.from)) {
+                photo = _UD.I.profileImageDic[_mail.from];
             }
             else {
-                t = ShopManager.Instance.defaultProfileImage;
+                photo = ShopManager.Instance.defaultProfileImage;
             }
         }
         else {
-            t = ShopManager.Instance.defaultGMImage;
+            photo = ShopManager.Instance.defaultGMImage;
         }
-        common.urlPhotoTexture.mainTexture = t;
+        common.urlPhotoTexture.mainTexture = photo;
         common.urlPhotoTexture.MakePixelPerfect();
 
         common.userNameLabel.text = text;
@@ -251,12 +250,12 @@ public class Slot_Rank : MonoBehaviour  {
 
         // Zero or negative scores read "No Score". Others use n0 grouping, e.g. 12345 shows
         // "12,345" in cultures that group with commas.
-        int t_Val = (int)_user.hsp_bestScore;
-        if (t_Val <= 0) {
+        int bestScore = (int)_user.hsp_bestScore;
+        if (bestScore <= 0) {
             ranking.scoreLabel.text = "No Score";
         }
         else {
-            ranking.scoreLabel.text = t_Val.ToString("n0");
+            ranking.scoreLabel.text = bestScore.ToString("n0");
         }
 
         // An empty character name falls back to the default character. The sprite name is the name
@@ -303,8 +302,7 @@ public class Slot_Rank : MonoBehaviour  {
             }
         }
 
-        string flag = _user.gs_flag;
-        sprite_NationFlag.spriteName = ShopManager.Instance.GetFlagSpriteName(flag);
+        sprite_NationFlag.spriteName = ShopManager.Instance.GetFlagSpriteName(_user.gs_flag);
         sprite_NationFlag.MakePixelPerfect();
     }
 
@@ -360,8 +358,7 @@ public class Slot_Rank : MonoBehaviour  {
             else {
                 int restTs = _GD.I.sendHeartCoolTimeTs - gapTs;
                 // Remaining seconds as mm:ss, e.g. 125 shows "02:05".
-                string timeText = (restTs / 60).ToString("00") + ":" + (restTs % 60).ToString("00");
-                ranking.giftTimeLabel.text = timeText;
+                ranking.giftTimeLabel.text = (restTs / 60).ToString("00") + ":" + (restTs % 60).ToString("00");
             }
 
             // 만약 현재 보여지는 화면이 world화면이라면 중지.
@@ -400,12 +397,12 @@ public class Slot_Rank : MonoBehaviour  {
             common.userNameLabel.text = _user.gs_nickName;
         }
 
-        int t_Val = (int)_user.hsp_bestScore;
-        if (t_Val <= 0) {
+        int bestScore = (int)_user.hsp_bestScore;
+        if (bestScore <= 0) {
             ranking.scoreLabel.text = "No Score";
         }
         else {
-            ranking.scoreLabel.text = t_Val.ToString("n0");
+            ranking.scoreLabel.text = bestScore.ToString("n0");
         }
 
         // 사용하기 전에 default 값을 할당해 준다.
@@ -418,8 +415,7 @@ public class Slot_Rank : MonoBehaviour  {
             PluginManager.Instance.GetImage(key_User, _user.fb_Data.fb_Url, 0);
         }
         
-        string flag = _user.gs_flag;
-        sprite_NationFlag.spriteName = ShopManager.Instance.GetFlagSpriteName(flag);
+        sprite_NationFlag.spriteName = ShopManager.Instance.GetFlagSpriteName(_user.gs_flag);
         sprite_NationFlag.MakePixelPerfect(); 
     }
 
@@ -472,10 +468,10 @@ public class Slot_Rank : MonoBehaviour  {
         callback_Banner = ClickCB;
 
         // Event 종료 시기를 쓴다.
-        int currTs = _GD.I.EventSlotInfo[index].endTs;
+        int endTs = _GD.I.EventSlotInfo[index].endTs;
 
         // 현재시간과의 비교를 한다.
-        int gapTs = currTs -_GD.I.GetCurrTs();
+        int gapTs = endTs -_GD.I.GetCurrTs();
 
         // gapTs는 초단위로 나온다. (우리는 현재 ts를 초단위로 받고 있다.)
         // 참고 사항 D, H 등은 Format 으로 보여준다.

@@ -72,7 +72,7 @@ public class _GameData
 	public ObscuredInt gachaRenewalJewel;
 	public ObscuredInt gachaDrawCoin;
 	public ObscuredInt gachaDrawSocial;
-	public ObscuredInt fbLoginRewaldCoin;
+	public ObscuredInt fbLoginRewardCoin;
 	
 	public ObscuredInt EXP_DEFAULT;
 	public ObscuredInt EXP_TUTORIAL;
@@ -444,8 +444,8 @@ public class _GameData
 		//*************미션텍스트**********//
 		///////////////////////////////////////
 		for (int i = 0; i < 7; i ++) {
-			string character = i.ToString();
-			string localkey = "GD_Mission_Ment_"+character;
+			string indexText = i.ToString();
+			string localkey = "GD_Mission_Ment_"+indexText;
 			
 			mission_Ment[i] = _IDM.I.getString(localkey);
 		}
@@ -454,8 +454,8 @@ public class _GameData
 		//***********아이템이름텍스트*************//
 		////////////////////////////////////////////
 		for (int i = 0; i < 10; i ++) {
-			string character = i.ToString();
-			string localkey = "GD_itemName_"+character;
+			string indexText = i.ToString();
+			string localkey = "GD_itemName_"+indexText;
 			
 			itemName[i] = _IDM.I.getString(localkey);
 		}
@@ -464,8 +464,8 @@ public class _GameData
 		//***********아이템이펙트*************//
 		////////////////////////////////////////////
 		for (int i = 0; i < 10 ; i ++) {
-			string character = i.ToString();
-			string localkey = "GD_itemEffect_"+character;
+			string indexText = i.ToString();
+			string localkey = "GD_itemEffect_"+indexText;
 			
 			itemEffect[i] = _IDM.I.getString(localkey);
 		}
@@ -474,8 +474,8 @@ public class _GameData
 		//***********튜토리얼텍스트*************//
 		////////////////////////////////////////////
 		for (int i = 0; i < 42; i ++) {
-			string character = i.ToString();
-			string localkey = "GD_tutorialMentArray_"+character;
+			string indexText = i.ToString();
+			string localkey = "GD_tutorialMentArray_"+indexText;
 			
 			tutorialMentArray[i] = _IDM.I.getString(localkey);
 		}
@@ -485,17 +485,16 @@ public class _GameData
 		///////////////////////////////////////
 		for (int i = 0; i < 7; i++)
 		{
-			string character = ((CHAR_LIST)i).ToString();
 			string balenceKey = "mission_Value_"+i;
 
 			string[] loadParse = _IDM.I.getBalence(balenceKey).Split('|');
-			string[] lvUp_Price_Parse = loadParse[1].Split(',');
+			string[] valueParse = loadParse[1].Split(',');
 
 			// Values go into a fixed 7 by 3 table. More than three values in a row throws, and
 			// fewer leave the remaining columns at 0.
-			for(int j=0; j<lvUp_Price_Parse.Length; j++)
+			for(int j=0; j<valueParse.Length; j++)
 			{
-				mission_Value[i, j] = int.Parse(lvUp_Price_Parse[j]);
+				mission_Value[i, j] = int.Parse(valueParse[j]);
 			}
 		}
 		
@@ -538,11 +537,11 @@ public class _GameData
 		{
 			string balenceKey = "heartBuyQty";
 			string[] loadParse = _IDM.I.getBalence(balenceKey).Split('|');
-			string[] priceParse = loadParse[1].Split(',');
-		    heartBuyQty = new ObscuredInt[priceParse.Length];
+			string[] valueParse = loadParse[1].Split(',');
+		    heartBuyQty = new ObscuredInt[valueParse.Length];
 		    for(int j=0; j<heartBuyQty.Length; j++)
             {
-                heartBuyQty[j] = int.Parse(priceParse[j]);
+                heartBuyQty[j] = int.Parse(valueParse[j]);
             }
 		}
 		///////////////////////////////////////
@@ -567,11 +566,11 @@ public class _GameData
 		{
 			string balenceKey = "coinBuyQty";
 			string[] loadParse = _IDM.I.getBalence(balenceKey).Split('|');
-			string[] priceParse = loadParse[1].Split(',');
-		    coinBuyQty = new ObscuredInt[priceParse.Length];
+			string[] valueParse = loadParse[1].Split(',');
+		    coinBuyQty = new ObscuredInt[valueParse.Length];
 		    for(int j=0; j<coinBuyQty.Length; j++)
             {
-                coinBuyQty[j] = int.Parse(priceParse[j]);
+                coinBuyQty[j] = int.Parse(valueParse[j]);
             }
 		}
 		///////////////////////////////////////
@@ -596,11 +595,11 @@ public class _GameData
 		{
 			string balenceKey = "jewelBuyQty";
 			string[] loadParse = _IDM.I.getBalence(balenceKey).Split('|');
-			string[] priceParse = loadParse[1].Split(',');
-		    jewelBuyQty = new ObscuredInt[priceParse.Length];
+			string[] valueParse = loadParse[1].Split(',');
+		    jewelBuyQty = new ObscuredInt[valueParse.Length];
 		    for(int j=0; j<jewelBuyQty.Length; j++)
             {
-                jewelBuyQty[j] = int.Parse(priceParse[j]);
+                jewelBuyQty[j] = int.Parse(valueParse[j]);
             }
 		}
 
@@ -761,7 +760,7 @@ public class _GameData
 		//사회공헌도 일반뽑기 비용
 		gachaDrawSocial = _IDM.I.getBalence_int("gachaDrawSocial");
 		//페이스북 초회보너스 코인
-		fbLoginRewaldCoin = _IDM.I.getBalence_int("fbLoginRewaldCoin");
+		fbLoginRewardCoin = _IDM.I.getBalence_int("fbLoginRewaldCoin");
 
 		///////////////////////////////////////
 		//*************게임경험치설정**********//
@@ -1008,17 +1007,15 @@ public class _GameData
 		DateTime currTime = GetCurrTime();
 		// Midnight is taken on the server-derived clock, not the device's local time, so the day
 		// changes when that clock passes 00:00.
-		DateTime zeroTime = new DateTime(currTime.Year, currTime.Month, currTime.Day, 0, 0, 0);
-		return zeroTime;
+		return new DateTime(currTime.Year, currTime.Month, currTime.Day, 0, 0, 0);
 	}
 	
 	//어제 00시 시간 리턴
 	public DateTime GetYesterday()
 	{
-		DateTime today = GetToday();
 		// One day before GetToday: 00:00 on the 5th gives 00:00 on the 4th, and DateTime carries
 		// this across month and year ends.
-		return today.AddTicks(new System.TimeSpan(-1,0,0,0).Ticks);
+		return GetToday().AddTicks(new System.TimeSpan(-1,0,0,0).Ticks);
 	}
 
     /// <summary>
@@ -1040,16 +1037,16 @@ public class _GameData
         // holds.
         for(int i=0; i<saveMeEventCount; i++)
         {
-            int classed = int.Parse( saveMeValue[i,0] );
-            if(Distance >= classed)
+            int stageLength = int.Parse( saveMeValue[i,0] );
+            if(Distance >= stageLength)
             {
                 value += 1;
-                Distance -= classed;
+                Distance -= stageLength;
                 continue;
             }
             else
             {
-                value += (float.Parse(Distance.ToString()) / float.Parse(classed.ToString()));
+                value += (float.Parse(Distance.ToString()) / float.Parse(stageLength.ToString()));
             }
             break;
         }

@@ -25,7 +25,7 @@ public class _UserData
     public ObscuredInt achieveCombo;
     public ObscuredInt achieveSpGacha;
     public ObscuredInt achieveCoinGacha;
-    public ObscuredString ahieveData;
+    public ObscuredString achieveData;
 
     public ObscuredInt userFriendRank;
     public ObscuredInt userWorldRank;
@@ -84,7 +84,7 @@ public class _UserData
         achieveCombo = 0;
         achieveSpGacha = 0;
         achieveCoinGacha = 0;
-        ahieveData = string.Empty;
+        achieveData = string.Empty;
 
         userFriendRank = 0;
         userWorldRank = 0;
