@@ -766,14 +766,14 @@ public class GameManager : MonoBehaviour
 		gameStage = GAME_STAGE.WAIT_TAP;
 		yield return new WaitForSeconds(GO_DELAY);
 
-		if (_GD.I.equipItem[3] > 0)
+		if (_GD.I.equipItem[(int)ITEM_STATE.SKILL_PLUS] > 0)
 		{
 			for (int i = 0; i < skillPlusBtnEffect.Length; i++)
 			{
 				skillPlusBtnEffect[i].SetActive(true);
 			}
 
-			if (_GD.I.equipItem[0] > 0)
+			if (_GD.I.equipItem[(int)ITEM_STATE.TOGETHER] > 0)
 			{
 				gridSkillPlusGo.transform.localPosition = gridSkillPlusVec;
 				gridTogetherGo.transform.localPosition = gridTogetherVec;
@@ -788,7 +788,7 @@ public class GameManager : MonoBehaviour
 
 			yield return new WaitForSeconds(1.2f);
 		}
-		else if (_GD.I.equipItem[0] > 0)
+		else if (_GD.I.equipItem[(int)ITEM_STATE.TOGETHER] > 0)
 		{
 			gridTogetherGo.transform.localPosition = Vector3.zero;
 			gridTogetherGo.SetActive(true);
@@ -892,7 +892,7 @@ public class GameManager : MonoBehaviour
 
 	public void ClickWildGogoBtn()
 	{
-		if ((int)playerState > 0 && (int)playerState < 5)
+		if ((int)playerState > (int)PLAYER_STATE.WALK && (int)playerState < (int)PLAYER_STATE.GOGO_BOBM)
 		{
 			return;
 		}
@@ -929,7 +929,7 @@ public class GameManager : MonoBehaviour
 
 	public void ClickGogoBombBtn()
 	{
-		if ((int)playerState > 0)
+		if ((int)playerState > (int)PLAYER_STATE.WALK)
 		{
 			return;
 		}
@@ -974,7 +974,7 @@ public class GameManager : MonoBehaviour
 			else
 			{
 
-				if (_GD.I.equipItem[0] > 0)
+				if (_GD.I.equipItem[(int)ITEM_STATE.TOGETHER] > 0)
 				{
 					AddCharWith();
 					isReadyCombo = true;
@@ -1101,7 +1101,7 @@ public class GameManager : MonoBehaviour
 		ObscuredInt temp_costumeScore = 0;
 		ObscuredInt temp_costumeCoin = 0;
 		ObscuredInt temp_costumeExp = 0;
-		for (int i = 0; i < 5; i++)
+		for (int i = 0; i < uiBtnNumMax; i++)
 		{
 			int col = _GD.I.run_startingMember[i];
 			int cos = _GD.I.run_startingCostume[i];
@@ -1248,7 +1248,7 @@ public class GameManager : MonoBehaviour
 			//game-server 전송용 조합 갱신
 			_UD.I.localUserData.hsp_bestScore = totalScore;
 			_UD.I.localUserData.gs_combinations = string.Empty;
-			for (int i = 0; i < 5; i++)
+			for (int i = 0; i < uiBtnNumMax; i++)
 			{
 				if (i > 0) _UD.I.localUserData.gs_combinations += ",";
 				_UD.I.localUserData.gs_combinations += _GD.I.C_Info[_GD.I.run_startingMember[i]].sprite + "0";
@@ -1657,7 +1657,6 @@ public class GameManager : MonoBehaviour
 			return;
 		}
 
-		Transform target = go.transform;
 		ObjPoolDespawn(go);
 	}
 
@@ -1688,9 +1687,9 @@ public class GameManager : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.0f);
 
-		int CharIndex = (int)_GD.I.C_Info[colorNum].color;
+		int colorIndex = (int)_GD.I.C_Info[colorNum].color;
 
-		Transform tempEffect = spawnPools.spawnPoolParticle.Spawn(bubbleBounce.fxPrefabs[CharIndex],
+		Transform tempEffect = spawnPools.spawnPoolParticle.Spawn(bubbleBounce.fxPrefabs[colorIndex],
 					  target.position,
 					  Quaternion.Euler(new Vector3(300f, 0f, 0f)));
 
@@ -1699,7 +1698,7 @@ public class GameManager : MonoBehaviour
 		StartCoroutine(DespawnEffect(spawnPools.spawnPoolParticle, tempEffect,
 					   bubbleBounce.despawnTime, bubbleBounce.whoParent));
 
-		if (colorNum != 22)
+		if (colorNum != (int)CHAR_LIST.GOGO)
 		{
 			ObjPoolDespawn(target.gameObject, 3.0f);
 		}
@@ -1707,28 +1706,27 @@ public class GameManager : MonoBehaviour
 
 	private IEnumerator CreatePassBubbleEffect(int lineNum, Transform target, int colorNum)
 	{
-		Transform targetInfo = target;
 		yield return new WaitForSeconds(0.0f);
-		int CharIndex = (int)_GD.I.C_Info[colorNum].color;
+		int colorIndex = (int)_GD.I.C_Info[colorNum].color;
 
-		Transform tempEffect = spawnPools.spawnPoolParticle.Spawn(crashOther.fxPrefabs[CharIndex],
-					  targetInfo.position, Quaternion.identity);
+		Transform tempEffect = spawnPools.spawnPoolParticle.Spawn(crashOther.fxPrefabs[colorIndex],
+					  target.position, Quaternion.identity);
 
 		AttachParent(tempEffect, crashOther.whoParent);
 
 		StartCoroutine(DespawnEffect(spawnPools.spawnPoolParticle, tempEffect,
 					   crashOther.despawnTime, crashOther.whoParent));
 
-		if (colorNum != 22)
+		if (colorNum != (int)CHAR_LIST.GOGO)
 		{
-			ObjPoolDespawn(targetInfo.gameObject);
+			ObjPoolDespawn(target.gameObject);
 		}
 	}
 
 	public void CreateCoinEffect(Vector3 pos)
 	{
 		Transform tempEffect = spawnPools.spawnPoolParticle.Spawn(
-			((int)playerState > 1 ? coinEffects.fxPrefabs[0] : coinEffects.fxPrefabs[1]),
+			((int)playerState > (int)PLAYER_STATE.LULU_FLY ? coinEffects.fxPrefabs[0] : coinEffects.fxPrefabs[1]),
 			pos, Quaternion.identity);
 
 		AttachParent(tempEffect, coinEffects.whoParent);
@@ -1795,9 +1793,9 @@ public class GameManager : MonoBehaviour
 
 	#endregion
 
-	private void CreatePlayer(int playeMax, bool prevColor)
+	private void CreatePlayer(int playerCount, bool prevColor)
 	{
-		int randomColor = 0;
+		int memberSlot = 0;
 		if (_GD.I.ingameTutoTotal && _GD.I.ingameTutoTotalComplete == 0)
 		{
 			currSelectChar = lastSelectChar = CHAR_LIST.PULLIE;
@@ -1808,25 +1806,25 @@ public class GameManager : MonoBehaviour
 			{
 				currSelectChar = lastSelectChar = prevPassGogoColor;
 				// The costume below is that of the button slot holding this character.
-				randomColor = _GD.I.charBtnPosNum[(int)currSelectChar];
+				memberSlot = _GD.I.charBtnPosNum[(int)currSelectChar];
 			}
 			else
 			{
-				randomColor = UnityEngine.Random.Range(0, 5);
-				currSelectChar = lastSelectChar = (CHAR_LIST)_GD.I.run_startingMember[randomColor];
+				memberSlot = UnityEngine.Random.Range(0, uiBtnNumMax);
+				currSelectChar = lastSelectChar = (CHAR_LIST)_GD.I.run_startingMember[memberSlot];
 			}
 		}
 
 
 
-		for (int i = 0; i < playeMax; i++)
+		for (int i = 0; i < playerCount; i++)
 		{
 			Vector3 newPos = new Vector3(0.0f, 0.0f, 0.0f);
-			newPos.x = playerLineInterval * (i - (playeMax / 2));
+			newPos.x = playerLineInterval * (i - (playerCount / 2));
 			newPos.z = playerController.position.z;
 			newPos += oddOffset;
 
-			int costumeNumber = _GD.I.run_startingCostume[randomColor];
+			int costumeNumber = _GD.I.run_startingCostume[memberSlot];
 
 			Transform tPlayer = spawnPools.spawnPoolObject.Spawn(playerObjInfo[(int)currSelectChar].obj[costumeNumber], newPos,
 																 Quaternion.identity);
@@ -1838,11 +1836,11 @@ public class GameManager : MonoBehaviour
 
 			tPlayer.parent = playerController;
 
-			lineObjs[i - (playeMax / 2) + (maxLineCount / 2)] = tPlayer.gameObject;
+			lineObjs[i - (playerCount / 2) + (maxLineCount / 2)] = tPlayer.gameObject;
 		}
 
 		PlayAni("walk");
-		characterCount = playeMax;
+		characterCount = playerCount;
 		GetLeftPos();
 	}
 
@@ -1864,7 +1862,7 @@ public class GameManager : MonoBehaviour
 
 		Transform tPlayer = null;
 
-		for (int i = 0; i < 5; i++)
+		for (int i = 0; i < uiBtnNumMax; i++)
 		{
 			if (_GD.I.run_startingMember[i] == (int)currSelectChar)
 			{
@@ -1930,7 +1928,7 @@ public class GameManager : MonoBehaviour
 
 		Transform tPlayer = null;
 
-		for (int i = 0; i < 5; i++)
+		for (int i = 0; i < uiBtnNumMax; i++)
 		{
 			if (_GD.I.run_startingMember[i] == (int)currSelectChar)
 			{
@@ -1955,7 +1953,7 @@ public class GameManager : MonoBehaviour
 
 		Transform tPlayer = null;
 
-		for (int i = 0; i < 5; i++)
+		for (int i = 0; i < uiBtnNumMax; i++)
 		{
 			if (_GD.I.run_startingMember[i] == (int)currSelectChar)
 			{
@@ -1981,16 +1979,16 @@ public class GameManager : MonoBehaviour
 
 		float tempCurrPos = transPlayer.localPosition.x;
 		float tempTargetPos = tempCurrPos - playerLineInterval * offsetLineNum;
-		bool bRoof = true;
+		bool isMoving = true;
 
-		while (bRoof)
+		while (isMoving)
 		{
 			tempCurrPos = Mathf.Lerp(tempCurrPos, tempTargetPos, (1.0f / Count_MainLoop) * sideDeltaSpeed);
 			transPlayer.localPosition = new Vector3(tempCurrPos, 0f, 0f);
 
 			if ((tempCurrPos >= tempTargetPos - 0.2f) && (tempCurrPos <= tempTargetPos + 0.2f))
 			{
-				bRoof = false;
+				isMoving = false;
 			}
 			yield return null;
 		}
@@ -2005,7 +2003,7 @@ public class GameManager : MonoBehaviour
 				DespawnPlayerInfo(i, false, "none");
 			}
 
-			if ((int)playerState < 3)
+			if ((int)playerState < (int)PLAYER_STATE.WILD_GOGO)
 			{
 				SpawnFriend(i);
 			}
@@ -2022,38 +2020,38 @@ public class GameManager : MonoBehaviour
 
 	public UnityEngine.GameObject LoadMapObject(int Index, int LineCount, int iMapIndex, Vector3 position, Quaternion quaternion)
 	{
-		int blockCount = iMapIndex;
+		int blockNum = iMapIndex;
 
-		if (blockCount > 5)
+		if (blockNum > 5)
 		{
-			blockCount -= 5;
+			blockNum -= 5;
 		}
 
-		string mapIndex = string.Format("0{0}_map_0{1}/block{2}", Index, LineCount, blockCount);
+		string mapPath = string.Format("0{0}_map_0{1}/block{2}", Index, LineCount, blockNum);
 
-		Debug.Log(mapIndex);
+		Debug.Log(mapPath);
 
-		if (!rawMapList.ContainsKey(mapIndex))
+		if (!rawMapList.ContainsKey(mapPath))
 		{
-			Object rouundBoxReource = Resources.Load(string.Format("Prefabs/{0}", mapIndex));
-			rawMapList.Add(mapIndex, rouundBoxReource);
+			Object mapResource = Resources.Load(string.Format("Prefabs/{0}", mapPath));
+			rawMapList.Add(mapPath, mapResource);
 		}
 
-		GameObject goMapObject = Instantiate(rawMapList[mapIndex], position, quaternion) as GameObject;
+		GameObject goMapObject = Instantiate(rawMapList[mapPath], position, quaternion) as GameObject;
 		return goMapObject;
 	}
 
 	public UnityEngine.GameObject LoadCPObject(MAPLINE_STATE eMapLine, int iShortMap, Vector3 position, Quaternion quaternion)
 	{
-		string mapIndex = checkpointMaps[(int)eMapLine].shortMap[iShortMap];
+		string mapPath = checkpointMaps[(int)eMapLine].shortMap[iShortMap];
 
-		if (!rawMapList.ContainsKey(mapIndex))
+		if (!rawMapList.ContainsKey(mapPath))
 		{
-			Object rouundBoxReource = Resources.Load(string.Format("Prefabs/{0}", mapIndex));
-			rawMapList.Add(mapIndex, rouundBoxReource);
+			Object mapResource = Resources.Load(string.Format("Prefabs/{0}", mapPath));
+			rawMapList.Add(mapPath, mapResource);
 		}
 
-		return Instantiate(rawMapList[mapIndex], position, quaternion) as GameObject;
+		return Instantiate(rawMapList[mapPath], position, quaternion) as GameObject;
 	}
 
 	#endregion
@@ -2310,11 +2308,10 @@ public class GameManager : MonoBehaviour
 		ObjPoolSpawn(coinObjs[0], mLastCoinPos, Quaternion.identity);
 	}
 
-	Rect mouseInvalide = new Rect(0f, 160f, Screen.width, Screen.height - (160f + 40f));
+	Rect validInputRect = new Rect(0f, 160f, Screen.width, Screen.height - (160f + 40f));
 
 	private void CreateComingBubble(bool initCreate)
 	{
-		bool isInit = initCreate;
 		if (!isFeverColor_Test && lineInfoQueue.Count <= 0)
 		{
 			lastComingObjPos = (firstBearPos < 10f) ? 10f : firstBearPos;
@@ -2332,7 +2329,7 @@ public class GameManager : MonoBehaviour
 
 			if (isFeverColor_Test)
 			{
-				tempIntervalSmall = (lastComingBubblePos + comingOjbInterval + moreInterval + anyMapsAt1000M[anyMapRealIndex].bubbleInterval) % checkPointMeter;
+				tempIntervalSmall = (lastComingBubblePos + comingObjInterval + moreInterval + anyMapsAt1000M[anyMapRealIndex].bubbleInterval) % checkPointMeter;
 			}
 
 
@@ -2373,7 +2370,7 @@ public class GameManager : MonoBehaviour
 			tempNeedSelectColor = 0;
 
 			int changeBubbleInterval = 0;
-			if (comingOjbInterval + moreInterval < 50.0f)
+			if (comingObjInterval + moreInterval < 50.0f)
 			{
 				changeBubbleInterval = UnityEngine.Random.Range(0, 5);
 			}
@@ -2384,11 +2381,11 @@ public class GameManager : MonoBehaviour
 
 			bool onChangeOneAgroup = false;
 
-			if (_GD.I.equipItem[7] > 0 && UnityEngine.Random.Range(0, 100) < paintBubbleChance)
+			if (_GD.I.equipItem[(int)ITEM_STATE.PAINT_BUBBLE] > 0 && UnityEngine.Random.Range(0, 100) < paintBubbleChance)
 			{
 				onChangeOneAgroup = true;
 
-				randomBtnNum = comingObjShufflePool[UnityEngine.Random.Range(0, 5)];
+				randomBtnNum = comingObjShufflePool[UnityEngine.Random.Range(0, uiBtnNumMax)];
 			}
 
 			for (int i = templineNumStart; i < templineNumMax; i++)
@@ -2421,7 +2418,7 @@ public class GameManager : MonoBehaviour
 				if (skillActive[(int)CHAR_LIST.TIKI] && luluFlyDown && _GD.I.run_startingMember[randomBtnNum] == (int)CHAR_LIST.TIKI)
 				{
 					randomBtnNum++;
-					if (randomBtnNum > 4)
+					if (randomBtnNum >= uiBtnNumMax)
 					{
 						randomBtnNum = 0;
 					}
@@ -2429,21 +2426,21 @@ public class GameManager : MonoBehaviour
 
 				if (tempIntervalSmall > checkPointMeter - checkPointRange)
 				{
-					tempNewBubblePos.z = lastComingBubblePos + comingOjbInterval + moreInterval +
+					tempNewBubblePos.z = lastComingBubblePos + comingObjInterval + moreInterval +
 						anyMapsAt1000M[anyMapRealIndex].bubbleInterval + (checkPointMeter - tempIntervalSmall) + checkPointRange;
 					lastComingObjPos = tempNewBubblePos.z;
 				}
 				else if (tempIntervalSmall < checkPointRange)
 				{
-					tempNewBubblePos.z = lastComingBubblePos + comingOjbInterval + moreInterval +
+					tempNewBubblePos.z = lastComingBubblePos + comingObjInterval + moreInterval +
 						anyMapsAt1000M[anyMapRealIndex].bubbleInterval - tempIntervalSmall + checkPointRange;
 					lastComingObjPos = tempNewBubblePos.z;
 				}
 				else
 				{
-					tempNewBubblePos.z = lastComingBubblePos + comingOjbInterval + moreInterval + anyMapsAt1000M[anyMapRealIndex].bubbleInterval;
+					tempNewBubblePos.z = lastComingBubblePos + comingObjInterval + moreInterval + anyMapsAt1000M[anyMapRealIndex].bubbleInterval;
 
-					if (comingOjbInterval + moreInterval + anyMapsAt1000M[anyMapRealIndex].bubbleInterval < 40.0f)
+					if (comingObjInterval + moreInterval + anyMapsAt1000M[anyMapRealIndex].bubbleInterval < 40.0f)
 					{
 						changeBubbleInterval = 1;
 					}
@@ -2495,7 +2492,7 @@ public class GameManager : MonoBehaviour
 			}
 
 
-			if (!isInit)
+			if (!initCreate)
 			{
 				break;
 			}
@@ -2509,7 +2506,7 @@ public class GameManager : MonoBehaviour
 			if (comingBearInfo.bears[i] == null)
 				continue;
 
-			if ((int)playerState < 2)
+			if ((int)playerState < (int)PLAYER_STATE.FEVER)
 			{
 				Transform spawnTarget = spawnPools.spawnPoolParticle.Spawn(mumuCoinShotTarget,
 												   comingBearInfo.bears[i].transform.position, Quaternion.identity);
@@ -2578,9 +2575,8 @@ public class GameManager : MonoBehaviour
 
 
 				GameObject bubble = ObjPoolSpawn(coinObjs[0], comingPos, Quaternion.identity);
-				Transform tempSpawnedComingObj = bubble.transform;
 				ObjPoolDespawn(tData.bears[i]);
-				tData.bears[i] = tempSpawnedComingObj.gameObject;
+				tData.bears[i] = bubble;
 				tData.myColors[i] = CHAR_LIST.GOGO;
 			}
 
@@ -2625,9 +2621,7 @@ public class GameManager : MonoBehaviour
 	private int ComingObjByLevel()
 	{
 		int availableNumOfBtn = uiBtnNumMax - uiBtnNumStart;
-		int ObjNum = comingObjShufflePool[UnityEngine.Random.Range(uiBtnNumStart, uiBtnNumStart + availableNumOfBtn - 1)];
-
-		return ObjNum;
+		return comingObjShufflePool[UnityEngine.Random.Range(uiBtnNumStart, uiBtnNumStart + availableNumOfBtn - 1)];
 	}
 
 	private void ShuffleComingObj()
@@ -2637,9 +2631,9 @@ public class GameManager : MonoBehaviour
 			int oneNum = UnityEngine.Random.Range(uiBtnNumStart, uiBtnNumMax);
 			int twoNum = UnityEngine.Random.Range(uiBtnNumStart, uiBtnNumMax);
 
-			int pass = comingObjShufflePool[oneNum];
+			int swap = comingObjShufflePool[oneNum];
 			comingObjShufflePool[oneNum] = comingObjShufflePool[twoNum];
-			comingObjShufflePool[twoNum] = pass;
+			comingObjShufflePool[twoNum] = swap;
 		}
 	}
 
@@ -2649,7 +2643,7 @@ public class GameManager : MonoBehaviour
 	{
 		if ((int)comboNum == 0 && !isReadyCombo)
 		{
-			comingOjbInterval = bearNumInterval;
+			comingObjInterval = bearNumInterval;
 		}
 		else
 		{
@@ -2657,241 +2651,241 @@ public class GameManager : MonoBehaviour
 
 			if ((int)comboNum == 0)
 			{
-				if (tempRandomBearInterval < 80) comingOjbInterval = 60f;
+				if (tempRandomBearInterval < 80) comingObjInterval = 60f;
 
-				else comingOjbInterval = 50f;
+				else comingObjInterval = 50f;
 			}
 			else
 				if ((int)comboNum == 1)
 			{
-				if (tempRandomBearInterval < 60) comingOjbInterval = 80.0f;
+				if (tempRandomBearInterval < 60) comingObjInterval = 80.0f;
 
-				else if (tempRandomBearInterval < 80) comingOjbInterval = 70.0f;
+				else if (tempRandomBearInterval < 80) comingObjInterval = 70.0f;
 
-				else if (tempRandomBearInterval < 100) comingOjbInterval = 60.0f;
+				else if (tempRandomBearInterval < 100) comingObjInterval = 60.0f;
 			}
 			else if ((int)comboNum == 2)
 			{
-				if (tempRandomBearInterval < 60) comingOjbInterval = 80.0f;
+				if (tempRandomBearInterval < 60) comingObjInterval = 80.0f;
 
-				else if (tempRandomBearInterval < 80) comingOjbInterval = 70.0f;
+				else if (tempRandomBearInterval < 80) comingObjInterval = 70.0f;
 
-				else if (tempRandomBearInterval < 95) comingOjbInterval = 60.0f;
+				else if (tempRandomBearInterval < 95) comingObjInterval = 60.0f;
 
-				else if (tempRandomBearInterval < 100) comingOjbInterval = 50.0f;
+				else if (tempRandomBearInterval < 100) comingObjInterval = 50.0f;
 			}
 			else if ((int)comboNum == 3)
 			{
-				if (tempRandomBearInterval < 55) comingOjbInterval = 80.0f;
+				if (tempRandomBearInterval < 55) comingObjInterval = 80.0f;
 
-				else if (tempRandomBearInterval < 75) comingOjbInterval = 70.0f;
+				else if (tempRandomBearInterval < 75) comingObjInterval = 70.0f;
 
-				else if (tempRandomBearInterval < 90) comingOjbInterval = 60.0f;
+				else if (tempRandomBearInterval < 90) comingObjInterval = 60.0f;
 
-				else if (tempRandomBearInterval < 100) comingOjbInterval = 50.0f;
+				else if (tempRandomBearInterval < 100) comingObjInterval = 50.0f;
 			}
 			else if ((int)comboNum == 4)
 			{
-				if (tempRandomBearInterval < 50) comingOjbInterval = 80.0f;
+				if (tempRandomBearInterval < 50) comingObjInterval = 80.0f;
 
-				else if (tempRandomBearInterval < 70) comingOjbInterval = 70.0f;
+				else if (tempRandomBearInterval < 70) comingObjInterval = 70.0f;
 
-				else if (tempRandomBearInterval < 85) comingOjbInterval = 60.0f;
+				else if (tempRandomBearInterval < 85) comingObjInterval = 60.0f;
 
-				else if (tempRandomBearInterval < 100) comingOjbInterval = 50.0f;
+				else if (tempRandomBearInterval < 100) comingObjInterval = 50.0f;
 			}
 			else if ((int)comboNum == 5)
 			{
-				if (tempRandomBearInterval < 40) comingOjbInterval = 80.0f;
+				if (tempRandomBearInterval < 40) comingObjInterval = 80.0f;
 
-				else if (tempRandomBearInterval < 60) comingOjbInterval = 70.0f;
+				else if (tempRandomBearInterval < 60) comingObjInterval = 70.0f;
 
-				else if (tempRandomBearInterval < 80) comingOjbInterval = 60.0f;
+				else if (tempRandomBearInterval < 80) comingObjInterval = 60.0f;
 
-				else if (tempRandomBearInterval < 100) comingOjbInterval = 50.0f;
+				else if (tempRandomBearInterval < 100) comingObjInterval = 50.0f;
 			}
 			else if ((int)comboNum == 6)
 			{
-				if (tempRandomBearInterval < 30) comingOjbInterval = 80.0f;
+				if (tempRandomBearInterval < 30) comingObjInterval = 80.0f;
 
-				else if (tempRandomBearInterval < 50) comingOjbInterval = 70.0f;
+				else if (tempRandomBearInterval < 50) comingObjInterval = 70.0f;
 
-				else if (tempRandomBearInterval < 70) comingOjbInterval = 60.0f;
+				else if (tempRandomBearInterval < 70) comingObjInterval = 60.0f;
 
-				else if (tempRandomBearInterval < 100) comingOjbInterval = 50.0f;
+				else if (tempRandomBearInterval < 100) comingObjInterval = 50.0f;
 			}
 			else if ((int)comboNum == 7)
 			{
-				if (tempRandomBearInterval < 20) comingOjbInterval = 80.0f;
+				if (tempRandomBearInterval < 20) comingObjInterval = 80.0f;
 
-				else if (tempRandomBearInterval < 40) comingOjbInterval = 70.0f;
+				else if (tempRandomBearInterval < 40) comingObjInterval = 70.0f;
 
-				else if (tempRandomBearInterval < 60) comingOjbInterval = 60.0f;
+				else if (tempRandomBearInterval < 60) comingObjInterval = 60.0f;
 
-				else if (tempRandomBearInterval < 80) comingOjbInterval = 50.0f;
+				else if (tempRandomBearInterval < 80) comingObjInterval = 50.0f;
 
-				else if (tempRandomBearInterval < 100) comingOjbInterval = 40.0f;
+				else if (tempRandomBearInterval < 100) comingObjInterval = 40.0f;
 			}
 			else if ((int)comboNum == 8)
 			{
-				if (tempRandomBearInterval < 10) comingOjbInterval = 80.0f;
+				if (tempRandomBearInterval < 10) comingObjInterval = 80.0f;
 
-				else if (tempRandomBearInterval < 30) comingOjbInterval = 70.0f;
+				else if (tempRandomBearInterval < 30) comingObjInterval = 70.0f;
 
-				else if (tempRandomBearInterval < 50) comingOjbInterval = 60.0f;
+				else if (tempRandomBearInterval < 50) comingObjInterval = 60.0f;
 
-				else if (tempRandomBearInterval < 70) comingOjbInterval = 50.0f;
+				else if (tempRandomBearInterval < 70) comingObjInterval = 50.0f;
 
-				else if (tempRandomBearInterval < 100) comingOjbInterval = 40.0f;
+				else if (tempRandomBearInterval < 100) comingObjInterval = 40.0f;
 			}
 			else if ((int)comboNum == 9)
 			{
-				if (tempRandomBearInterval < 20) comingOjbInterval = 70.0f;
+				if (tempRandomBearInterval < 20) comingObjInterval = 70.0f;
 
-				else if (tempRandomBearInterval < 50) comingOjbInterval = 60.0f;
+				else if (tempRandomBearInterval < 50) comingObjInterval = 60.0f;
 
-				else if (tempRandomBearInterval < 70) comingOjbInterval = 50.0f;
+				else if (tempRandomBearInterval < 70) comingObjInterval = 50.0f;
 
-				else if (tempRandomBearInterval < 100) comingOjbInterval = 40.0f;
+				else if (tempRandomBearInterval < 100) comingObjInterval = 40.0f;
 			}
 			else if ((int)comboNum == 10)
 			{
-				if (tempRandomBearInterval < 10) comingOjbInterval = 70.0f;
+				if (tempRandomBearInterval < 10) comingObjInterval = 70.0f;
 
-				else if (tempRandomBearInterval < 30) comingOjbInterval = 60.0f;
+				else if (tempRandomBearInterval < 30) comingObjInterval = 60.0f;
 
-				else if (tempRandomBearInterval < 60) comingOjbInterval = 50.0f;
+				else if (tempRandomBearInterval < 60) comingObjInterval = 50.0f;
 
-				else if (tempRandomBearInterval < 90) comingOjbInterval = 40.0f;
+				else if (tempRandomBearInterval < 90) comingObjInterval = 40.0f;
 
-				else if (tempRandomBearInterval < 100) comingOjbInterval = 30.0f;
+				else if (tempRandomBearInterval < 100) comingObjInterval = 30.0f;
 			}
 			else if ((int)comboNum >= 11 && (int)comboNum < 31)
 			{
-				if (tempRandomBearInterval < 10) comingOjbInterval = 80.0f;
+				if (tempRandomBearInterval < 10) comingObjInterval = 80.0f;
 
-				else if (tempRandomBearInterval < 30) comingOjbInterval = 70.0f;
+				else if (tempRandomBearInterval < 30) comingObjInterval = 70.0f;
 
-				else if (tempRandomBearInterval < 60) comingOjbInterval = 60.0f;
+				else if (tempRandomBearInterval < 60) comingObjInterval = 60.0f;
 
-				else if (tempRandomBearInterval < 85) comingOjbInterval = 50.0f;
+				else if (tempRandomBearInterval < 85) comingObjInterval = 50.0f;
 
-				else if (tempRandomBearInterval < 95) comingOjbInterval = 40.0f;
+				else if (tempRandomBearInterval < 95) comingObjInterval = 40.0f;
 
-				else if (tempRandomBearInterval < 100) comingOjbInterval = 30.0f;
+				else if (tempRandomBearInterval < 100) comingObjInterval = 30.0f;
 			}
 			else if ((int)comboNum >= 31 && (int)comboNum < 51)
 			{
-				if (tempRandomBearInterval < 50) comingOjbInterval = 50.0f;
+				if (tempRandomBearInterval < 50) comingObjInterval = 50.0f;
 
-				else if (tempRandomBearInterval < 100) comingOjbInterval = 40.0f;
+				else if (tempRandomBearInterval < 100) comingObjInterval = 40.0f;
 			}
 			else if ((int)comboNum >= 51 && (int)comboNum < 71)
 			{
-				if (tempRandomBearInterval < 10) comingOjbInterval = 70.0f;
+				if (tempRandomBearInterval < 10) comingObjInterval = 70.0f;
 
-				else if (tempRandomBearInterval < 30) comingOjbInterval = 60.0f;
+				else if (tempRandomBearInterval < 30) comingObjInterval = 60.0f;
 
-				else if (tempRandomBearInterval < 60) comingOjbInterval = 50.0f;
+				else if (tempRandomBearInterval < 60) comingObjInterval = 50.0f;
 
-				else if (tempRandomBearInterval < 85) comingOjbInterval = 40.0f;
+				else if (tempRandomBearInterval < 85) comingObjInterval = 40.0f;
 
-				else if (tempRandomBearInterval < 95) comingOjbInterval = 30.0f;
+				else if (tempRandomBearInterval < 95) comingObjInterval = 30.0f;
 
-				else if (tempRandomBearInterval < 100) comingOjbInterval = 20.0f;
+				else if (tempRandomBearInterval < 100) comingObjInterval = 20.0f;
 			}
 			else if ((int)comboNum >= 71 && (int)comboNum < 91)
 			{
-				comingOjbInterval = 40.0f;
+				comingObjInterval = 40.0f;
 			}
 			else if ((int)comboNum >= 91 && (int)comboNum < 111)
 			{
-				if (tempRandomBearInterval < 10) comingOjbInterval = 60.0f;
+				if (tempRandomBearInterval < 10) comingObjInterval = 60.0f;
 
-				else if (tempRandomBearInterval < 30) comingOjbInterval = 50.0f;
+				else if (tempRandomBearInterval < 30) comingObjInterval = 50.0f;
 
-				else if (tempRandomBearInterval < 60) comingOjbInterval = 40.0f;
+				else if (tempRandomBearInterval < 60) comingObjInterval = 40.0f;
 
-				else if (tempRandomBearInterval < 85) comingOjbInterval = 30.0f;
+				else if (tempRandomBearInterval < 85) comingObjInterval = 30.0f;
 
-				else if (tempRandomBearInterval < 100) comingOjbInterval = 20.0f;
+				else if (tempRandomBearInterval < 100) comingObjInterval = 20.0f;
 			}
 			else if ((int)comboNum >= 111 && (int)comboNum < 131)
 			{
-				if (tempRandomBearInterval < 50) comingOjbInterval = 50.0f;
+				if (tempRandomBearInterval < 50) comingObjInterval = 50.0f;
 
-				else if (tempRandomBearInterval < 100) comingOjbInterval = 40.0f;
+				else if (tempRandomBearInterval < 100) comingObjInterval = 40.0f;
 			}
 			else if ((int)comboNum >= 131 && (int)comboNum < 151)
 			{
-				if (tempRandomBearInterval < 10) comingOjbInterval = 60.0f;
+				if (tempRandomBearInterval < 10) comingObjInterval = 60.0f;
 
-				else if (tempRandomBearInterval < 30) comingOjbInterval = 50.0f;
+				else if (tempRandomBearInterval < 30) comingObjInterval = 50.0f;
 
-				else if (tempRandomBearInterval < 60) comingOjbInterval = 40.0f;
+				else if (tempRandomBearInterval < 60) comingObjInterval = 40.0f;
 
-				else if (tempRandomBearInterval < 85) comingOjbInterval = 30.0f;
+				else if (tempRandomBearInterval < 85) comingObjInterval = 30.0f;
 
-				else if (tempRandomBearInterval < 95) comingOjbInterval = 20.0f;
+				else if (tempRandomBearInterval < 95) comingObjInterval = 20.0f;
 
-				else if (tempRandomBearInterval < 100) comingOjbInterval = 10.0f;
+				else if (tempRandomBearInterval < 100) comingObjInterval = 10.0f;
 			}
 			else if ((int)comboNum >= 151 && (int)comboNum < 171)
 			{
-				if (tempRandomBearInterval < 50) comingOjbInterval = 40.0f;
+				if (tempRandomBearInterval < 50) comingObjInterval = 40.0f;
 
-				else if (tempRandomBearInterval < 100) comingOjbInterval = 30.0f;
+				else if (tempRandomBearInterval < 100) comingObjInterval = 30.0f;
 			}
 			else if ((int)comboNum >= 171 && (int)comboNum < 191)
 			{
-				if (tempRandomBearInterval < 10) comingOjbInterval = 60.0f;
+				if (tempRandomBearInterval < 10) comingObjInterval = 60.0f;
 
-				else if (tempRandomBearInterval < 30) comingOjbInterval = 50.0f;
+				else if (tempRandomBearInterval < 30) comingObjInterval = 50.0f;
 
-				else if (tempRandomBearInterval < 60) comingOjbInterval = 40.0f;
+				else if (tempRandomBearInterval < 60) comingObjInterval = 40.0f;
 
-				else if (tempRandomBearInterval < 85) comingOjbInterval = 30.0f;
+				else if (tempRandomBearInterval < 85) comingObjInterval = 30.0f;
 
-				else if (tempRandomBearInterval < 100) comingOjbInterval = 20.0f;
+				else if (tempRandomBearInterval < 100) comingObjInterval = 20.0f;
 			}
 			else if ((int)comboNum >= 191 && (int)comboNum < 201)
 			{
-				if (tempRandomBearInterval < 50) comingOjbInterval = 40.0f;
+				if (tempRandomBearInterval < 50) comingObjInterval = 40.0f;
 
-				else if (tempRandomBearInterval < 75) comingOjbInterval = 30.0f;
+				else if (tempRandomBearInterval < 75) comingObjInterval = 30.0f;
 
-				else if (tempRandomBearInterval < 100) comingOjbInterval = 20.0f;
+				else if (tempRandomBearInterval < 100) comingObjInterval = 20.0f;
 			}
 			else if ((int)comboNum >= 201 && (int)comboNum < 221)
 			{
-				if (tempRandomBearInterval < 10) comingOjbInterval = 60.0f;
+				if (tempRandomBearInterval < 10) comingObjInterval = 60.0f;
 
-				else if (tempRandomBearInterval < 30) comingOjbInterval = 50.0f;
+				else if (tempRandomBearInterval < 30) comingObjInterval = 50.0f;
 
-				else if (tempRandomBearInterval < 60) comingOjbInterval = 40.0f;
+				else if (tempRandomBearInterval < 60) comingObjInterval = 40.0f;
 
-				else if (tempRandomBearInterval < 85) comingOjbInterval = 30.0f;
+				else if (tempRandomBearInterval < 85) comingObjInterval = 30.0f;
 
-				else if (tempRandomBearInterval < 95) comingOjbInterval = 20.0f;
+				else if (tempRandomBearInterval < 95) comingObjInterval = 20.0f;
 
-				else if (tempRandomBearInterval < 100) comingOjbInterval = 10.0f;
+				else if (tempRandomBearInterval < 100) comingObjInterval = 10.0f;
 			}
 			else if ((int)comboNum >= 221)
 			{
-				if (tempRandomBearInterval < 25) comingOjbInterval = 40.0f;
+				if (tempRandomBearInterval < 25) comingObjInterval = 40.0f;
 
-				else if (tempRandomBearInterval < 50) comingOjbInterval = 30.0f;
+				else if (tempRandomBearInterval < 50) comingObjInterval = 30.0f;
 
-				else if (tempRandomBearInterval < 95) comingOjbInterval = 20.0f;
+				else if (tempRandomBearInterval < 95) comingObjInterval = 20.0f;
 
-				else if (tempRandomBearInterval < 100) comingOjbInterval = 10.0f;
+				else if (tempRandomBearInterval < 100) comingObjInterval = 10.0f;
 			}
 			//콤보별 Bubble 거리를 조절하는 Value 세팅
 			for (int i = 0; i < comboBubbleMoreDist.Length; i++)
 			{
 				if ((int)_UD.I.myExpLv < comboBubbleMoreDist[i].limitedLv)
 				{
-					comingOjbInterval += comboBubbleMoreDist[i].moreDistance;
+					comingObjInterval += comboBubbleMoreDist[i].moreDistance;
 					break;
 				}
 			}
@@ -2948,7 +2942,7 @@ public class GameManager : MonoBehaviour
 			return;
 		}
 
-		if (!mouseInvalide.Contains(Input.GetTouch(0).position))
+		if (!validInputRect.Contains(Input.GetTouch(0).position))
 		{
 			return;
 		}
@@ -2969,7 +2963,7 @@ public class GameManager : MonoBehaviour
 
 			//딜타 픽셀에 대한 기준을 처음 터치했던 pos로 변경.
 			deltaPos = firstTouch.position.x - firstPos;
-			if (Mathf.Abs(deltaPos) > zero)
+			if (Mathf.Abs(deltaPos) > swipeThreshold)
 			{
 				swipeState = SWIPE_STATE.MOVE;
 				if (deltaPos > 0f)
@@ -2990,7 +2984,7 @@ public class GameManager : MonoBehaviour
 
 	private void GetMouseInput_noRay()
 	{
-		if (!mouseInvalide.Contains(Input.mousePosition) || crash == CRASH.CRASHING)
+		if (!validInputRect.Contains(Input.mousePosition) || crash == CRASH.CRASHING)
 		{
 			return;
 		}
@@ -3010,7 +3004,7 @@ public class GameManager : MonoBehaviour
 			//딜타 픽셀에 대한 기준을 처음 터치했던 pos로 변경.
 			deltaPos = Input.mousePosition.x - firstPos;
 
-			if (Mathf.Abs(deltaPos) > zero)
+			if (Mathf.Abs(deltaPos) > swipeThreshold)
 			{
 				doubleTab = DOUBLETAB.DOUBLE_READY;
 				if (deltaPos > 0f)
@@ -3051,7 +3045,7 @@ public class GameManager : MonoBehaviour
 					shieldTrans[i + 1] = shieldTrans[i];
 					shieldTrans[i] = null;
 				}
-				if ((int)playerState < 2)
+				if ((int)playerState < (int)PLAYER_STATE.FEVER)
 				{
 					walkDusts[i].gameObject.SetActive(false);
 					walkDusts[i + 1].gameObject.SetActive(true);
@@ -3097,7 +3091,7 @@ public class GameManager : MonoBehaviour
 					shieldTrans[i + 1] = null;
 				}
 
-				if ((int)playerState < 2)
+				if ((int)playerState < (int)PLAYER_STATE.FEVER)
 				{
 					walkDusts[i].gameObject.SetActive(true);
 					walkDusts[i + 1].gameObject.SetActive(false);
@@ -3149,7 +3143,7 @@ public class GameManager : MonoBehaviour
 
 	int leftPos;
 	float targetPos;
-	float zero = 10.0f;
+	float swipeThreshold = 10.0f;
 
 	float bearRotAngleY = 0f;
 
@@ -3194,7 +3188,7 @@ public class GameManager : MonoBehaviour
 			return;
 		}
 
-		if ((int)playerState > 0)
+		if ((int)playerState > (int)PLAYER_STATE.WALK)
 		{
 			return;
 		}
@@ -3243,7 +3237,7 @@ public class GameManager : MonoBehaviour
 			watchoutFSM.Fsm.Event("WARNINGHIDE");
 		}
 
-		if ((int)playerState > 0)
+		if ((int)playerState > (int)PLAYER_STATE.WALK)
 		{
 			return;
 		}
@@ -3351,13 +3345,13 @@ public class GameManager : MonoBehaviour
 	{
 		if (crash == CRASH.AFTER)
 		{
-			if (!tempGetCoinPos)
+			if (!hasComingCoinPos)
 				GetComingCoinPos();
 			GetComingLineInfo();
 
 			crash = CRASH.READY;
 
-			if (feverReady && (int)playerState < 1)
+			if (feverReady && (int)playerState < (int)PLAYER_STATE.LULU_FLY)
 			{
 				feverReady = false;
 				ClickBtnGogoFever();
@@ -3378,11 +3372,11 @@ public class GameManager : MonoBehaviour
 			}
 		}
 
-		else if (crash == CRASH.READY && (playerController.position.z + 1.0f) > comingCoinPos && tempGetCoinPos)
+		else if (crash == CRASH.READY && (playerController.position.z + 1.0f) > comingCoinPos && hasComingCoinPos)
 
 		{
 			crash = CRASH.COIN_CRASH;
-			tempGetCoinPos = false;
+			hasComingCoinPos = false;
 
 
 			if (skillActive[(int)CHAR_LIST.TIKI])
@@ -3392,7 +3386,7 @@ public class GameManager : MonoBehaviour
 
 			CheckCombo(false);
 
-			if (feverReady && (int)playerState < 1)
+			if (feverReady && (int)playerState < (int)PLAYER_STATE.LULU_FLY)
 			{
 				feverReady = false;
 				ClickBtnGogoFever();
@@ -3427,7 +3421,7 @@ public class GameManager : MonoBehaviour
 				}
 			}
 
-			if ((int)playerState < 1)
+			if ((int)playerState < (int)PLAYER_STATE.LULU_FLY)
 			{
 				ChangeComingBearInterval();
 			}
@@ -3468,7 +3462,7 @@ public class GameManager : MonoBehaviour
 
 	public Vector3 mLastCoinPos;
 
-	private float comingOjbInterval;
+	private float comingObjInterval;
 
 	public int templineNumStart;
 	public int templineNumMax;
@@ -3477,12 +3471,12 @@ public class GameManager : MonoBehaviour
 	{
 		if (coinQueue.Count > 0)
 		{
-			tempGetCoinPos = true;
+			hasComingCoinPos = true;
 			comingCoinPos = (float)coinQueue.Dequeue();
 		}
 		else
 		{
-			tempGetCoinPos = false;
+			hasComingCoinPos = false;
 		}
 	}
 
@@ -3500,7 +3494,7 @@ public class GameManager : MonoBehaviour
 
 	private bool isBlink;
 
-	private bool tempGetCoinPos;
+	private bool hasComingCoinPos;
 
 	private void GetComingLineInfo()
 	{
@@ -3787,9 +3781,7 @@ public class GameManager : MonoBehaviour
 	{
 		int num = (int)comboNum / 10 >= _GD.I.comboScoreMini.Length ? _GD.I.comboScoreMini.Length - 1 : (int)comboNum / 10;
 
-		int result = (int)_GD.I.comboScoreMini[num];
-
-		return result;
+		return (int)_GD.I.comboScoreMini[num];
 	}
 
 	private void MoreComboScore()
@@ -3921,11 +3913,11 @@ public class GameManager : MonoBehaviour
 		}
 	}
 
-	private void CheckCombo(bool crachBubble)
+	private void CheckCombo(bool crashBubble)
 	{
 		if ((int)characterCount == (int)lineNumMax - (int)lineNumStart)
 		{
-			if ((int)playerState < 1)
+			if ((int)playerState < (int)PLAYER_STATE.LULU_FLY)
 			{
 				if (!isReadyCombo)
 				{
@@ -4015,7 +4007,7 @@ public class GameManager : MonoBehaviour
 			}
 			StartCoroutine(deactive_HUDafterDelay((int)lineNumStart, (int)lineNumMax));
 
-			if (crachBubble)
+			if (crashBubble)
 			{
 				if (feverReady)
 				{
@@ -4346,9 +4338,7 @@ public class GameManager : MonoBehaviour
 		mumuChangeCoin = true;
 		skillActive[charNum] = false;
 
-		Vector3 temp = Vector3.zero;
-
-		if (crash == CRASH.BEFORE || crash == CRASH.COIN_CRASH || (crash == CRASH.READY && tempGetCoinPos ? comingCoinPos > comingBearInfo.bearNumPosZ : true))
+		if (crash == CRASH.BEFORE || crash == CRASH.COIN_CRASH || (crash == CRASH.READY && hasComingCoinPos ? comingCoinPos > comingBearInfo.bearNumPosZ : true))
 		{
 			ReplaceCoinComingBubble();
 		}
@@ -4400,7 +4390,7 @@ public class GameManager : MonoBehaviour
 		Vector3 temp = Vector3.zero;
 		Transform tempTarget = null;
 
-		if (crash == CRASH.BEFORE || crash == CRASH.COIN_CRASH || (crash == CRASH.READY && tempGetCoinPos ? comingCoinPos > comingBearInfo.bearNumPosZ : true))
+		if (crash == CRASH.BEFORE || crash == CRASH.COIN_CRASH || (crash == CRASH.READY && hasComingCoinPos ? comingCoinPos > comingBearInfo.bearNumPosZ : true))
 		{
 			for (int i = 0; i < maxLineCount; i++)
 			{
@@ -4409,7 +4399,7 @@ public class GameManager : MonoBehaviour
 					continue;
 				}
 
-				if ((int)playerState < 2)
+				if ((int)playerState < (int)PLAYER_STATE.FEVER)
 				{
 					temp = comingBearInfo.bears[i].transform.position;
 					tempTarget = spawnPools.spawnPoolParticle.Spawn(shotTarget, temp, Quaternion.identity);
@@ -4708,7 +4698,7 @@ public class GameManager : MonoBehaviour
 	{
 		if (skillActive[(int)CHAR_LIST.TIKI] || shieldState == USEITEM_STATE.USING ||
 			gameStage != GAME_STAGE.INGAME_GO
-				|| ((int)playerState > 0 && (int)playerState < 5))
+				|| ((int)playerState > (int)PLAYER_STATE.WALK && (int)playerState < (int)PLAYER_STATE.GOGO_BOBM))
 		{
 			return;
 		}
@@ -4815,11 +4805,9 @@ public class GameManager : MonoBehaviour
 		}
 		else
 		{
-			float temp = ((float)_UD.I.myExp / (float)_GD.I.expArray[(int)_UD.I.myExpLv]) * 100.0f;
+			float expPercent = ((float)_UD.I.myExp / (float)_GD.I.expArray[(int)_UD.I.myExpLv]) * 100.0f;
 
-			int tempValue = (int)temp;
-
-			topViewExpLabel.text = tempValue + " %";
+			topViewExpLabel.text = (int)expPercent + " %";
 			topViewExpBar.value = (float)_UD.I.myExp / (float)_GD.I.expArray[(int)_UD.I.myExpLv];
 		}
 	}
@@ -4848,7 +4836,7 @@ public class GameManager : MonoBehaviour
 
 				Transform tPlayer = null;
 
-				for (int j = 0; j < 5; j++)
+				for (int j = 0; j < uiBtnNumMax; j++)
 				{
 					if (_GD.I.run_startingMember[j] == (int)currSelectChar)
 					{
@@ -4973,7 +4961,7 @@ public class GameManager : MonoBehaviour
 	public PlayMakerFSM[] btnSkillFSM;
 
 	private string[] currBtnName = new string[5] { CHAR_LIST.NONE.ToString(), CHAR_LIST.NONE.ToString(), CHAR_LIST.NONE.ToString(), CHAR_LIST.NONE.ToString(), CHAR_LIST.NONE.ToString() };
-	private int[] currentColor = new int[5] { 23, 23, 23, 23, 23 };
+	private int[] currentColor = new int[5] { (int)CHAR_LIST.NONE, (int)CHAR_LIST.NONE, (int)CHAR_LIST.NONE, (int)CHAR_LIST.NONE, (int)CHAR_LIST.NONE };
 
 	public void ClickButton(int charNum)
 	{
@@ -4982,7 +4970,7 @@ public class GameManager : MonoBehaviour
 			return;
 		}
 
-		if ((int)playerState > 0)
+		if ((int)playerState > (int)PLAYER_STATE.WALK)
 		{
 			return;
 		}
@@ -5515,7 +5503,7 @@ public class GameManager : MonoBehaviour
 				anyMapRealIndex++;
 			}
 
-			if ((int)playerState < 2 || (int)playerState > 4)
+			if ((int)playerState < (int)PLAYER_STATE.FEVER || (int)playerState > (int)PLAYER_STATE.PASS_GOGO)
 			{
 				playerMove.SetDefaultSpeedByMap(anyMapRealIndex);
 			}
@@ -5744,7 +5732,7 @@ public class GameManager : MonoBehaviour
 
 		lastMapPosVector.z = -20.0f;
 
-		comingOjbInterval = bearNumInterval;
+		comingObjInterval = bearNumInterval;
 
 		if (isFeverColor_Test)
 		{
@@ -5767,14 +5755,13 @@ public class GameManager : MonoBehaviour
 		}
 		else
 		{
-			itemUI.wildGogoBtn.SetActive(_GD.I.equipItem[5] > 0);
-			itemUI.gogoBombBtn.SetActive(_GD.I.equipItem[4] > 0);
+			itemUI.wildGogoBtn.SetActive(_GD.I.equipItem[(int)ITEM_STATE.WILD_GOGO] > 0);
+			itemUI.gogoBombBtn.SetActive(_GD.I.equipItem[(int)ITEM_STATE.GOGO_BOMB] > 0);
 		}
 	}
 
 	public UnityEngine.GameObject[] lineObjs;
 
-	#region 10.17 checked
 	public PLAYER_STATE playerState;
 
 	private void ResetItemValue()
@@ -5795,9 +5782,9 @@ public class GameManager : MonoBehaviour
 		}
 		else
 		{
-			itemUI.paintBubbleBtn.SetActive(_GD.I.equipItem[7] > 0);
+			itemUI.paintBubbleBtn.SetActive(_GD.I.equipItem[(int)ITEM_STATE.PAINT_BUBBLE] > 0);
 
-			if (_GD.I.equipItem[1] > 0)
+			if (_GD.I.equipItem[(int)ITEM_STATE.FEVER_PLUS] > 0)
 			{
 				itemMoreFever = itemUI.moreFever;
 				itemUI.feverPlusBtn.SetActive(true);
@@ -5808,7 +5795,7 @@ public class GameManager : MonoBehaviour
 				itemUI.feverPlusBtn.SetActive(false);
 			}
 
-			if (_GD.I.equipItem[2] > 0)
+			if (_GD.I.equipItem[(int)ITEM_STATE.SHIELD] > 0)
 			{
 				shield = itemUI.useShieldMax;
 				itemUI.shieldBtn.SetActive(true);
@@ -5889,7 +5876,7 @@ public class GameManager : MonoBehaviour
 			}
 		}
 
-		for (int i = 0; i < 5; i++)
+		for (int i = 0; i < uiBtnNumMax; i++)
 		{
 			comingObjShufflePool[i] = i;
 		}
@@ -5897,48 +5884,48 @@ public class GameManager : MonoBehaviour
 
 	private void ResetUIValue()
 	{
-		int tempFree = 0;
+		int costumeBonusTime = 0;
 
-		int tempLevel;
+		int slot;
 		int tempStartingMember;
 		int tempStartingCostume;
 
-		for (tempLevel = 0; tempLevel < 5; tempLevel++)
+		for (slot = 0; slot < uiBtnNumMax; slot++)
 		{
-			tempStartingMember = _GD.I.run_startingMember[tempLevel];
-			tempStartingCostume = _GD.I.run_startingCostume[tempLevel];
+			tempStartingMember = _GD.I.run_startingMember[slot];
+			tempStartingCostume = _GD.I.run_startingCostume[slot];
 			if (tempStartingCostume > 0)
 			{
 				switch (tempStartingMember)
 				{
 					case (int)CHAR_LIST.SAMMIE:
-						tempFree += (int)_GD.I.C_Info[tempStartingMember].cos_Stat[tempStartingCostume];
+						costumeBonusTime += (int)_GD.I.C_Info[tempStartingMember].cos_Stat[tempStartingCostume];
 						break;
 
 					case (int)CHAR_LIST.BOING:
-						tempFree += (int)_GD.I.C_Info[tempStartingMember].cos_Stat[tempStartingCostume];
+						costumeBonusTime += (int)_GD.I.C_Info[tempStartingMember].cos_Stat[tempStartingCostume];
 						break;
 
 					case (int)CHAR_LIST.MELON:
-						tempFree += (int)_GD.I.C_Info[tempStartingMember].cos_Stat[tempStartingCostume];
+						costumeBonusTime += (int)_GD.I.C_Info[tempStartingMember].cos_Stat[tempStartingCostume];
 						break;
 
 					case (int)CHAR_LIST.HODI:
-						tempFree += (int)_GD.I.C_Info[tempStartingMember].cos_Stat[tempStartingCostume];
+						costumeBonusTime += (int)_GD.I.C_Info[tempStartingMember].cos_Stat[tempStartingCostume];
 						break;
 
 					case (int)CHAR_LIST.DELPHY:
-						tempFree += (int)_GD.I.C_Info[tempStartingMember].cos_Stat[tempStartingCostume];
+						costumeBonusTime += (int)_GD.I.C_Info[tempStartingMember].cos_Stat[tempStartingCostume];
 						break;
 
 					case (int)CHAR_LIST.OWLY:
-						tempFree += (int)_GD.I.C_Info[tempStartingMember].cos_Stat[tempStartingCostume];
+						costumeBonusTime += (int)_GD.I.C_Info[tempStartingMember].cos_Stat[tempStartingCostume];
 						break;
 				}
 			}
 		}
 
-		timeMax += tempFree;
+		timeMax += costumeBonusTime;
 
 		if (_GD.I.ingameTutoTotal && _GD.I.ingameTutoTotalComplete == 0)
 		{
@@ -5953,7 +5940,7 @@ public class GameManager : MonoBehaviour
 		timeLabel.text = ((int)((float)currTime)).ToString();
 		timesUp = false;
 
-		if (_GD.I.equipItem[6] > 0)
+		if (_GD.I.equipItem[(int)ITEM_STATE.CHECK_TIMEUP] > 0)
 		{
 			itemPlusTime = itemUI.timePlus;
 		}
@@ -5983,6 +5970,5 @@ public class GameManager : MonoBehaviour
 		BgmManager.Instance.IntroPlay((int)bgmIndex);
 	}
 
-	#endregion
 	#endregion
 }
