@@ -177,7 +177,7 @@ public class GameManager : MonoBehaviour
 	private ObscuredInt itemMoreFever = 0;
 
 	private bool feverReady;
-	private int costomColorNum;
+	private int customColorNum;
 	#endregion
 
 	#region UI Objects
